@@ -1,0 +1,98 @@
+using System;
+
+namespace PokerNight
+{
+    public enum Suit { SUIT_JOKER, SUIT_SPADES, SUIT_HEARTS, SUIT_DIAMONDS, SUIT_CLUBS };
+    public enum Rank { RANK_JOKER, RANK_A, RANK_2, RANK_3, RANK_4, RANK_5, RANK_6, RANK_7, RANK_8, RANK_9, RANK_10, RANK_J, RANK_Q, RANK_K };
+    public enum Visibility { UP, DOWN };
+
+    public class Card : IComparable<Card>, IEquatable<Card>
+    {
+        public Suit cardSuit;
+        public Rank cardRank;
+        public Visibility visibility;
+
+        public Card()
+        {
+            cardSuit = Suit.SUIT_JOKER;
+            cardRank = Rank.RANK_JOKER;
+            visibility = Visibility.UP;
+        }
+
+        public Card(Suit newSuit, Rank newRank)
+        {
+            cardSuit = newSuit;
+            cardRank = newRank;
+            visibility = Visibility.UP;
+        }
+
+        /// <summary>
+        /// Orders by rank only, so cards of different suits with the same rank compare as 0 while
+        /// == reports them unequal. Aces rank lowest.
+        /// </summary>
+        public int CompareTo(Card other)
+        {
+            if (cardRank == other.cardRank)
+            {
+                return 0;
+            }
+            else if (cardRank < other.cardRank)
+            {
+                return -1;
+            }
+            else
+            {
+                return 1;
+            }
+        }
+
+        public bool Equals(Card other)
+        {
+            return this == other;
+        }
+
+        public override bool Equals(Object obj)
+        {
+            return Equals(obj as Card);
+        }
+
+        public override int GetHashCode()
+        {
+            // Hashes by rank alone, which stays consistent with == since equal cards share a rank.
+            return (int)cardRank;
+        }
+
+        public static bool operator ==(Card first, Card second)
+        {
+            // Checked before the null test so two null references compare equal.
+            if (ReferenceEquals(first, second))
+            {
+                return true;
+            }
+            if (ReferenceEquals(first, null) || ReferenceEquals(second, null))
+            {
+                return false;
+            }
+            return first.cardRank == second.cardRank && first.cardSuit == second.cardSuit;
+        }
+
+        public static bool operator !=(Card first, Card second)
+        {
+            return !(first == second);
+        }
+
+        public static int CardIndex(Card card)
+        {
+            // Any joker-rank card takes the joker slot whatever its suit.
+            if (card.cardRank == Rank.RANK_JOKER) {
+                return Constants.JOKER_INDEX;
+            }
+
+            // Maps A..K of spades to 0..12, hearts 13..25, diamonds 26..38, clubs 39..51; e.g. 3
+            // of hearts gives (3-1) + (2-1)*13 = 15. Relies on the enum orders above.
+            return (int)card.cardRank - 1 + ((int)card.cardSuit - 1) * 13;
+        }
+
+    }
+
+}

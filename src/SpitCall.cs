@@ -1,0 +1,5 @@
+namespace PokerNight
+{
+    //*************************************************************************
+    public delegate void SpitCall();
+}

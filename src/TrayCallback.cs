@@ -1,0 +1,5 @@
+namespace PokerNight
+{
+    //*************************************************************************
+    public delegate void TrayCallback(long amount);
+}
