@@ -106,7 +106,7 @@ namespace PokerNight
                         List<Card> faceUp = new List<Card>();
                         for (int j = 0; j < gameState.players[i].HandSize; j++)
                         {
-                            if (gameState.players[i].cards[j].visibility != Visibility.HIDDEN)
+                            if (gameState.players[i].cards[j].visibility != Visibility.DOWN)
                             {
                                 if (gameState.players[i].wilds.Contains(gameState.players[i].cards[j]))
                                 {
@@ -142,7 +142,7 @@ namespace PokerNight
                             {
                                 for (int k = 0; k < gameState.players[j].HandSize; k++)
                                 {
-                                    if (gameState.players[j].cards[k].visibility != Visibility.HIDDEN
+                                    if (gameState.players[j].cards[k].visibility != Visibility.DOWN
                                         && gameState.players[j].cards[k].cardRank == (Rank)i
                                         && gameState.players[j].cards[k].cardSuit == Suit.SUIT_SPADE)
                                     {
@@ -627,11 +627,11 @@ namespace PokerNight
             {
                 // Six cards with index 2 hidden means the discard has not happened, so each pair
                 // of hole cards is tried with the board.
-                if (cards.Length == 6 && cards[2].visibility == Visibility.HIDDEN)
+                if (cards.Length == 6 && cards[2].visibility == Visibility.DOWN)
                 {
-                    byte str1 = Evaluator.HandStrength(GameType.TEXAS_HOLD_EM, false, false, cards[0], cards[1], cards[3], cards[4], cards[5]);
-                    byte str2 = Evaluator.HandStrength(GameType.TEXAS_HOLD_EM, false, false, cards[0], cards[2], cards[3], cards[4], cards[5]);
-                    byte str3 = Evaluator.HandStrength(GameType.TEXAS_HOLD_EM, false, false, cards[1], cards[2], cards[3], cards[4], cards[5]);
+                    byte str1 = Evaluator.HandStrength(GameType.TEXAS_HOLDEM, false, false, cards[0], cards[1], cards[3], cards[4], cards[5]);
+                    byte str2 = Evaluator.HandStrength(GameType.TEXAS_HOLDEM, false, false, cards[0], cards[2], cards[3], cards[4], cards[5]);
+                    byte str3 = Evaluator.HandStrength(GameType.TEXAS_HOLDEM, false, false, cards[1], cards[2], cards[3], cards[4], cards[5]);
                     // Equal scores fall to str3.
                     if (str1 > str2 && str1 > str3)
                     {
@@ -965,9 +965,9 @@ namespace PokerNight
             {
                 // Keep the pair of hole cards that scores highest and discard the third; ties fall
                 // to the last branch and discard card 0.
-                byte s1 = Evaluator.HandStrength(GameType.TEXAS_HOLD_EM, false, false, cards[0], cards[1]);
-                byte s2 = Evaluator.HandStrength(GameType.TEXAS_HOLD_EM, false, false, cards[0], cards[2]);
-                byte s3 = Evaluator.HandStrength(GameType.TEXAS_HOLD_EM, false, false, cards[1], cards[2]);
+                byte s1 = Evaluator.HandStrength(GameType.TEXAS_HOLDEM, false, false, cards[0], cards[1]);
+                byte s2 = Evaluator.HandStrength(GameType.TEXAS_HOLDEM, false, false, cards[0], cards[2]);
+                byte s3 = Evaluator.HandStrength(GameType.TEXAS_HOLDEM, false, false, cards[1], cards[2]);
                 if (s1 > s2 && s1 > s3)
                 {
                     selected = new bool[3];
@@ -988,9 +988,9 @@ namespace PokerNight
             {
                 // Crazy pineapple scores each pair of hole cards with the three community cards at
                 // indices 3 to 5.
-                byte s1 = Evaluator.HandStrength(GameType.TEXAS_HOLD_EM, false, false, cards[0], cards[1], cards[3], cards[4], cards[5]);
-                byte s2 = Evaluator.HandStrength(GameType.TEXAS_HOLD_EM, false, false, cards[0], cards[2], cards[3], cards[4], cards[5]);
-                byte s3 = Evaluator.HandStrength(GameType.TEXAS_HOLD_EM, false, false, cards[1], cards[2], cards[3], cards[4], cards[5]);
+                byte s1 = Evaluator.HandStrength(GameType.TEXAS_HOLDEM, false, false, cards[0], cards[1], cards[3], cards[4], cards[5]);
+                byte s2 = Evaluator.HandStrength(GameType.TEXAS_HOLDEM, false, false, cards[0], cards[2], cards[3], cards[4], cards[5]);
+                byte s3 = Evaluator.HandStrength(GameType.TEXAS_HOLDEM, false, false, cards[1], cards[2], cards[3], cards[4], cards[5]);
                 if (s1 > s2 && s1 > s3)
                 {
                     selected = new bool[3];

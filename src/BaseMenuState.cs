@@ -124,11 +124,8 @@ namespace PokerNight
                          Matrix.CreateTranslation(-camera.getPosition());
             // Blending is on and depth writes are off, so translucent quads draw in call order
             // without hiding each other.
-            graphics.GraphicsDevice.RenderState.AlphaBlendEnable = true;
-            graphics.GraphicsDevice.RenderState.SourceBlend = Blend.SourceAlpha;
-            graphics.GraphicsDevice.RenderState.DestinationBlend = Blend.InverseSourceAlpha;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
-            graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = false;
+            graphics.GraphicsDevice.BlendState = BlendState.NonPremultiplied;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.DepthRead;
 
             // Draw sky for menu background
             if(skyBackground != null)
@@ -159,8 +156,8 @@ namespace PokerNight
                 DrawMenu();
 
             // Blending is turned back off so drawing after the menu is not blended.
-            graphics.GraphicsDevice.RenderState.AlphaBlendEnable = false;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.BlendState = BlendState.Opaque;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.DepthRead;
         }
 
         protected virtual void DrawMenu()

@@ -37,8 +37,8 @@ namespace PokerNight
             minMenu = 0;
             maxMenu = 5;
 
-            basics = new MenuOption(asset.LoadModel((int)AssetName.terms), Layout.GAME_RULES_POSITION, asset);
-            basicsBorder = new MenuOption(asset.LoadModel((int)AssetName.terms), asset.LoadTexture((int)AssetName.barBG), Layout.GAME_RULES_POSITION, asset);
+            basics = new MenuOption(asset.LoadModel(AssetManager.MODEL_RULES), Layout.GAME_RULES_POSITION, asset);
+            basicsBorder = new MenuOption(asset.LoadModel(AssetManager.MODEL_RULES), asset.LoadTexture(AssetManager.TEXTURE_RULES_BORDER), Layout.GAME_RULES_POSITION, asset);
 
             ResetMenu();
             SetPresence((GamerPresenceMode)38);
@@ -50,14 +50,12 @@ namespace PokerNight
 
             // Standard alpha blending so the translucent border and text layer over the scene; it
             // is turned off again after drawing.
-            graphics.GraphicsDevice.RenderState.AlphaBlendEnable = true;
-            graphics.GraphicsDevice.RenderState.SourceBlend = Blend.SourceAlpha;
-            graphics.GraphicsDevice.RenderState.DestinationBlend = Blend.InverseSourceAlpha;
+            graphics.GraphicsDevice.BlendState = BlendState.NonPremultiplied;
 
             basicsBorder.Draw(viewMatrix, projMatrix, false, false);
             basics.Draw(viewMatrix, projMatrix, false, false);
 
-            graphics.GraphicsDevice.RenderState.AlphaBlendEnable = false;
+            graphics.GraphicsDevice.BlendState = BlendState.Opaque;
 
         }
         protected override void DrawMenu()

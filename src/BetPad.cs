@@ -39,13 +39,13 @@ namespace PokerNight
 			// Label order must match button order: 0 is +Bet, 1 is -Bet, 2 is -5x and 3 is +5x.
 			// Each label is drawn with the button at the same index.
 			actionModels[0].texture = text.CreateTextOutline(Constants.GAME_FONT, 512, 384, 6.0f, 1.0f, "+ Bet",
-				true, Microsoft.Xna.Framework.Graphics.Color.White, Microsoft.Xna.Framework.Graphics.Color.Black, Vector2.Zero);
+				true, Microsoft.Xna.Framework.Color.White, Microsoft.Xna.Framework.Color.Black, Vector2.Zero);
 			actionModels[1].texture = text.CreateTextOutline(Constants.GAME_FONT, 512, 384, 6.0f, 1.0f, "- Bet",
-				true, Microsoft.Xna.Framework.Graphics.Color.White, Microsoft.Xna.Framework.Graphics.Color.Black, Vector2.Zero);
+				true, Microsoft.Xna.Framework.Color.White, Microsoft.Xna.Framework.Color.Black, Vector2.Zero);
 			actionModels[2].texture = text.CreateTextOutline(Constants.GAME_FONT, 512, 384, 6.0f, 1.0f, "-5x Bet",
-				true, Microsoft.Xna.Framework.Graphics.Color.White, Microsoft.Xna.Framework.Graphics.Color.Black, Vector2.Zero);
+				true, Microsoft.Xna.Framework.Color.White, Microsoft.Xna.Framework.Color.Black, Vector2.Zero);
 			actionModels[3].texture = text.CreateTextOutline(Constants.GAME_FONT, 512, 384, 6.0f, 1.0f, "+5x Bet",
-				true, Microsoft.Xna.Framework.Graphics.Color.White, Microsoft.Xna.Framework.Graphics.Color.Black, Vector2.Zero);
+				true, Microsoft.Xna.Framework.Color.White, Microsoft.Xna.Framework.Color.Black, Vector2.Zero);
 		}
         #endregion
 

@@ -2,10 +2,6 @@ using System;
 
 namespace PokerNight
 {
-    public enum Suit { SUIT_JOKER, SUIT_SPADES, SUIT_HEARTS, SUIT_DIAMONDS, SUIT_CLUBS };
-    public enum Rank { RANK_JOKER, RANK_A, RANK_2, RANK_3, RANK_4, RANK_5, RANK_6, RANK_7, RANK_8, RANK_9, RANK_10, RANK_J, RANK_Q, RANK_K };
-    public enum Visibility { UP, DOWN };
-
     public class Card : IComparable<Card>, IEquatable<Card>
     {
         public Suit cardSuit;
@@ -88,8 +84,8 @@ namespace PokerNight
                 return Constants.JOKER_INDEX;
             }
 
-            // Maps A..K of spades to 0..12, hearts 13..25, diamonds 26..38, clubs 39..51; e.g. 3
-            // of hearts gives (3-1) + (2-1)*13 = 15. Relies on the enum orders above.
+            // Maps 2..A of hearts to 0..12, diamonds 13..25, clubs 26..38, spades 39..51; e.g. 3
+            // of diamonds gives (2-1) + (2-1)*13 = 14. Relies on the Rank and Suit enum orders.
             return (int)card.cardRank - 1 + ((int)card.cardSuit - 1) * 13;
         }
 

@@ -352,7 +352,7 @@ namespace PokerNight
             // shared Card objects.
             for (int i = 0; i < bestHand.Count; i++)
             {
-                if (bestHand[i].cardRank == Rank.RANK_NONE)
+                if (bestHand[i].cardRank == Rank.RANK_LOW_ACE)
                 {
                     bestHand[i].cardRank = Rank.RANK_ACE;
                 }
@@ -471,7 +471,7 @@ namespace PokerNight
             // This rewrites the shared Card objects that the caller passed in, not copies.
             for (int i = 0; i < bestHand.Count; i++)
             {
-                if (bestHand[i].cardSuit == Suit.SUIT_NONE)
+                if (bestHand[i].cardSuit == Suit.SUIT_JOKER)
                 {
                     bestHand[i].cardRank = Rank.RANK_JOKER;
                 }
@@ -1727,12 +1727,12 @@ namespace PokerNight
             Suit curSuit = cards[0].cardSuit;
             for (int i = 1; i < cards.Length; i++)
             {
-                if (curSuit == Suit.SUIT_NONE)
+                if (curSuit == Suit.SUIT_JOKER)
                 {
                     curSuit = cards[i].cardSuit;
                 }
                 
-                else if (cards[i].cardSuit != Suit.SUIT_NONE &&
+                else if (cards[i].cardSuit != Suit.SUIT_JOKER &&
                     cards[i].cardSuit != curSuit)
                 {
                     isFlush = false;

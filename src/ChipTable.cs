@@ -9,6 +9,9 @@ namespace PokerNight
 	/// </summary>
 	public static class ChipTable
 	{
+        /// <summary> Colour index a chip stack starts with before SetAmount. </summary>
+        public enum Chip { BLANK = 0 }
+
         #region Members
 
 		// We have four components that make up the model: shell, core, inset, and mark

@@ -288,6 +288,21 @@ namespace PokerNight
         public static int MAX_CARD_COUNT = 11;
 
         /// <summary>
+        /// Number of cards in a deck without jokers.
+        /// </summary>
+        public static int CARD_COUNT = 52;
+
+        /// <summary>
+        /// Number of suits in a deck, SUIT_HEART to SUIT_SPADE.
+        /// </summary>
+        public static int SUIT_COUNT = 4;
+
+        /// <summary>
+        /// Number of ranks in a suit, RANK_TWO to RANK_ACE.
+        /// </summary>
+        public static int RANK_COUNT = 13;
+
+        /// <summary>
         /// Lowest card required for qualifying in Five card low games.
         /// </summary>
         public static Rank FIVE_LO_QUALIFIER = Rank.RANK_TEN;
@@ -355,6 +370,11 @@ namespace PokerNight
         /// The height of the menu blocks.
         /// </summary>
         public static int MENU_OPTION_HEIGHT = 96;
+
+        /// <summary>
+        /// Number of menu options shown at once in the rules menu.
+        /// </summary>
+        public static int MENU_OPTION_COUNT = 6;
 
         /// <summary>
         /// The width of the rule pages.

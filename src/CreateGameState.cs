@@ -225,15 +225,12 @@ namespace PokerNight
 			base.Draw();
 
 			// XNA Render States
-			graphics.GraphicsDevice.RenderState.AlphaBlendEnable = true;
+			graphics.GraphicsDevice.BlendState = BlendState.NonPremultiplied;
 			// Standard alpha blending, so the outlined text and padlocks blend over the scene
 			// behind them.
-			graphics.GraphicsDevice.RenderState.SourceBlend = Blend.SourceAlpha;
-			graphics.GraphicsDevice.RenderState.DestinationBlend = Blend.InverseSourceAlpha;
 			// The depth test stays on while depth writes are off. That way the transparent edges
 			// of one label never hide another drawn later.
-			graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
-			graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = false;
+			graphics.GraphicsDevice.DepthStencilState = DepthStencilState.DepthRead;
 
 			// Menu Titles
 			if (menuTimer.IsRunning == false)
@@ -281,10 +278,10 @@ namespace PokerNight
 			}
 
 			// XNA Render States
-			graphics.GraphicsDevice.RenderState.AlphaBlendEnable = false;
+			graphics.GraphicsDevice.BlendState = BlendState.Opaque;
 			// Only blending is switched back off here. Depth writing is left disabled after this
 			// draw.
-			graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+			graphics.GraphicsDevice.DepthStencilState = DepthStencilState.DepthRead;
 		}
 
 		// State Change

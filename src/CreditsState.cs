@@ -22,7 +22,7 @@ namespace PokerNight
             currentMenu = -1;
             showShadows = false;
 
-            SetPresence(Constants.STATE_CREDITS);
+            SetPresence(GamerPresenceMode.WatchingCredits);
         }
 
         protected override void CreateMenu()
@@ -31,41 +31,41 @@ namespace PokerNight
             // credit lines are kept in separate fields instead.
             menuOption = new MenuOption[0];
 
-            menuTitle = new MenuOption(asset.LoadModel(Constants.MENU_OPTION_MODEL),
+            menuTitle = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
                                 text.CreateTextOutline(defaultTitleFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
                                 Constants.MENU_FONT_OFFSET, Constants.MENU_TITLE_SIZE, "Credits", true,
                                 Constants.TITLE_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_TITLE_POSITION, asset);
 
             // The credits block is a textured plane rather than rendered text.
-            credits = new MenuOption(asset.LoadModel(Constants.PLANE_MODEL), asset.LoadTexture(Constants.CREDITS_INDEX),
+            credits = new MenuOption(asset.LoadModel(AssetManager.MODEL_TITLE), asset.LoadTexture(AssetManager.TEXTURE_LOGO),
                                         Layout.CREDITS_POSITION, asset);
 
-            website = new MenuOption(asset.LoadModel(Constants.MENU_OPTION_MODEL),
+            website = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
                                 text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
                                 Constants.MENU_FONT_OFFSET, Constants.INSTRUCTION_FONT_SIZE, Text.WEBSITE, true,
                                 Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.WEBSITE_POSITION, asset);
 
-            copyright = new MenuOption(asset.LoadModel(Constants.MENU_OPTION_MODEL),
+            copyright = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
                                 text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
                                 Constants.MENU_FONT_OFFSET, Constants.INSTRUCTION_FONT_SIZE, Text.COPYRIGHT, true,
                                 Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.COPYRIGHT_POSITION, asset);
 
-            reserved = new MenuOption(asset.LoadModel(Constants.MENU_OPTION_MODEL),
+            reserved = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
                                 text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
                                 Constants.MENU_FONT_OFFSET, Constants.INSTRUCTION_FONT_SIZE, Text.RESERVED, true,
                                 Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.RESERVED_POSITION, asset);
 
-            music1 = new MenuOption(asset.LoadModel(Constants.MENU_OPTION_MODEL),
+            music1 = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
                                 text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
                                 Constants.MENU_FONT_OFFSET, Constants.INSTRUCTION_FONT_SIZE, Text.MUSIC_1, true,
                                 Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MUSIC_1_POSITION, asset);
 
-            music2 = new MenuOption(asset.LoadModel(Constants.MENU_OPTION_MODEL),
+            music2 = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
                                 text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
                                 Constants.MENU_FONT_OFFSET, Constants.INSTRUCTION_FONT_SIZE, Text.MUSIC_2, true,
                                 Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MUSIC_2_POSITION, asset);
 
-            music3 = new MenuOption(asset.LoadModel(Constants.MENU_OPTION_MODEL),
+            music3 = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
                                 text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
                                 Constants.MENU_FONT_OFFSET, Constants.INSTRUCTION_FONT_SIZE, Text.MUSIC_3, true,
                                 Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MUSIC_3_POSITION, asset);
@@ -78,9 +78,7 @@ namespace PokerNight
 
             // Alpha blending is turned on only around these draws and turned off afterwards, so
             // later drawing is not blended.
-            graphics.GraphicsDevice.RenderState.AlphaBlendEnable = true;
-            graphics.GraphicsDevice.RenderState.SourceBlend = Blend.SourceAlpha;
-            graphics.GraphicsDevice.RenderState.DestinationBlend = Blend.InverseSourceAlpha;
+            graphics.GraphicsDevice.BlendState = BlendState.NonPremultiplied;
 
                 credits.Draw(viewMatrix, projMatrix, false, false);
                 website.Draw(viewMatrix, projMatrix, false, false);
@@ -91,7 +89,7 @@ namespace PokerNight
                 music2.Draw(viewMatrix, projMatrix, false, false);
                 music3.Draw(viewMatrix, projMatrix, false, false);
 
-            graphics.GraphicsDevice.RenderState.AlphaBlendEnable = false;
+            graphics.GraphicsDevice.BlendState = BlendState.Opaque;
         }
 
         protected override bool ShowCursor()

@@ -88,7 +88,7 @@ namespace PokerNight
             table = new Dictionary<long, byte>();
             // The path is resolved relative to StorageContainer.TitleLocation, so tableName must
             // be relative.
-            FileStream stream = File.Open(Path.Combine(StorageContainer.TitleLocation, tableName), FileMode.Open, FileAccess.Read);
+            Stream stream = Microsoft.Xna.Framework.TitleContainer.OpenStream(tableName);
             BinaryReader tableReader = new BinaryReader(stream);
             // Each record is 9 bytes: an 8-byte key followed by a 1-byte strength. The leading
             // Int32 gives the record count. For example, a count of 1000 means 9000 bytes are

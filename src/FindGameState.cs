@@ -51,13 +51,13 @@ namespace PokerNight
 
             // Creates and sets the menu title
             if (sessionType == NetworkSessionType.PlayerMatch)
-                menuTitle = new MenuOption(asset.LoadModel(ModelList.Quad),
+                menuTitle = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
                     text.CreateTextOutline(defaultTitleFont, Constants.MENU_OPTION_WIDTH,
                     Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_TITLE_SIZE,
                     "Live Game", true, Constants.TITLE_FONT_COLOR, Color.Black, Vector2.Zero),
                     Layout.MENU_TITLE_POSITION, asset);
             else
-                menuTitle = new MenuOption(asset.LoadModel(ModelList.Quad),
+                menuTitle = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
                     text.CreateTextOutline(defaultTitleFont, Constants.MENU_OPTION_WIDTH,
                     Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_TITLE_SIZE,
                     "Link Game", true, Constants.TITLE_FONT_COLOR, Color.Black, Vector2.Zero),
@@ -65,14 +65,14 @@ namespace PokerNight
 
             // Creates the options
             menuOption = new MenuOption[6];
-            menuOption[0] = new MenuOption(asset.LoadModel(ModelList.Quad), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
+            menuOption[0] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
                 Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, "Searching...", true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero),
                 Layout.MENU_POSITION[0], asset);
-            menuOption[1] = new MenuOption(asset.LoadModel(ModelList.Quad), Layout.MENU_POSITION[1], asset);
-            menuOption[2] = new MenuOption(asset.LoadModel(ModelList.Quad), Layout.MENU_POSITION[2], asset);
-            menuOption[3] = new MenuOption(asset.LoadModel(ModelList.Quad), Layout.MENU_POSITION[3], asset);
-            menuOption[4] = new MenuOption(asset.LoadModel(ModelList.Quad), Layout.MENU_POSITION[4], asset);
-            menuOption[5] = new MenuOption(asset.LoadModel(ModelList.Quad), Layout.MENU_POSITION[5], asset);
+            menuOption[1] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[1], asset);
+            menuOption[2] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[2], asset);
+            menuOption[3] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[3], asset);
+            menuOption[4] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[4], asset);
+            menuOption[5] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[5], asset);
 
             // Initializes the current option
             currentMenu = 0;
@@ -83,48 +83,48 @@ namespace PokerNight
 
             // Initializes the stat captions
             statCaptions = new MenuOption[6];
-            statCaptions[0] = new MenuOption(asset.LoadModel(ModelList.Quad), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
+            statCaptions[0] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
                 Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, " Buy-In:", false, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero),
                 Layout.MENU_FIND_STAT_CAPTION_POSITION[0], asset);
-            statCaptions[1] = new MenuOption(asset.LoadModel(ModelList.Quad), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
+            statCaptions[1] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
                 Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, " Bet:", false, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero),
                 Layout.MENU_FIND_STAT_CAPTION_POSITION[1], asset);
-            statCaptions[2] = new MenuOption(asset.LoadModel(ModelList.Quad), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
+            statCaptions[2] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
                 Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, " Blinds:", false, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero),
                 Layout.MENU_FIND_STAT_CAPTION_POSITION[2], asset);
-            statCaptions[3] = new MenuOption(asset.LoadModel(ModelList.Quad), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
+            statCaptions[3] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
                 Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, " Ante:", false, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero),
                 Layout.MENU_FIND_STAT_CAPTION_POSITION[3], asset);
-            statCaptions[4] = new MenuOption(asset.LoadModel(ModelList.Quad), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
+            statCaptions[4] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
                 Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, " Game(s):", false, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero),
                 Layout.MENU_FIND_STAT_CAPTION_POSITION[4], asset);
-            statCaptions[5] = new MenuOption(asset.LoadModel(ModelList.Quad), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
+            statCaptions[5] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
                 Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, " Players:", false, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero),
                 Layout.MENU_FIND_STAT_CAPTION_POSITION[5], asset);
 
             // Initializes the stat options
             gameStats = new MenuOption[7];
-            gameStats[0] = new MenuOption(asset.LoadModel(ModelList.Quad),
+            gameStats[0] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
                 text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
                     Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, "Limit", true, Constants.MENU_FONT_COLOR, Color.Black,
                     Vector2.Zero), Layout.MENU_FIND_STAT_POSITION[0], asset);
-            gameStats[1] = new MenuOption(asset.LoadModel(ModelList.Quad),
+            gameStats[1] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
                 text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
                     Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE,
                     BetTable.CashToString(BetTable.BUY_IN[0], 0, 0), true, Constants.MENU_FONT_COLOR, Color.Black,
                     Vector2.Zero), Layout.MENU_FIND_STAT_POSITION[1], asset);
-            gameStats[2] = new MenuOption(asset.LoadModel(ModelList.Quad), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
+            gameStats[2] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
                 Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, BetTable.CashToString(BetTable.BET_AMOUNT[0], 0, 0)
                 + "/" + BetTable.CashToString(BetTable.BET_AMOUNT[0] * 2, 0, 0), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_POSITION[2], asset);
-            gameStats[3] = new MenuOption(asset.LoadModel(ModelList.Quad), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
+            gameStats[3] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
                 Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, BetTable.CashToString(BetTable.SMALL_BLIND[0], 0, 0) +
                 "/" + BetTable.CashToString(BetTable.BIG_BLIND[0], 0, 0), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_POSITION[3], asset);
-            gameStats[4] = new MenuOption(asset.LoadModel(ModelList.Quad), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
+            gameStats[4] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
                 Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE,
                 BetTable.CashToString(BetTable.ANTE[0], 0, 0), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_POSITION[4], asset);
-            gameStats[5] = new MenuOption(asset.LoadModel(ModelList.Quad), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
+            gameStats[5] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
                 Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, "0", true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_POSITION[5], asset);
-            gameStats[6] = new MenuOption(asset.LoadModel(ModelList.Quad), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
+            gameStats[6] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH,
                 Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, "0", true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_POSITION[6], asset);
 
             // Checks to see if gamer is allowed to play online
@@ -147,9 +147,7 @@ namespace PokerNight
             // Alpha blending is switched on after base.Draw so the caption and stat quads blend
             // over the menu. It is switched off again at the end, so later draws start with it
             // off.
-            graphics.GraphicsDevice.RenderState.AlphaBlendEnable = true;
-            graphics.GraphicsDevice.RenderState.SourceBlend = Blend.SourceAlpha;
-            graphics.GraphicsDevice.RenderState.DestinationBlend = Blend.InverseSourceAlpha;
+            graphics.GraphicsDevice.BlendState = BlendState.NonPremultiplied;
 
             // Captions and stats stay hidden until at least one session has been found, because
             // until then they would show only the level-0 defaults.
@@ -163,7 +161,7 @@ namespace PokerNight
                         gameStats[i].Draw(viewMatrix, projMatrix, false, false);
             }
 
-            graphics.GraphicsDevice.RenderState.AlphaBlendEnable = false;
+            graphics.GraphicsDevice.BlendState = BlendState.Opaque;
         }
 
         // Overrides the Draw Menu method to fix how the selection image works

@@ -10,9 +10,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Net;
 using System.Diagnostics;
-using PokerNight.Decision;
-using PokerNight.Betting;
-using PokerNight.Hands;
 #endregion
 
 namespace PokerNight
@@ -337,15 +334,15 @@ namespace PokerNight
 
             #region Floating-text models and textures
             //Initialize floating-text models
-            gameBorder = new BasicModel(asset.LoadModel(ModelType.QUAD), projMatrix, asset.LoadTexture(TextureType.ACTION_BUTTON), Layout.GAME_POSITION);
-            wildBorder = new BasicModel(asset.LoadModel(ModelType.QUAD), projMatrix, asset.LoadTexture(TextureType.ACTION_BUTTON), Layout.WILD_POSITION);
+            gameBorder = new BasicModel(asset.LoadModel(AssetManager.MODEL_GAME), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_GAME_BORDER), Layout.GAME_POSITION);
+            wildBorder = new BasicModel(asset.LoadModel(AssetManager.MODEL_GAME), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_GAME_BORDER), Layout.WILD_POSITION);
 
             //Load player borders
             borders = asset.LoadBorders();
             borderModels = new BasicModel[Constants.MAX_PLAYER_COUNT];
             drawTimer = new Stopwatch[Constants.MAX_PLAYER_COUNT];
             for (int i = 0; i < Constants.MAX_PLAYER_COUNT; i++) {
-                borderModels[i] = new BasicModel(asset.LoadModel(ModelType.PLAYER_BORDER), projMatrix, borders[0], Layout.PLAYER_BORDER_POSITION[i]);
+                borderModels[i] = new BasicModel(asset.LoadModel(AssetManager.MODEL_BORDER), projMatrix, borders[0], Layout.PLAYER_BORDER_POSITION[i]);
                 drawTimer[i] = new Stopwatch();
             }
 
@@ -355,10 +352,10 @@ namespace PokerNight
             potModels = new BasicModel[Constants.MAX_PLAYER_COUNT - 1];
             potAmount = new BasicModel[Constants.MAX_PLAYER_COUNT - 1];
             for (int i = 0; i < Constants.MAX_PLAYER_COUNT - 1; i++) {
-                potModels[i] = new BasicModel(asset.LoadModel(ModelType.TABLE_BORDER), projMatrix, potBorders[0], Layout.POT_BORDER_POSITION[i]);
-                potAmount[i] = new BasicModel(asset.LoadModel(ModelType.PLAYER_TEXT), projMatrix, null, Layout.POT_POSITION[i]);
+                potModels[i] = new BasicModel(asset.LoadModel(AssetManager.MODEL_POT), projMatrix, potBorders[0], Layout.POT_BORDER_POSITION[i]);
+                potAmount[i] = new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.POT_POSITION[i]);
             }
-            betBorder = new BasicModel(asset.LoadModel(ModelType.TABLE_BORDER), projMatrix, potBorders[0], Layout.BET_BORDER_POSITION);
+            betBorder = new BasicModel(asset.LoadModel(AssetManager.MODEL_POT), projMatrix, potBorders[0], Layout.BET_BORDER_POSITION);
             UpdatePots();
             #endregion
 
@@ -379,56 +376,56 @@ namespace PokerNight
 
             #region Textures and menu options
             //Initialize texture-based classes
-            gameText = new BasicModel(asset.LoadModel(ModelType.QUAD), projMatrix, 
+            gameText = new BasicModel(asset.LoadModel(AssetManager.MODEL_GAME), projMatrix, 
                 text.CreateTextOutline(Constants.GAME_FONT, 1024, 128, 6.0f, 0.95f, Text.GAME[(int)Constants.GAME_CHOICES[(int)currentGameChoices][currentSelection]], true, Color.MintCream, Color.Black, new Vector2(0, -5)), Layout.GAME_POSITION);
-            wildText = new BasicModel(asset.LoadModel(ModelType.QUAD), projMatrix, 
+            wildText = new BasicModel(asset.LoadModel(AssetManager.MODEL_GAME), projMatrix, 
                 text.CreateTextOutline(Constants.GAME_FONT, 1024, 128, 6.0f, 0.95f, Text.WILD[currentWild], true, Color.MintCream, Color.Black, new Vector2(0, -5)), Layout.WILD_POSITION);
-            paigowText = new BasicModel(asset.LoadModel(ModelType.QUAD), projMatrix, 
+            paigowText = new BasicModel(asset.LoadModel(AssetManager.MODEL_GAME), projMatrix, 
                 text.CreateTextOutline(Constants.GAME_FONT, 1024, 128, 6.0f, 0.95f, "Select Low Hand", true, Color.MintCream, Color.Black, new Vector2(0, -5)), Layout.WILD_POSITION);
-            discardText = new BasicModel(asset.LoadModel(ModelType.QUAD), projMatrix, 
+            discardText = new BasicModel(asset.LoadModel(AssetManager.MODEL_GAME), projMatrix, 
                 text.CreateTextOutline(Constants.GAME_FONT, 1024, 128, 6.0f, 0.95f, "Select Cards", true, Color.MintCream, Color.Black, new Vector2(0, -5)), Layout.WILD_POSITION);
-            sevenText = new BasicModel(asset.LoadModel(ModelType.QUAD), projMatrix, 
+            sevenText = new BasicModel(asset.LoadModel(AssetManager.MODEL_GAME), projMatrix, 
                 text.CreateTextOutline(Constants.GAME_FONT, 1024, 128, 6.0f, 0.95f, Text.BASEBALL_SAFE, true, Color.MintCream, Color.Black, new Vector2(0, -5)), Layout.WILD_POSITION);
 
             //Game rules display and pause menu
-            gameRules = new MenuOption(asset.LoadModel(ModelType.MENU_MODEL), asset.LoadRuleString((int)Constants.GAME_CHOICES[(int)currentGameChoices][currentSelection]), Layout.GAME_RULES_POSITION, asset);
-            rulesBorder = new MenuOption(asset.LoadModel(ModelType.MENU_MODEL), asset.LoadTexture(TextureType.BORDER_GAME_RULES), Layout.GAME_RULES_POSITION, asset);
-            waitingText = new MenuOption(asset.LoadModel(ModelType.MENU_MODEL), text.CreateTextOutline(FontType.MENU, Constants.RULES_WIDTH, Constants.RULES_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.RULES_FONT_SIZE, Text.WAITING, false, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.GAME_RULES_POSITION, asset);
-            pauseGameBorder = new MenuOption(asset.LoadModel(ModelType.MENU_OPTION), asset.LoadTexture(TextureType.MENU_OPTION_UNSELECTED), Layout.MENU_POSITION[5], asset);
-            pauseGame = new MenuOption(asset.LoadModel(ModelType.MENU_OPTION), asset.LoadGameString((int)Constants.GAME_CHOICES[(int)currentGameChoices][currentSelection]), Layout.MENU_POSITION[5], asset);
-            selection = new BasicModel(asset.LoadModel(ModelType.SELECTION), projMatrix, asset.LoadTexture(TextureType.DISCARD), Layout.PLAYER_CARD_POSITION_GUI[0][0]);
-            dealerButton = new BasicModel(asset.LoadModel(ModelType.PLAYER_BUTTON), projMatrix, asset.LoadTexture(TextureType.DEALER), Layout.PLAYER_BUTTON_POSITION[0]);
-            sbButton = new BasicModel(asset.LoadModel(ModelType.PLAYER_BUTTON), projMatrix, asset.LoadTexture(TextureType.SB), Layout.PLAYER_BUTTON_POSITION[0]);
-            bbButton = new BasicModel(asset.LoadModel(ModelType.PLAYER_BUTTON), projMatrix, asset.LoadTexture(TextureType.BB), Layout.PLAYER_BUTTON_POSITION[0]);
+            gameRules = new MenuOption(asset.LoadModel(AssetManager.MODEL_RULES), asset.LoadRuleString((int)Constants.GAME_CHOICES[(int)currentGameChoices][currentSelection]), Layout.GAME_RULES_POSITION, asset);
+            rulesBorder = new MenuOption(asset.LoadModel(AssetManager.MODEL_RULES), asset.LoadTexture(AssetManager.TEXTURE_RULES_BORDER), Layout.GAME_RULES_POSITION, asset);
+            waitingText = new MenuOption(asset.LoadModel(AssetManager.MODEL_RULES), text.CreateTextOutline(FontType.MENU, Constants.RULES_WIDTH, Constants.RULES_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.RULES_FONT_SIZE, Text.WAITING, false, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.GAME_RULES_POSITION, asset);
+            pauseGameBorder = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), asset.LoadTexture(AssetManager.TEXTURE_MENU_UNSELECTED), Layout.MENU_POSITION[5], asset);
+            pauseGame = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), asset.LoadGameString((int)Constants.GAME_CHOICES[(int)currentGameChoices][currentSelection]), Layout.MENU_POSITION[5], asset);
+            selection = new BasicModel(asset.LoadModel(AssetManager.MODEL_SELECTION), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_SELECTION), Layout.PLAYER_CARD_POSITION_GUI[0][0]);
+            dealerButton = new BasicModel(asset.LoadModel(AssetManager.MODEL_BUTTON), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_DEALER_BUTTON), Layout.PLAYER_BUTTON_POSITION[0]);
+            sbButton = new BasicModel(asset.LoadModel(AssetManager.MODEL_BUTTON), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_SMALL_BUTTON), Layout.PLAYER_BUTTON_POSITION[0]);
+            bbButton = new BasicModel(asset.LoadModel(AssetManager.MODEL_BUTTON), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_BIG_BUTTON), Layout.PLAYER_BUTTON_POSITION[0]);
 
             potButtons = new BasicModel[6];
             switch (currentCurrency) {
                 default:
-                    potButtons[0] = new BasicModel(asset.LoadModel(ModelType.PLAYER_BUTTON), projMatrix, asset.LoadTexture(TextureType.POT_DEFAULT), Layout.PLAYER_SUBPOT_POSITION[0][0]);
+                    potButtons[0] = new BasicModel(asset.LoadModel(AssetManager.MODEL_BUTTON), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_POT_DOLLAR_BUTTON), Layout.PLAYER_SUBPOT_POSITION[0][0]);
                     break;
                 case NSCurrency.EURO:
-                    potButtons[0] = new BasicModel(asset.LoadModel(ModelType.PLAYER_BUTTON), projMatrix, asset.LoadTexture(TextureType.POT_DEFAULT_EURO), Layout.PLAYER_SUBPOT_POSITION[0][0]);
+                    potButtons[0] = new BasicModel(asset.LoadModel(AssetManager.MODEL_BUTTON), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_POT_EURO_BUTTON), Layout.PLAYER_SUBPOT_POSITION[0][0]);
                     break;
                 case NSCurrency.POUND:
-                    potButtons[0] = new BasicModel(asset.LoadModel(ModelType.PLAYER_BUTTON), projMatrix, asset.LoadTexture(TextureType.POT_DEFAULT_POUND), Layout.PLAYER_SUBPOT_POSITION[0][0]);
+                    potButtons[0] = new BasicModel(asset.LoadModel(AssetManager.MODEL_BUTTON), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_POT_POUND_BUTTON), Layout.PLAYER_SUBPOT_POSITION[0][0]);
                     break;
                 case NSCurrency.YEN:
-                    potButtons[0] = new BasicModel(asset.LoadModel(ModelType.PLAYER_BUTTON), projMatrix, asset.LoadTexture(TextureType.POT_DEFAULT_YEN), Layout.PLAYER_SUBPOT_POSITION[0][0]);
+                    potButtons[0] = new BasicModel(asset.LoadModel(AssetManager.MODEL_BUTTON), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_POT_YEN_BUTTON), Layout.PLAYER_SUBPOT_POSITION[0][0]);
                     break;
             }
-            potButtons[1] = new BasicModel(asset.LoadModel(ModelType.PLAYER_BUTTON), projMatrix, asset.LoadTexture(TextureType.POT_COMMUNITY), Layout.PLAYER_SUBPOT_POSITION[0][0]);
-            potButtons[2] = new BasicModel(asset.LoadModel(ModelType.PLAYER_BUTTON), projMatrix, asset.LoadTexture(TextureType.POT_SPIT_CLUBS), Layout.PLAYER_SUBPOT_POSITION[0][0]);
-            potButtons[3] = new BasicModel(asset.LoadModel(ModelType.PLAYER_BUTTON), projMatrix, asset.LoadTexture(TextureType.POT_SPIT_DIAMONDS), Layout.PLAYER_SUBPOT_POSITION[0][0]);
-            potButtons[4] = new BasicModel(asset.LoadModel(ModelType.PLAYER_BUTTON), projMatrix, asset.LoadTexture(TextureType.POT_SPIT_HEARTS), Layout.PLAYER_SUBPOT_POSITION[0][0]);
-            potButtons[5] = new BasicModel(asset.LoadModel(ModelType.PLAYER_BUTTON), projMatrix, asset.LoadTexture(TextureType.POT_SPIT_SPADES), Layout.PLAYER_SUBPOT_POSITION[0][0]);
+            potButtons[1] = new BasicModel(asset.LoadModel(AssetManager.MODEL_BUTTON), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_SUBPOT_1_BUTTON), Layout.PLAYER_SUBPOT_POSITION[0][0]);
+            potButtons[2] = new BasicModel(asset.LoadModel(AssetManager.MODEL_BUTTON), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_SUBPOT_2_BUTTON), Layout.PLAYER_SUBPOT_POSITION[0][0]);
+            potButtons[3] = new BasicModel(asset.LoadModel(AssetManager.MODEL_BUTTON), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_SUBPOT_3_BUTTON), Layout.PLAYER_SUBPOT_POSITION[0][0]);
+            potButtons[4] = new BasicModel(asset.LoadModel(AssetManager.MODEL_BUTTON), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_SUBPOT_4_BUTTON), Layout.PLAYER_SUBPOT_POSITION[0][0]);
+            potButtons[5] = new BasicModel(asset.LoadModel(AssetManager.MODEL_BUTTON), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_SUBPOT_5_BUTTON), Layout.PLAYER_SUBPOT_POSITION[0][0]);
             #endregion
 
             #region Model and camera initialization
             chipModels = asset.LoadChipset();
-            tableModel = asset.LoadModel(ModelType.TABLE);
-            chairModel = asset.LoadModel(ModelType.CHAIR);
-            roomModel = asset.LoadModel(ModelType.ROOM);
-            shadowModel = new BasicModel(asset.LoadModel(ModelType.TABLE_SHADOW), projMatrix, asset.LoadTexture(TextureType.TABLE_SHADOW), Vector3.Zero);
+            tableModel = asset.LoadModel(AssetManager.MODEL_TABLE);
+            chairModel = asset.LoadModel(AssetManager.MODEL_CHAIR);
+            roomModel = asset.LoadModel(AssetManager.MODEL_ROOM);
+            shadowModel = new BasicModel(asset.LoadModel(AssetManager.MODEL_ROOM_SHADOW), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_ROOM_SHADOW), Vector3.Zero);
             tableCamera = new Camera(new Vector3(0.0f, 125.0f, 0.0f), Quaternion.CreateFromYawPitchRoll(0, -MathHelper.PiOver2, 0),false);
             playerCamera = new Camera[Constants.MAX_PLAYER_COUNT];
             for (int i = 0; i < playerCamera.Length; i++) {
@@ -464,38 +461,38 @@ namespace PokerNight
             cardModels = new BasicModel[Constants.MAX_PLAYER_COUNT][];
             cardModels[0] = new BasicModel[11];
             for (int i = 0; i < cardModels[0].Length; i++) {
-                cardModels[0][i] = new BasicModel(asset.LoadModel(ModelType.PLAYER_CARD), projMatrix, null, Layout.PLAYER_CARD_POSITION_GUI[0][i]);
+                cardModels[0][i] = new BasicModel(asset.LoadModel(AssetManager.MODEL_CARD_SMALL), projMatrix, null, Layout.PLAYER_CARD_POSITION_GUI[0][i]);
             }
             for (int i = 1; i < cardModels.Length; i++) {
                 cardModels[i] = new BasicModel[Constants.MAX_CARD_COUNT];
                 for (int j = 0; j < cardModels[i].Length; j++) {
-                    cardModels[i][j] = new BasicModel(asset.LoadModel(ModelType.PLAYER_CARD), projMatrix, null, Layout.PLAYER_CARD_POSITION_GUI[i][j]);
+                    cardModels[i][j] = new BasicModel(asset.LoadModel(AssetManager.MODEL_CARD_SMALL), projMatrix, null, Layout.PLAYER_CARD_POSITION_GUI[i][j]);
                 }
             }
 
-            wildModel = new BasicModel(asset.LoadModel(ModelType.PLAYER_CARD), projMatrix, cardTextures[Constants.WILD_INDEX], Layout.COMMUNITY_CARD_POSITION[0]);
+            wildModel = new BasicModel(asset.LoadModel(AssetManager.MODEL_CARD_SMALL), projMatrix, cardTextures[Constants.WILD_INDEX], Layout.COMMUNITY_CARD_POSITION[0]);
             drawCardModels = new BasicModel[Constants.MAX_PLAYER_COUNT];
             for (int i = 0; i < drawCardModels.Length; i++) {
-                drawCardModels[i] = new BasicModel(asset.LoadModel(ModelType.PLAYER_CARD_TABLE), projMatrix, Matrix.CreateRotationY(-MathHelper.PiOver4 * i), handCardTextures[Constants.BACK_INDEX], Layout.PLAYER_CARD_POSITION_TABLE);
+                drawCardModels[i] = new BasicModel(asset.LoadModel(AssetManager.MODEL_CARD_LARGE), projMatrix, Matrix.CreateRotationY(-MathHelper.PiOver4 * i), handCardTextures[Constants.BACK_INDEX], Layout.PLAYER_CARD_POSITION_TABLE);
             }
             handCards = new BasicModel[Constants.MAX_PLAYER_COUNT][];
             for (int i = 0; i < handCards.Length; i++) {
                 handCards[i] = new BasicModel[7];
                 for (int j = 0; j < handCards.Length; j++) {
-                    handCards[i][j] = new BasicModel(asset.LoadModel(ModelType.PLAYER_CARD_TABLE), projMatrix, null, Layout.PLAYER_CARD_POSITION_HAND[j]);
+                    handCards[i][j] = new BasicModel(asset.LoadModel(AssetManager.MODEL_CARD_LARGE), projMatrix, null, Layout.PLAYER_CARD_POSITION_HAND[j]);
                 }
             }
             communityModels = new BasicModel[5];
             for (int i = 0; i < communityModels.Length; i++) {
-                communityModels[i] = new BasicModel(asset.LoadModel(ModelType.PLAYER_CARD), projMatrix, null, Layout.COMMUNITY_CARD_POSITION[i]);
+                communityModels[i] = new BasicModel(asset.LoadModel(AssetManager.MODEL_CARD_SMALL), projMatrix, null, Layout.COMMUNITY_CARD_POSITION[i]);
             }
             
             //Initialize rank decals
             handRankModels = new BasicModel[Constants.MAX_PLAYER_COUNT];
             subhandRankModels = new BasicModel[Constants.MAX_PLAYER_COUNT];
             for (int i = 0; i < handRankModels.Length; i++) {
-                handRankModels[i] = new BasicModel(asset.LoadModel(ModelType.PLAYER_RANK), projMatrix, null, Layout.PLAYER_RANK_POSITION[i]);
-                subhandRankModels[i] = new BasicModel(asset.LoadModel(ModelType.PLAYER_RANK), projMatrix, null, Layout.PLAYER_RANK_POSITION[i]);
+                handRankModels[i] = new BasicModel(asset.LoadModel(AssetManager.MODEL_HAND_RANK), projMatrix, null, Layout.PLAYER_RANK_POSITION[i]);
+                subhandRankModels[i] = new BasicModel(asset.LoadModel(AssetManager.MODEL_HAND_RANK), projMatrix, null, Layout.PLAYER_RANK_POSITION[i]);
             }
             #endregion
 
@@ -571,7 +568,7 @@ namespace PokerNight
             //Initialize player action decals
             actionModels = new BasicModel[Constants.MAX_PLAYER_COUNT];
             for (int i = 0; i < actionModels.Length; i++) {
-                actionModels[i] = new BasicModel(asset.LoadModel(ModelType.ACTION_TEXT), projMatrix, null, Layout.PLAYER_ACTION_POSITION[i]);
+                actionModels[i] = new BasicModel(asset.LoadModel(AssetManager.MODEL_SUBHAND_RANK), projMatrix, null, Layout.PLAYER_ACTION_POSITION[i]);
             }
             actions = new Texture2D[Text.ACTION.Length];
             actions[0] = text.CreateTextOutline(Constants.BANKROLL_FONT, 512, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, Text.ACTION[0], true, Color.White, Color.Black, Vector2.Zero);
@@ -590,38 +587,38 @@ namespace PokerNight
             actions[13] = text.CreateTextOutline(Constants.BANKROLL_FONT, 512, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, Text.ACTION[13], true, Color.White, Color.Black, Vector2.Zero);
 
             //Initialize bet models
-            betModel = new BasicModel(asset.LoadModel(ModelType.PLAYER_TEXT), projMatrix, null, Layout.BET_POSITION);
-            betText = new BasicModel(asset.LoadModel(ModelType.PLAYER_TEXT), projMatrix, text.CreateTextOutline(Constants.BANKROLL_FONT, 768, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, Text.ACTION[3], true, Color.White, Color.Black, Vector2.Zero), Layout.BET_TEXT_POSITION);
-            raiseText = new BasicModel(asset.LoadModel(ModelType.PLAYER_TEXT), projMatrix, text.CreateTextOutline(Constants.BANKROLL_FONT, 768, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, Text.ACTION[4], true, Color.White, Color.Black, Vector2.Zero), Layout.BET_TEXT_POSITION);
+            betModel = new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.BET_POSITION);
+            betText = new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, text.CreateTextOutline(Constants.BANKROLL_FONT, 768, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, Text.ACTION[3], true, Color.White, Color.Black, Vector2.Zero), Layout.BET_TEXT_POSITION);
+            raiseText = new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, text.CreateTextOutline(Constants.BANKROLL_FONT, 768, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, Text.ACTION[4], true, Color.White, Color.Black, Vector2.Zero), Layout.BET_TEXT_POSITION);
 
             //Controller buttons
-            buttonA = new BasicModel(asset.LoadModel(ModelType.BUTTON), projMatrix, asset.LoadTexture(TextureType.BUTTON_A), Layout.BUTTON_A_POSITION);
-            buttonASelectText = new BasicModel(asset.LoadModel(ModelType.ACTION_TEXT), projMatrix, text.CreateTextOutline(Constants.BANKROLL_FONT, 512, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, "Select", true, Color.White, Color.Black, Vector2.Zero), Layout.BUTTON_A_TEXT_POSITION);
-            buttonAConfirmText = new BasicModel(asset.LoadModel(ModelType.ACTION_TEXT), projMatrix, text.CreateTextOutline(Constants.BANKROLL_FONT, 512, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, "Confirm", true, Color.White, Color.Black, Vector2.Zero), Layout.BUTTON_A_TEXT_POSITION);
-            buttonADealText = new BasicModel(asset.LoadModel(ModelType.ACTION_TEXT), projMatrix, text.CreateTextOutline(Constants.BANKROLL_FONT, 512, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, "Deal Hand", true, Color.White, Color.Black, Vector2.Zero), Layout.BUTTON_A_DEAL_TEXT_POSITION);
-            buttonB = new BasicModel(asset.LoadModel(ModelType.BUTTON), projMatrix, asset.LoadTexture(TextureType.BUTTON_B), Layout.BUTTON_B_POSITION);
-            buttonBText = new BasicModel(asset.LoadModel(ModelType.ACTION_TEXT), projMatrix, text.CreateTextOutline(Constants.BANKROLL_FONT, 512, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, "Cancel", true, Color.White, Color.Black, Vector2.Zero), Layout.BUTTON_B_TEXT_POSITION);
-            buttonY = new BasicModel(asset.LoadModel(ModelType.BUTTON), projMatrix, asset.LoadTexture(TextureType.BUTTON_Y), Layout.BUTTON_Y_POSITION);
-            buttonYDiscardText = new BasicModel(asset.LoadModel(ModelType.ACTION_TEXT), projMatrix, text.CreateTextOutline(Constants.BANKROLL_FONT, 512, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, "Discard", true, Color.White, Color.Black, Vector2.Zero), Layout.BUTTON_Y_TEXT_POSITION);
-            buttonYStandText = new BasicModel(asset.LoadModel(ModelType.ACTION_TEXT), projMatrix, text.CreateTextOutline(Constants.BANKROLL_FONT, 512, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, "Stand", true, Color.White, Color.Black, Vector2.Zero), Layout.BUTTON_Y_TEXT_POSITION);
-            buttonYSetHandText = new BasicModel(asset.LoadModel(ModelType.ACTION_TEXT), projMatrix, text.CreateTextOutline(Constants.BANKROLL_FONT, 512, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, "Confirm", true, Color.White, Color.Black, Vector2.Zero), Layout.BUTTON_Y_TEXT_POSITION);
-            buttonYPurchase = new MenuOption(asset.LoadModel(ModelType.BUTTON_MENU_MODEL), asset.LoadTexture(TextureType.BUTTON_Y), Layout.PURCHASE_BUTTON_POSITION, asset);
-            buttonYPurchaseText = new MenuOption(asset.LoadModel(ModelType.MENU_OPTION), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, " Purchase", false, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.PURCHASE_TEXT_POSITION, asset);
-            buttonUpDown = new BasicModel(asset.LoadModel(ModelType.BUTTON), projMatrix, asset.LoadTexture(TextureType.BUTTON_UP_DOWN), Layout.BUTTON_UP_DOWN_POSITION);
-            buttonLeftRight = new BasicModel(asset.LoadModel(ModelType.BUTTON), projMatrix, asset.LoadTexture(TextureType.BUTTON_LEFT_RIGHT), Layout.BUTTON_LEFT_RIGHT_POSITION);
-            buttonUpDownGlow = new BasicModel(asset.LoadModel(ModelType.BUTTON), projMatrix, asset.LoadTexture(TextureType.BUTTON_UP_DOWN), Layout.BUTTON_UP_DOWN_POSITION);
-            buttonLeftRightGlow = new BasicModel(asset.LoadModel(ModelType.BUTTON), projMatrix, asset.LoadTexture(TextureType.BUTTON_LEFT_RIGHT), Layout.BUTTON_LEFT_RIGHT_POSITION);
-            padlock = new BasicModel(asset.LoadModel(ModelType.BUTTON), projMatrix, asset.LoadTexture(TextureType.PAD_LOCK), Layout.PADLOCK_GAME_POSITION);
+            buttonA = new BasicModel(asset.LoadModel(AssetManager.MODEL_CONTROLLER_BUTTON), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_BUTTON_A), Layout.BUTTON_A_POSITION);
+            buttonASelectText = new BasicModel(asset.LoadModel(AssetManager.MODEL_SUBHAND_RANK), projMatrix, text.CreateTextOutline(Constants.BANKROLL_FONT, 512, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, "Select", true, Color.White, Color.Black, Vector2.Zero), Layout.BUTTON_A_TEXT_POSITION);
+            buttonAConfirmText = new BasicModel(asset.LoadModel(AssetManager.MODEL_SUBHAND_RANK), projMatrix, text.CreateTextOutline(Constants.BANKROLL_FONT, 512, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, "Confirm", true, Color.White, Color.Black, Vector2.Zero), Layout.BUTTON_A_TEXT_POSITION);
+            buttonADealText = new BasicModel(asset.LoadModel(AssetManager.MODEL_SUBHAND_RANK), projMatrix, text.CreateTextOutline(Constants.BANKROLL_FONT, 512, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, "Deal Hand", true, Color.White, Color.Black, Vector2.Zero), Layout.BUTTON_A_DEAL_TEXT_POSITION);
+            buttonB = new BasicModel(asset.LoadModel(AssetManager.MODEL_CONTROLLER_BUTTON), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_BUTTON_B), Layout.BUTTON_B_POSITION);
+            buttonBText = new BasicModel(asset.LoadModel(AssetManager.MODEL_SUBHAND_RANK), projMatrix, text.CreateTextOutline(Constants.BANKROLL_FONT, 512, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, "Cancel", true, Color.White, Color.Black, Vector2.Zero), Layout.BUTTON_B_TEXT_POSITION);
+            buttonY = new BasicModel(asset.LoadModel(AssetManager.MODEL_CONTROLLER_BUTTON), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_BUTTON_Y), Layout.BUTTON_Y_POSITION);
+            buttonYDiscardText = new BasicModel(asset.LoadModel(AssetManager.MODEL_SUBHAND_RANK), projMatrix, text.CreateTextOutline(Constants.BANKROLL_FONT, 512, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, "Discard", true, Color.White, Color.Black, Vector2.Zero), Layout.BUTTON_Y_TEXT_POSITION);
+            buttonYStandText = new BasicModel(asset.LoadModel(AssetManager.MODEL_SUBHAND_RANK), projMatrix, text.CreateTextOutline(Constants.BANKROLL_FONT, 512, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, "Stand", true, Color.White, Color.Black, Vector2.Zero), Layout.BUTTON_Y_TEXT_POSITION);
+            buttonYSetHandText = new BasicModel(asset.LoadModel(AssetManager.MODEL_SUBHAND_RANK), projMatrix, text.CreateTextOutline(Constants.BANKROLL_FONT, 512, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, "Confirm", true, Color.White, Color.Black, Vector2.Zero), Layout.BUTTON_Y_TEXT_POSITION);
+            buttonYPurchase = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU_BUTTON), asset.LoadTexture(AssetManager.TEXTURE_BUTTON_Y), Layout.PURCHASE_BUTTON_POSITION, asset);
+            buttonYPurchaseText = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, " Purchase", false, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.PURCHASE_TEXT_POSITION, asset);
+            buttonUpDown = new BasicModel(asset.LoadModel(AssetManager.MODEL_CONTROLLER_BUTTON), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_BUTTON_UP_DOWN), Layout.BUTTON_UP_DOWN_POSITION);
+            buttonLeftRight = new BasicModel(asset.LoadModel(AssetManager.MODEL_CONTROLLER_BUTTON), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_BUTTON_LEFT_RIGHT), Layout.BUTTON_LEFT_RIGHT_POSITION);
+            buttonUpDownGlow = new BasicModel(asset.LoadModel(AssetManager.MODEL_CONTROLLER_BUTTON), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_BUTTON_UP_DOWN), Layout.BUTTON_UP_DOWN_POSITION);
+            buttonLeftRightGlow = new BasicModel(asset.LoadModel(AssetManager.MODEL_CONTROLLER_BUTTON), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_BUTTON_LEFT_RIGHT), Layout.BUTTON_LEFT_RIGHT_POSITION);
+            padlock = new BasicModel(asset.LoadModel(AssetManager.MODEL_CONTROLLER_BUTTON), projMatrix, asset.LoadTexture(AssetManager.TEXTURE_PADLOCK), Layout.PADLOCK_GAME_POSITION);
 
             //Selected menu option selected overlay menu for pause
-            selected = new MenuOption(asset.LoadModel(ModelType.MENU_OPTION), asset.LoadTexture(TextureType.MENU_OPTION_SELECTED), Vector3.Zero, asset);
-            unselected = new MenuOption(asset.LoadModel(ModelType.MENU_OPTION), asset.LoadTexture(TextureType.MENU_OPTION_UNSELECTED), Vector3.Zero, asset);
-            pauseTitle = new MenuOption(asset.LoadModel(ModelType.MENU_OPTION), text.CreateTextOutline(BaseState.defaultTitleFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_TITLE_SIZE, "Quit?", true, Constants.TITLE_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_TITLE_POSITION, asset);
+            selected = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), asset.LoadTexture(AssetManager.TEXTURE_MENU_SELECTED), Vector3.Zero, asset);
+            unselected = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), asset.LoadTexture(AssetManager.TEXTURE_MENU_UNSELECTED), Vector3.Zero, asset);
+            pauseTitle = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(BaseState.defaultTitleFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_TITLE_SIZE, "Quit?", true, Constants.TITLE_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_TITLE_POSITION, asset);
 
             //Load pause options
             pauseOptions = new MenuOption[2];
-            pauseOptions[0] = new MenuOption(asset.LoadModel(ModelType.MENU_OPTION), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, "Keep Playing", true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_POSITION[0], asset);
-            pauseOptions[1] = new MenuOption(asset.LoadModel(ModelType.MENU_OPTION), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, "Cash Out (Quit)", true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_POSITION[1], asset);
+            pauseOptions[0] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, "Keep Playing", true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_POSITION[0], asset);
+            pauseOptions[1] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, "Cash Out (Quit)", true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_POSITION[1], asset);
         }
         #endregion
         #region Betting and stats initialization
@@ -645,22 +642,22 @@ namespace PokerNight
             #region Statistic menu
             //Creates face display for statistics
             statCaptions = new MenuOption[5];
-            statCaptions[0] = new MenuOption(asset.LoadModel(ModelType.MENU_OPTION), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, " Buy-In:", false, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_CAPTION_POSITION[0], asset);
-            statCaptions[1] = new MenuOption(asset.LoadModel(ModelType.MENU_OPTION), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, " Bet:", false, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_CAPTION_POSITION[1], asset);
-            statCaptions[2] = new MenuOption(asset.LoadModel(ModelType.MENU_OPTION), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, " Blinds:", false, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_CAPTION_POSITION[2], asset);
-            statCaptions[3] = new MenuOption(asset.LoadModel(ModelType.MENU_OPTION), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, " Ante:", false, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_CAPTION_POSITION[3], asset);
-            statCaptions[4] = new MenuOption(asset.LoadModel(ModelType.MENU_OPTION), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, " Game(s):", false, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_CAPTION_POSITION[4], asset);
+            statCaptions[0] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, " Buy-In:", false, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_CAPTION_POSITION[0], asset);
+            statCaptions[1] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, " Bet:", false, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_CAPTION_POSITION[1], asset);
+            statCaptions[2] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, " Blinds:", false, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_CAPTION_POSITION[2], asset);
+            statCaptions[3] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, " Ante:", false, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_CAPTION_POSITION[3], asset);
+            statCaptions[4] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, " Game(s):", false, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_CAPTION_POSITION[4], asset);
 
             //Creates statistic values for game settings
             int stakeIndex = (int)currentStakes,
                 currencyIndex = (int)currentCurrency;
             gameStats = new MenuOption[6];
-            gameStats[0] = new MenuOption(asset.LoadModel(ModelType.MENU_OPTION), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, Text.STRUCTURE[(int)currentLimit], true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_POSITION[0], asset);
-            gameStats[1] = new MenuOption(asset.LoadModel(ModelType.MENU_OPTION), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, BetTable.CashToString(BetTable.BUY_IN[stakeIndex], currencyIndex, stakeIndex), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_POSITION[1], asset);
-            gameStats[2] = new MenuOption(asset.LoadModel(ModelType.MENU_OPTION), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, BetTable.CashToString(BetTable.BET_AMOUNT[stakeIndex], currencyIndex, stakeIndex) + "/" + BetTable.CashToString(BetTable.BET_AMOUNT[stakeIndex] * 2, currencyIndex, stakeIndex), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_POSITION[2], asset);
-            gameStats[3] = new MenuOption(asset.LoadModel(ModelType.MENU_OPTION), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, BetTable.CashToString(BetTable.SMALL_BLIND[stakeIndex], currencyIndex, stakeIndex) + "/" + BetTable.CashToString(BetTable.BIG_BLIND[stakeIndex], currencyIndex, stakeIndex), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_POSITION[3], asset);
-            gameStats[4] = new MenuOption(asset.LoadModel(ModelType.MENU_OPTION), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, BetTable.CashToString(BetTable.ANTE[stakeIndex], currencyIndex, stakeIndex), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_POSITION[4], asset);
-            gameStats[5] = new MenuOption(asset.LoadModel(ModelType.MENU_OPTION), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, Text.GAME_CHOICE[(int)currentGameChoices], true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_POSITION[5], asset);
+            gameStats[0] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, Text.STRUCTURE[(int)currentLimit], true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_POSITION[0], asset);
+            gameStats[1] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, BetTable.CashToString(BetTable.BUY_IN[stakeIndex], currencyIndex, stakeIndex), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_POSITION[1], asset);
+            gameStats[2] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, BetTable.CashToString(BetTable.BET_AMOUNT[stakeIndex], currencyIndex, stakeIndex) + "/" + BetTable.CashToString(BetTable.BET_AMOUNT[stakeIndex] * 2, currencyIndex, stakeIndex), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_POSITION[2], asset);
+            gameStats[3] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, BetTable.CashToString(BetTable.SMALL_BLIND[stakeIndex], currencyIndex, stakeIndex) + "/" + BetTable.CashToString(BetTable.BIG_BLIND[stakeIndex], currencyIndex, stakeIndex), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_POSITION[3], asset);
+            gameStats[4] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, BetTable.CashToString(BetTable.ANTE[stakeIndex], currencyIndex, stakeIndex), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_POSITION[4], asset);
+            gameStats[5] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(BaseState.defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, Text.GAME_CHOICE[(int)currentGameChoices], true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_FIND_STAT_POSITION[5], asset);
             #endregion
         }
         #endregion
@@ -718,7 +715,7 @@ namespace PokerNight
             if (session.IsHost && e.Gamer.IsHost)
             {
                 currentPlayer = 0;
-                players[0] = new Player(e.Gamer.Id, e.Gamer.Gamertag, new BasicModel(asset.LoadModel(ModelType.PLAYER_TEXT), projMatrix, null, Layout.PLAYER_GAMERTAG_POSITION[0]), new BasicModel(asset.LoadModel(ModelType.PLAYER_TEXT), projMatrix, null, Layout.PLAYER_BANKROLL_POSITION[0]), cardModels[0], cardTextures, this);
+                players[0] = new Player(e.Gamer.Id, e.Gamer.Gamertag, new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.PLAYER_GAMERTAG_POSITION[0]), new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.PLAYER_BANKROLL_POSITION[0]), cardModels[0], cardTextures, this);
                 UpdateGamertag(players[0]);
                 players[0].isWaiting = false;
                 players[0].Cash = buyInAmount;
@@ -834,7 +831,7 @@ namespace PokerNight
             if (newID == localPlayerID)
             {
                 localIndex = newIndex;
-                players[(int)newIndex] = new Player(newID, newGamertag, new BasicModel(asset.LoadModel(ModelType.PLAYER_TEXT), projMatrix, null, Layout.PLAYER_GAMERTAG_POSITION[0]), new BasicModel(asset.LoadModel(ModelType.PLAYER_TEXT), projMatrix, null, Layout.PLAYER_BANKROLL_POSITION[0]), cardModels[0], cardTextures, this);
+                players[(int)newIndex] = new Player(newID, newGamertag, new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.PLAYER_GAMERTAG_POSITION[0]), new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.PLAYER_BANKROLL_POSITION[0]), cardModels[0], cardTextures, this);
                 SetLocalAvatar();
                 for (int i = 0; i < players.Length; i++)
                 {
@@ -867,11 +864,11 @@ namespace PokerNight
                 }
                 if (session.SessionType == NetworkSessionType.Local)
                 {
-                    players[(int)newIndex] = new AIPlayer(newID, newGamertag, new BasicModel(asset.LoadModel(ModelType.PLAYER_TEXT), projMatrix, null, Layout.PLAYER_GAMERTAG_POSITION[dispOffset]), new BasicModel(asset.LoadModel(ModelType.PLAYER_TEXT), projMatrix, null, Layout.PLAYER_BANKROLL_POSITION[dispOffset]), cardModels[dispOffset], cardTextures, this);
+                    players[(int)newIndex] = new AIPlayer(newID, newGamertag, new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.PLAYER_GAMERTAG_POSITION[dispOffset]), new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.PLAYER_BANKROLL_POSITION[dispOffset]), cardModels[dispOffset], cardTextures, this);
                 }
                 else
                 {
-                    players[(int)newIndex] = new Player(newID, newGamertag, new BasicModel(asset.LoadModel(ModelType.PLAYER_TEXT), projMatrix, null, Layout.PLAYER_GAMERTAG_POSITION[dispOffset]), new BasicModel(asset.LoadModel(ModelType.PLAYER_TEXT), projMatrix, null, Layout.PLAYER_BANKROLL_POSITION[dispOffset]), cardModels[dispOffset], cardTextures, this);
+                    players[(int)newIndex] = new Player(newID, newGamertag, new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.PLAYER_GAMERTAG_POSITION[dispOffset]), new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.PLAYER_BANKROLL_POSITION[dispOffset]), cardModels[dispOffset], cardTextures, this);
                 }
             }
             //Update gamertag
@@ -1421,11 +1418,11 @@ namespace PokerNight
             #endregion
 
             #region Textured Geometry
-            graphics.GraphicsDevice.RenderState.AlphaBlendEnable = true;
+            graphics.GraphicsDevice.BlendState = BlendState.NonPremultiplied;
             DrawRoom();
             
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = false;
-            graphics.GraphicsDevice.RenderState.CullMode = CullMode.CullCounterClockwiseFace;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.None;
+            graphics.GraphicsDevice.RasterizerState = RasterizerState.CullCounterClockwise;
 
             DrawAvatars();
 
@@ -1445,8 +1442,8 @@ namespace PokerNight
             else {
                 DrawPauseGUI();
             }
-            graphics.GraphicsDevice.RenderState.AlphaBlendEnable = false;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.BlendState = BlendState.Opaque;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.DepthRead;
             #endregion
         }
 
@@ -1918,7 +1915,7 @@ namespace PokerNight
                     avatarRenderer[i].Draw(avatarPlayer[i].BoneTransforms, avatarAnim[i].Expression);
                 }
             }
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.DepthRead;
 
             //Draws poker card on avatar hands
             for (int i = 0; i < avatarRenderer.Length; i++) {
@@ -1930,7 +1927,7 @@ namespace PokerNight
                     }
                 }
             }
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = false;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.None;
         }
 
         //Helper method for animation 

@@ -38,6 +38,7 @@ namespace PokerNight
         SEVEN_HI_LO,
         OMAHA_HI_LO,
         RAZZ,
-        BADUGI
+        BADUGI,
+        PLAY_ALL
     };
 }

@@ -4,13 +4,22 @@ namespace PokerNight
     public enum HandType
     {
         /// <summary>
-        /// Which card count or Omaha high/low scoring a hand uses.
+        /// Indexes Text.HAND; the first eleven follow HandRank's order, then the four Badugi sizes.
         /// </summary>
+        HIGH,
+        PAIR,
+        TWO_PAIR,
+        THREE,
+        STRAIGHT,
+        FLUSH,
+        FULL,
+        FOUR,
+        STRAIGHT_FLUSH,
+        ROYAL,
+        FIVE_OAK,
+        ONE_CARD,
         TWO_CARD,
         THREE_CARD,
-        FIVE_CARD,
-        SEVEN_CARD,
-        OMAHA_HI,
-        OMAHA_LO
+        FOUR_CARD
     };
 }

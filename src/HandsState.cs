@@ -59,14 +59,12 @@ namespace PokerNight
 
             // Blending is switched on only for the border and picture, then off again so the later
             // draws stay opaque.
-            graphics.GraphicsDevice.RenderState.AlphaBlendEnable = true;
-            graphics.GraphicsDevice.RenderState.SourceBlend = Blend.SourceAlpha;
-            graphics.GraphicsDevice.RenderState.DestinationBlend = Blend.InverseSourceAlpha;
+            graphics.GraphicsDevice.BlendState = BlendState.NonPremultiplied;
 
             rankBorder.Draw(viewMatrix, projMatrix, false, false);
             rankings.Draw(viewMatrix, projMatrix, false, false);
 
-            graphics.GraphicsDevice.RenderState.AlphaBlendEnable = false;
+            graphics.GraphicsDevice.BlendState = BlendState.Opaque;
         }
 
         protected override void DrawMenu()

@@ -18,7 +18,7 @@ namespace PokerNight
         public InstructionMenuState(StateManager newParent)
             : base(newParent)
         {
-            SetPresence(GamerPresenceMode.ViewingInstructions);
+            SetPresence(GamerPresenceMode.WastingTime);
         }
 
         // This function creates all the menu and menu option objects for this state
@@ -26,7 +26,7 @@ namespace PokerNight
         {
             // The title is built the same way as the options but uses the title font, size and
             // colour, and its own layout position.
-            menuTitle = new MenuOption(asset.LoadModel((byte)ModelTypes.MENU_UI),
+            menuTitle = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
                 text.CreateTextOutline(defaultTitleFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_TITLE_SIZE,
                 "Instructions", true, Constants.TITLE_FONT_COLOR, Color.Black, Vector2.Zero),
                 Layout.MENU_TITLE_POSITION, asset);
@@ -35,15 +35,15 @@ namespace PokerNight
             // three entries of Layout.MENU_POSITION.
             menuOption = new MenuOption[3];
 
-            menuOption[0] = new MenuOption(asset.LoadModel((byte)ModelTypes.MENU_UI),
+            menuOption[0] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
                 text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE,
                 "Poker Basics", true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero),
                 Layout.MENU_POSITION[0], asset);
-            menuOption[1] = new MenuOption(asset.LoadModel((byte)ModelTypes.MENU_UI),
+            menuOption[1] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
                 text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE,
                 "Hands", true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero),
                 Layout.MENU_POSITION[1], asset);
-            menuOption[2] = new MenuOption(asset.LoadModel((byte)ModelTypes.MENU_UI),
+            menuOption[2] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
                 text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE,
                 "Game Rules", true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero),
                 Layout.MENU_POSITION[2], asset);

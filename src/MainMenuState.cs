@@ -27,38 +27,38 @@ namespace PokerNight
 
 			menuOption = new MenuOption[6];
 
-			menuOption[0] = new MenuOption(asset.LoadModel(Constants.MODEL_TEXT),
+			menuOption[0] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
 				text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
 				Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, "Local Game", true, Constants.MENU_FONT_COLOR,
 				Color.Black,	new Vector2(0, 0)), Layout.MENU_POSITION[0], asset);
-			menuOption[1] = new MenuOption(asset.LoadModel(Constants.MODEL_TEXT),
+			menuOption[1] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
 				text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
 				Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, "Net Game", true, Constants.MENU_FONT_COLOR,
 				Color.Black, new Vector2(0, 0)), Layout.MENU_POSITION[1], asset);
-			menuOption[2] = new MenuOption(asset.LoadModel(Constants.MODEL_TEXT),
+			menuOption[2] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
 				text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
 				Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, "Play Stats", true, Constants.MENU_FONT_COLOR,
 				Color.Black, new Vector2(0, 0)), Layout.MENU_POSITION[2], asset);
-			menuOption[3] = new MenuOption(asset.LoadModel(Constants.MODEL_TEXT),
+			menuOption[3] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
 				text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
 				Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, "Instructions", true, Constants.MENU_FONT_COLOR,
 				Color.Black, new Vector2(0, 0)), Layout.MENU_POSITION[3], asset);
-			menuOption[4] = new MenuOption(asset.LoadModel(Constants.MODEL_TEXT),
+			menuOption[4] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
 				text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
 				Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, "Credits", true, Constants.MENU_FONT_COLOR,
 				Color.Black, new Vector2(0, 0)), Layout.MENU_POSITION[4], asset);
 
-			cancelText = new MenuOption(asset.LoadModel(Constants.MODEL_TEXT),
+			cancelText = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
 				text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
 				Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, " Change Player", false, Constants.MENU_FONT_COLOR,
 				Color.Black, new Vector2(0, 0)), Layout.CANCEL_TEXT_POSITION, asset);
 			// Both options share the sixth position; only the one stored in menuOption[5] is
 			// shown.
-			exitMenu = new MenuOption(asset.LoadModel(Constants.MODEL_TEXT),
+			exitMenu = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
 				text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
 				Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, "Exit", true, Constants.MENU_FONT_COLOR,
 				Color.Black, new Vector2(0, 0)), Layout.MENU_POSITION[5], asset);
-			buyMenu = new MenuOption(asset.LoadModel(Constants.MODEL_TEXT),
+			buyMenu = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
 				text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
 				Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, "Buy / Exit", true, Constants.MENU_FONT_COLOR,
 				Color.Black, new Vector2(0, 0)), Layout.MENU_POSITION[5], asset);

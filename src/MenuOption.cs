@@ -365,9 +365,6 @@ namespace PokerNight
                             effect.Parameters["BasicTexture2"].SetValue(texture[lastSelection]);
                             effect.Parameters["Offset"].SetValue(0); // offset of 0 shows first texture, so we keep it 0 here
                         }
-
-                        // Apply changes
-                        effect.CommitChanges();
                     }
 
                     // Draw the object

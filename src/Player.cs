@@ -95,7 +95,7 @@ namespace PokerNight
             cardModels = newModels;
             cardTextures = newTextures;
 
-            visible = new Visibility[Constants.MAX_HAND_SIZE];
+            visible = new Visibility[Constants.MAX_CARD_COUNT];
 
             cards = new List<Card>();
             wilds = new List<Card>();

@@ -367,6 +367,7 @@ namespace PokerNight
                             winner = playerHands[playerHands.Length - 1].ID;
                             break;
                         case ShowdownType.PAI_GOW:
+                        {
                             winner = playerHands[playerHands.Length - 1].ID;
 
                             // get all players subhand with this pot
@@ -385,6 +386,7 @@ namespace PokerNight
                             subpotSplit = true;
                             subWinner = playerSubHands[playerSubHands.Length - 1].ID;
                             break;
+                        }
                         case ShowdownType.OMAHA:
                             winner = playerHands[playerHands.Length - 1].ID;
                             break;
@@ -479,7 +481,7 @@ namespace PokerNight
                                         // the eight-style qualifier. If nobody qualifies,
                                         // loWinners is 0 and SplitSubpot gives the whole subpot to
                                         // the high side.
-                                        if (players[j].subHand.Ranking == HandType.NO_HAND && CheckHand.QualifiesLo(players[j].subHand.bestHand.ToArray(), Constants.FIVE_LO_QUALIFIER) &&
+                                        if (players[j].subHand.Ranking == HandRank.HIGHCARD && CheckHand.QualifiesLo(players[j].subHand.bestHand.ToArray(), Constants.FIVE_LO_QUALIFIER) &&
                                             (subWinner == players[j].ID || players[j].subHand == players[index2].subHand))
                                         {
                                             players[j].wonSubhand = true;
@@ -496,7 +498,7 @@ namespace PokerNight
                                         break;
                                     case GameType.SEVEN_HI_LO:
                                     case GameType.OMAHA_HI_LO:
-                                        if (players[j].subHand.Ranking == HandType.NO_HAND && CheckHand.QualifiesLo(players[j].subHand.bestHand.ToArray(), Constants.SEVEN_LO_QUALIFIER) &&
+                                        if (players[j].subHand.Ranking == HandRank.HIGHCARD && CheckHand.QualifiesLo(players[j].subHand.bestHand.ToArray(), Constants.SEVEN_LO_QUALIFIER) &&
                                             (subWinner == players[j].ID || players[j].subHand == players[index2].subHand))
                                         {
                                             players[j].wonSubhand = true;

@@ -38,7 +38,7 @@ namespace PokerNight
 
 		protected override void CreateMenu()
 		{
-			menuTitle = new MenuOption(asset.LoadModel(Constants.MODEL_TEXT),
+			menuTitle = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
 				text.CreateTextOutline(defaultTitleFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
 				Constants.MENU_FONT_OFFSET, Constants.MENU_TITLE_SIZE, "Want More?", true, Constants.TITLE_FONT_COLOR,
 				Color.Black, Vector2.Zero),
@@ -46,21 +46,21 @@ namespace PokerNight
 
 			menuOption = new MenuOption[2];
 
-			menuOption[0] = new MenuOption(asset.LoadModel(Constants.MODEL_TEXT),
+			menuOption[0] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
 			text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
 			Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, "Purchase", true, Constants.MENU_FONT_COLOR,
 			Color.Black, new Vector2(0, 0)), Layout.MENU_POSITION[0], asset);
-			menuOption[1] = new MenuOption(asset.LoadModel(Constants.MODEL_TEXT),
+			menuOption[1] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
 			text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
 			Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, "Exit", true, Constants.MENU_FONT_COLOR,
 			Color.Black, new Vector2(0, 0)), Layout.MENU_POSITION[1], asset);
 
-			purchase = new MenuOption(asset.LoadModel(Constants.MODEL_TABLE),
+			purchase = new MenuOption(asset.LoadModel(AssetManager.MODEL_RULES),
 				text.CreateTextOutline(FontType.MENU, Constants.RULES_WIDTH, Constants.RULES_HEIGHT,
 				Constants.MENU_FONT_OFFSET, Constants.RULES_FONT_SIZE, Text.PURCHASE, false,
 				Constants.MENU_FONT_COLOR, Color.Black, new Vector2(0, 0)), Layout.GAME_RULES_POSITION, asset);
-			purchaseBorder = new MenuOption(asset.LoadModel(Constants.MODEL_TABLE),
-				asset.LoadTexture(Constants.TEXTURE_PURCHASE_BORDER), Layout.GAME_RULES_POSITION, asset);
+			purchaseBorder = new MenuOption(asset.LoadModel(AssetManager.MODEL_RULES),
+				asset.LoadTexture(AssetManager.TEXTURE_RULES_BORDER), Layout.GAME_RULES_POSITION, asset);
 		}
 
 		#region Draw methods
@@ -68,14 +68,12 @@ namespace PokerNight
 		{
 			base.Draw();
 
-			graphics.GraphicsDevice.RenderState.AlphaBlendEnable = true;
-			graphics.GraphicsDevice.RenderState.SourceBlend = Blend.SourceAlpha;
-			graphics.GraphicsDevice.RenderState.DestinationBlend = Blend.InverseSourceAlpha;
+			graphics.GraphicsDevice.BlendState = BlendState.NonPremultiplied;
 
 			purchaseBorder.Draw(viewMatrix, projMatrix, false, false);
 			purchase.Draw(viewMatrix, projMatrix, false, false);
 
-			graphics.GraphicsDevice.RenderState.AlphaBlendEnable = false;
+			graphics.GraphicsDevice.BlendState = BlendState.Opaque;
 		}
 		#endregion
 

@@ -23,7 +23,7 @@ namespace PokerNight
 		{
 			showShadows = true;
 			
-			menuTitle = new MenuOption(asset.LoadModel(Constants.MODEL_TEXT),
+			menuTitle = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
 				text.CreateTextOutline(defaultTitleFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
 				Constants.MENU_FONT_OFFSET, Constants.MENU_TITLE_SIZE, "Game Rules", true, Constants.TITLE_FONT_COLOR,
 				Color.Black, Vector2.Zero),
@@ -31,21 +31,21 @@ namespace PokerNight
 
 			menuOption = new MenuOption[6];
 
-			menuOption[0] = new MenuOption(asset.LoadModel(Constants.MODEL_TEXT), Layout.MENU_POSITION[0], asset);
-			menuOption[1] = new MenuOption(asset.LoadModel(Constants.MODEL_TEXT), Layout.MENU_POSITION[1], asset);
-			menuOption[2] = new MenuOption(asset.LoadModel(Constants.MODEL_TEXT), Layout.MENU_POSITION[2], asset);
-			menuOption[3] = new MenuOption(asset.LoadModel(Constants.MODEL_TEXT), Layout.MENU_POSITION[3], asset);
-			menuOption[4] = new MenuOption(asset.LoadModel(Constants.MODEL_TEXT), Layout.MENU_POSITION[4], asset);
-			menuOption[5] = new MenuOption(asset.LoadModel(Constants.MODEL_TEXT), Layout.MENU_POSITION[5], asset);
+			menuOption[0] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[0], asset);
+			menuOption[1] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[1], asset);
+			menuOption[2] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[2], asset);
+			menuOption[3] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[3], asset);
+			menuOption[4] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[4], asset);
+			menuOption[5] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[5], asset);
 
 			currentMenu = 0;
 			minMenu = 0;
 			// The first window shows games 0 to 5, one per slot.
 			maxMenu = 5;
 
-			gameRules = new MenuOption(asset.LoadModel(Constants.MODEL_TABLE), Layout.GAME_RULES_POSITION, asset);
-			rulesBorder = new MenuOption(asset.LoadModel(Constants.MODEL_TABLE),
-				asset.LoadTexture(Constants.TEXTURE_PURCHASE_BORDER), Layout.GAME_RULES_POSITION, asset);
+			gameRules = new MenuOption(asset.LoadModel(AssetManager.MODEL_RULES), Layout.GAME_RULES_POSITION, asset);
+			rulesBorder = new MenuOption(asset.LoadModel(AssetManager.MODEL_RULES),
+				asset.LoadTexture(AssetManager.TEXTURE_RULES_BORDER), Layout.GAME_RULES_POSITION, asset);
 
 			// Loads the names for the initial window and the rules for game 0.
 			ResetMenu();
@@ -60,14 +60,12 @@ namespace PokerNight
 			
 			// Blending lets the border and rules textures show transparency; it is turned off
 			// afterwards so later draws stay opaque.
-			graphics.GraphicsDevice.RenderState.AlphaBlendEnable = true;
-			graphics.GraphicsDevice.RenderState.SourceBlend = Blend.SourceAlpha;
-			graphics.GraphicsDevice.RenderState.DestinationBlend = Blend.InverseSourceAlpha;
+			graphics.GraphicsDevice.BlendState = BlendState.NonPremultiplied;
 
 			rulesBorder.Draw(viewMatrix, projMatrix, false, false);
 			gameRules.Draw(viewMatrix, projMatrix, false, false);
 
-			graphics.GraphicsDevice.RenderState.AlphaBlendEnable = false;
+			graphics.GraphicsDevice.BlendState = BlendState.Opaque;
 		}
 
 		protected override void DrawMenu()

@@ -46,13 +46,10 @@ namespace PokerNight
             {
                 viewMatrix = Matrix.CreateLookAt(camera.getPosition(), camera.getPosition() + camera.getHeading(), camera.getUp());
             }
-            graphics.GraphicsDevice.RenderState.AlphaBlendEnable = true;
-            graphics.GraphicsDevice.RenderState.SourceBlend = Blend.SourceAlpha;
-            graphics.GraphicsDevice.RenderState.DestinationBlend = Blend.InverseSourceAlpha;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.BlendState = BlendState.NonPremultiplied;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.DepthRead;
             // Depth testing stays on but depth writes are off, so overlapping translucent layers
             // are drawn in call order without hiding one another.
-            graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = false;
             titleBackground.Draw(viewMatrix, projMatrix, false, false);
             logo.Draw(viewMatrix, projMatrix, false, false);
             if (fadeIn)
@@ -65,8 +62,8 @@ namespace PokerNight
             {
                 title.Draw(viewMatrix, projMatrix, false, 1 - timer.ElapsedMilliseconds / 1000.0f);
             }
-            graphics.GraphicsDevice.RenderState.AlphaBlendEnable = false;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.BlendState = BlendState.Opaque;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.DepthRead;
         }
 
         public override void Update(GameTime gameTime)

@@ -141,11 +141,8 @@ namespace PokerNight {
             // Alpha blending with depth test on but depth writes off, so the overlapping
             // translucent panels blend over each other instead of hiding the ones drawn after
             // them.
-            graphics.GraphicsDevice.RenderState.AlphaBlendEnable = true;
-            graphics.GraphicsDevice.RenderState.SourceBlend = Blend.SourceAlpha;
-            graphics.GraphicsDevice.RenderState.DestinationBlend = Blend.InverseSourceAlpha;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
-            graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = false;
+            graphics.GraphicsDevice.BlendState = BlendState.NonPremultiplied;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.DepthRead;
 
             // The borders are drawn before the text they frame, so the text blends on top of them.
             statBorder.Draw(viewMatrix, projMatrix, false, false);
@@ -177,8 +174,8 @@ namespace PokerNight {
 
             // Restores blending off so later drawing is not affected. Depth writes are left
             // disabled here.
-            graphics.GraphicsDevice.RenderState.AlphaBlendEnable = false;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.BlendState = BlendState.Opaque;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.DepthRead;
         }
 
         /// <summary>

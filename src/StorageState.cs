@@ -29,7 +29,7 @@ namespace PokerNight
             showCancel = false;
             showLogo = false;
             showShadows = false;
-            SetPresence(GamerPresenceMode.AtStorageSelect);
+            SetPresence(GamerPresenceMode.ConfiguringSettings);
         }
 
         protected override void CreateMenu()

@@ -31,22 +31,22 @@ namespace PokerNight
         public static string WAITING = " Hand in progress.\n\n You will automatically join the game when\n the current hand is over.";
         public static string PURCHASE = " Purchase the full version of Poker Night to\n unlock all 30+ games, pot and spread limit\n options, higher stakes, additional game types\n and Xbox Live network multiplayer!";
         /// <summary>
-        /// Sized for 32 game types; an index from TableGame at 32 or above throws
+        /// Sized for 32 game types; an index from GameType at 32 or above throws
         /// IndexOutOfRangeException when the static constructor runs.
         /// </summary>
         public static string[] GAME = new string[32];
         /// <summary>
-        /// Parallel to GAME and indexed by the same TableGame values, so the two arrays must grow
+        /// Parallel to GAME and indexed by the same GameType values, so the two arrays must grow
         /// together.
         /// </summary>
         public static string[] RULES = new string[32];
         /// <summary>
-        /// Needs one slot per PlayerAction value used below; the highest value assigned must be 13
+        /// Needs one slot per GameAction value used below; the highest value assigned must be 13
         /// or less.
         /// </summary>
         public static string[] ACTION = new string[14];
         /// <summary>
-        /// Indexed by Wilds; sixteen slots cover the sixteen labels set in the constructor.
+        /// Indexed by Wild; sixteen slots cover the sixteen labels set in the constructor.
         /// </summary>
         public static string[] WILD = new string[16];
         public static string[] STRUCTURE = new string[4];
@@ -70,7 +70,7 @@ namespace PokerNight
         public static string[] CONTROLS;
         public static string[] CONTROLS_DESCRIPTION;
         /// <summary>
-        /// Plain ordered list of choices, not indexed by TableGame; the positions here need not
+        /// Plain ordered list of choices, not indexed by GameType; the positions here need not
         /// match the GAME array.
         /// </summary>
         public static string[] GAME_CHOICE = new string []
@@ -87,106 +87,106 @@ namespace PokerNight
         /// </summary>
         static Text()
         {
-            GAME[(int)TableGame.FIVE_CARD_STUD] = "5 Card Stud";
-            GAME[(int)TableGame.FIVE_CARD_DRAW] = "5 Card Draw";
-            GAME[(int)TableGame.FIVE_CARD_STUD_DOWN] = "5 Card Stud (Down)";
-            GAME[(int)TableGame.FIVE_CARD_HILO] = "5 Card Hi-Lo";
-            GAME[(int)TableGame.SPIT] = "Spit";
-            GAME[(int)TableGame.SEVEN_CARD_STUD] = "7 Card Stud";
-            GAME[(int)TableGame.SEVEN_CARD_HILO] = "7 Card Hi-Lo";
-            GAME[(int)TableGame.CHICAGO] = "Chicago";
-            GAME[(int)TableGame.RAZZ] = "Razz";
-            GAME[(int)TableGame.BASEBALL] = "Baseball";
-            GAME[(int)TableGame.FOLLOW] = "Follow the Queen";
-            GAME[(int)TableGame.MISSISSIPPI] = "Mississippi";
-            GAME[(int)TableGame.TEXAS] = "Texas Hold'em";
-            GAME[(int)TableGame.OMAHA] = "Omaha Hold'em";
-            GAME[(int)TableGame.OMAHA_HILO] = "Omaha Hi-Lo";
-            GAME[(int)TableGame.PINEAPPLE] = "Pineapple";
-            GAME[(int)TableGame.CRAZY] = "Crazy Pineapple";
-            GAME[(int)TableGame.CINCINNATI] = "Cincinnati";
-            GAME[(int)TableGame.WILDCAT] = "Wildcat";
-            GAME[(int)TableGame.THREE_CARD_STUD] = "3 Card Stud";
-            GAME[(int)TableGame.PAIGOW] = "Pai Gow Poker";
-            GAME[(int)TableGame.PAI3] = "Mini Pai Gow Poker";
-            GAME[(int)TableGame.MAN_THREE] = "3 Card Blind Man";
-            GAME[(int)TableGame.MAN_FIVE] = "5 Card Blind Man";
-            GAME[(int)TableGame.MAN_SEVEN] = "7 Card Blind Man";
-            GAME[(int)TableGame.BLUFF] = "Texas Bluff";
-            GAME[(int)TableGame.LOW_THREE] = "3 Card Lowball";
-            GAME[(int)TableGame.LOW_FIVE] = "5 Card Lowball";
-            GAME[(int)TableGame.LOW_SEVEN] = "7 Card Lowball";
-            GAME[(int)TableGame.LOW_SINGLE] = "Single Draw Lowball";
-            GAME[(int)TableGame.LOW_TRIPLE] = "Triple Draw Lowball";
-            GAME[(int)TableGame.BADUGI] = "Badugi";
+            GAME[(int)GameType.FIVE_CARD_STUD] = "5 Card Stud";
+            GAME[(int)GameType.FIVE_CARD_DRAW] = "5 Card Draw";
+            GAME[(int)GameType.FIVE_CARD_STUD_BLIND] = "5 Card Stud (Down)";
+            GAME[(int)GameType.FIVE_HI_LO] = "5 Card Hi-Lo";
+            GAME[(int)GameType.SPIT] = "Spit";
+            GAME[(int)GameType.SEVEN_CARD_STUD] = "7 Card Stud";
+            GAME[(int)GameType.SEVEN_HI_LO] = "7 Card Hi-Lo";
+            GAME[(int)GameType.CHICAGO] = "Chicago";
+            GAME[(int)GameType.RAZZ] = "Razz";
+            GAME[(int)GameType.BASEBALL] = "Baseball";
+            GAME[(int)GameType.FOLLOW_THE_QUEEN] = "Follow the Queen";
+            GAME[(int)GameType.MISSISSIPPI] = "Mississippi";
+            GAME[(int)GameType.TEXAS_HOLDEM] = "Texas Hold'em";
+            GAME[(int)GameType.OMAHA] = "Omaha Hold'em";
+            GAME[(int)GameType.OMAHA_HI_LO] = "Omaha Hi-Lo";
+            GAME[(int)GameType.PINEAPPLE] = "Pineapple";
+            GAME[(int)GameType.CRAZY_PINEAPPLE] = "Crazy Pineapple";
+            GAME[(int)GameType.CINCINNATI] = "Cincinnati";
+            GAME[(int)GameType.WILDCAT] = "Wildcat";
+            GAME[(int)GameType.THREE_CARD_STUD] = "3 Card Stud";
+            GAME[(int)GameType.PAI_GOW_POKER] = "Pai Gow Poker";
+            GAME[(int)GameType.MINI_PAI_GOW_POKER] = "Mini Pai Gow Poker";
+            GAME[(int)GameType.BLIND_MAN_THREE] = "3 Card Blind Man";
+            GAME[(int)GameType.BLIND_MAN_FIVE] = "5 Card Blind Man";
+            GAME[(int)GameType.BLIND_MAN_SEVEN] = "7 Card Blind Man";
+            GAME[(int)GameType.TEXAS_BLUFF] = "Texas Bluff";
+            GAME[(int)GameType.LOWBALL_THREE] = "3 Card Lowball";
+            GAME[(int)GameType.LOWBALL_FIVE] = "5 Card Lowball";
+            GAME[(int)GameType.LOWBALL_SEVEN] = "7 Card Lowball";
+            GAME[(int)GameType.SINGLE_DRAW_LOWBALL] = "Single Draw Lowball";
+            GAME[(int)GameType.TRIPLE_DRAW_LOWBALL] = "Triple Draw Lowball";
+            GAME[(int)GameType.BADUGI] = "Badugi";
 
             // Each rules string is pre-wrapped with "\n" to fit the help panel, so editing the
             // text means re-wrapping it by hand.
-            RULES[(int)TableGame.FIVE_CARD_STUD] = 
+            RULES[(int)GameType.FIVE_CARD_STUD] = 
                 " Players are dealt one card down and one\n card up. The player with the lowest up card\n begins the first betting round. A 3rd, 4th\n and 5th card are then dealt up, each followed\n by a betting round with the highest up hand\n betting first. The best hand wins.";
-            RULES[(int)TableGame.FIVE_CARD_DRAW] = 
+            RULES[(int)GameType.FIVE_CARD_DRAW] = 
                 " Players are dealt five cards down. The player\n left of the dealer begins the first betting\n round. Players may then discard and draw\n up to three cards. The player left of the\n dealer begins the final betting round. The\n best hand wins.";
-            RULES[(int)TableGame.FIVE_CARD_STUD_DOWN] = 
+            RULES[(int)GameType.FIVE_CARD_STUD_BLIND] = 
                 " Players are dealt three cards down. The\n player left of the dealer begins the first\n betting round. A 4th and 5th card are\n then dealt down. The player left of the\n dealer begins the final betting round. The\n best hand wins.";
-            RULES[(int)TableGame.FIVE_CARD_HILO] =
+            RULES[(int)GameType.FIVE_HI_LO] =
                 " (See 5-Card Stud). The best poker hand wins\n at least half of the pot. The lowest 'Ace-Five'\n poker hand wins the other half of the pot if\n it qualifies with a high card of 10 or lower.\n Otherwise, the best hand takes the full pot.";
-            RULES[(int)TableGame.SPIT] =
+            RULES[(int)GameType.SPIT] =
                 " (See 5-Card Draw). Players are dealt four\n cards down instead of five. While dealing,\n any player may call 'Spit' by pressing the A\n button to deal a community card. Otherwise,\n the community card is dealt last. The\n community card is wild and shared by all\n players.";
-            RULES[(int)TableGame.SEVEN_CARD_STUD] = 
+            RULES[(int)GameType.SEVEN_CARD_STUD] = 
                 " Players are dealt two cards down and one\n card up. The player with the lowest up card\n begins the first betting round. A 4th, 5th\n and 6th card are then dealt up and a 7th\n card is dealt down, each followed by a\n betting round with the highest up hand\n betting first. The best hand wins.";
-            RULES[(int)TableGame.SEVEN_CARD_HILO] = 
+            RULES[(int)GameType.SEVEN_HI_LO] = 
                 " (See 7-Card Stud). The best poker hand wins\n at least half of the pot. The lowest 'Ace-Five'\n poker hand wins the other half of the pot if\n it qualifies with a high card of 8 or lower.\n Otherwise, the best hand takes the full pot.";
-            RULES[(int)TableGame.CHICAGO] = 
+            RULES[(int)GameType.CHICAGO] = 
                 " (See 7-Card Stud). The best poker hand wins\n at least half of the pot. The player with the\n highest spade down card wins the other half\n of the pot. If no player has a spade down,\n the best hand takes the full pot.";
-            RULES[(int)TableGame.RAZZ] = 
+            RULES[(int)GameType.RAZZ] = 
                 " (See 7-Card Stud) The player with the\n highest up card begins the first betting\n round. The player with the lowest up hand\n begins the remaining betting rounds. The\n lowest 'Ace-Five' hand wins.";
-            RULES[(int)TableGame.BASEBALL] =
+            RULES[(int)GameType.BASEBALL] =
                 " (See 7-Card Stud). 3's and 9's are wild. If a\n 4 is dealt up to a player, that player receives\n an extra card down, unless it is the 4th 4\n dealt up.\n \n [Optional] If a 7 is dealt up, that player is\n thrown out of the hand.";
-            RULES[(int)TableGame.FOLLOW] = 
+            RULES[(int)GameType.FOLLOW_THE_QUEEN] = 
                 " (See 7-Card Stud). Queens are wild. If a\n Queen is dealt up, then Queens and the next\n card dealt up are wild (previous cards are no\n longer wild). If a Queen is the last card dealt\n up, then only Queens are wild.";
-            RULES[(int)TableGame.MISSISSIPPI] = 
+            RULES[(int)GameType.MISSISSIPPI] = 
                 " (See 7-Card Stud) The 4th and 5th cards are\n dealt before the second betting round. The\n 7th card is dealt up.";
-            RULES[(int)TableGame.TEXAS] = 
+            RULES[(int)GameType.TEXAS_HOLDEM] = 
                 " Players are dealt two cards down. The player\n left of the big blind begins the first betting\n round. Five community cards are dealt. The\n player left of the dealer begins betting\n rounds after the 3rd, 4th and 5th\n community cards. The best hand wins.";
-            RULES[(int)TableGame.OMAHA] = 
+            RULES[(int)GameType.OMAHA] = 
                 " (See Texas Hold'em) Players are dealt four\n cards down instead of two. Players must use\n exactly two of their down cards in their final\n hand.";
-            RULES[(int)TableGame.OMAHA_HILO] = 
+            RULES[(int)GameType.OMAHA_HI_LO] = 
                 " (See Omaha Hold'em) The best poker hand\n wins at least half of the pot. The lowest\n 'Ace-Five' poker hand wins the other half of\n the pot if it qualifies with a high card of 8\n or lower. Otherwise, the best hand takes the\n full pot. Players may use different down\n cards in their Hi and Lo hands.";
-            RULES[(int)TableGame.PINEAPPLE] = 
+            RULES[(int)GameType.PINEAPPLE] = 
                 " (See Texas Hold'em) Players are dealt three\n cards down instead of two. Players must\n discard one card after the first betting\n round.";
-            RULES[(int)TableGame.CRAZY] =
+            RULES[(int)GameType.CRAZY_PINEAPPLE] =
                 " (See Texas Hold'em) Players are dealt three\n cards down instead of two. Players must\n discard one of their down cards after the\n second betting round.";
-            RULES[(int)TableGame.CINCINNATI] = 
+            RULES[(int)GameType.CINCINNATI] = 
                 " Players are dealt four cards down. The player\n left of the big blind begins the first betting\n round. Five community cards are dealt, each\n followed by a betting round with the player\n left of the dealer betting first. The best\n hand wins.";
-            RULES[(int)TableGame.WILDCAT] = 
+            RULES[(int)GameType.WILDCAT] = 
                 " (See Texas Hold'em) After the 5th community\n card has been dealt and the 4th betting\n round completed, players may discard and\n draw either one, both or none of their down\n cards. The player left of the dealer then\n begins a final betting round.";
             
-            RULES[(int)TableGame.THREE_CARD_STUD] = 
+            RULES[(int)GameType.THREE_CARD_STUD] = 
                 " Players are dealt one card down and one\n card up. The player with the lowest up card\n begins the first betting round. A 3rd card is\n then dealt up, followed by a betting round\n with the highest up hand betting first. The\n best 3-card poker hand wins.";
-            RULES[(int)TableGame.PAIGOW] = 
+            RULES[(int)GameType.PAI_GOW_POKER] = 
                 " Players are dealt five cards down. The player\n left of the dealer begins the first betting\n round. Two more cards are dealt down. The\n player left of the dealer begins the final\n betting round. Hands are divided into a\n 2-card hand and a higher 5-card hand. The\n best 2-card and 5-card hands split the pot.";
-            RULES[(int)TableGame.PAI3] =
+            RULES[(int)GameType.MINI_PAI_GOW_POKER] =
                 " (See Pai Gow Poker) Players are dealt three\n cards down instead of five. Players must\n divide their hands into a 2-card hand and a\n higher 3-card hand. The best 2-card and\n 3-card hands split the pot.";
-            RULES[(int)TableGame.MAN_THREE] =
+            RULES[(int)GameType.BLIND_MAN_THREE] =
                 " (See 3-Card Stud) Cards dealt down are only\n visible to opponents, not the player they are\n dealt to.";
-            RULES[(int)TableGame.MAN_FIVE] =
+            RULES[(int)GameType.BLIND_MAN_FIVE] =
                 " (See 5-Card Stud) Cards dealt down are only\n visible to opponents, not the player they are\n dealt to.";
-            RULES[(int)TableGame.MAN_SEVEN] =
+            RULES[(int)GameType.BLIND_MAN_SEVEN] =
                 " (See 7-Card Stud) Cards dealt down are only\n visible to opponents, not the player they are\n dealt to.";
-            RULES[(int)TableGame.BLUFF] =
+            RULES[(int)GameType.TEXAS_BLUFF] =
                 " (See Texas Hold'em) Cards dealt down are\n only visible to opponents, not the player they\n are dealt to.";
-            RULES[(int)TableGame.LOW_THREE] =
+            RULES[(int)GameType.LOWBALL_THREE] =
                 " (See 3-Card Stud) The player with the\n highest up card begins the first betting\n round. The player with the lowest up hand\n begins the remaining betting rounds. The\n worst 3-card poker hand wins.";
-            RULES[(int)TableGame.LOW_FIVE] =
+            RULES[(int)GameType.LOWBALL_FIVE] =
                 " (See 5-Card Stud) The player with the\n highest up card begins the first betting\n round. The player with the lowest up hand\n begins the remaining betting rounds. The\n worst hand wins.";
-            RULES[(int)TableGame.LOW_SEVEN] =
+            RULES[(int)GameType.LOWBALL_SEVEN] =
                 " (See 7-Card Stud) The player with the\n highest up card begins the first betting\n round. The player with the lowest up hand\n begins the remaining betting rounds. The\n worst hand wins.";
-            RULES[(int)TableGame.LOW_SINGLE] =
+            RULES[(int)GameType.SINGLE_DRAW_LOWBALL] =
                 " Players are dealt five cards down. The player\n left of the dealer begins the first betting\n round. Players may then discard and draw\n any number of cards. The player left of the\n dealer begins the final betting round. The\n worst hand wins.";
-            RULES[(int)TableGame.LOW_TRIPLE] =
+            RULES[(int)GameType.TRIPLE_DRAW_LOWBALL] =
                 " (See Single Draw Lowball) Players discard\n and bet two additional times.";
 
-            RULES[(int)TableGame.BADUGI] =
+            RULES[(int)GameType.BADUGI] =
                 " Players are dealt four cards down. The player\n left of the big blind begins the first betting\n round. Players may then discard and draw any\n number of cards. The player left of the\n dealer begins the next betting round.\n Players discard and bet two additional times.\n The best Badugi hand wins.";
 
             // Each HandType value gets one label here and one description below; adding a ranking
@@ -299,42 +299,42 @@ namespace PokerNight
                 " When one or more players have gone all-in\n and another player raises, the additional\n chips are placed into a new side pot. The\n all-in players do not participate in the new\n side pot.";
 
             // Empty label so that a player with no action shows no text rather than null.
-            ACTION[(int)PlayerAction.NO_ACTION] = "";
-            ACTION[(int)PlayerAction.WAITING] = "Waiting";
-            ACTION[(int)PlayerAction.CHECK] = "Check";
-            ACTION[(int)PlayerAction.BET] = "Bet";
-            ACTION[(int)PlayerAction.RAISE] = "Raise";
-            ACTION[(int)PlayerAction.ALL_IN] = "All-In";
-            ACTION[(int)PlayerAction.BRING_IN] = "Bring-In";
-            ACTION[(int)PlayerAction.FOLD] = "Fold";
-            ACTION[(int)PlayerAction.CALL] = "Call";
-            ACTION[(int)PlayerAction.STAND] = "Stand";
-            ACTION[(int)PlayerAction.DRAW_ONE] = "Draw 1";
-            ACTION[(int)PlayerAction.DRAW_TWO] = "Draw 2";
-            ACTION[(int)PlayerAction.DRAW_THREE] = "Draw 3";
-            ACTION[(int)PlayerAction.DRAW_FOUR] = "Draw 4";
+            ACTION[(int)GameAction.NO_ACTION] = "";
+            ACTION[(int)GameAction.WAITING] = "Waiting";
+            ACTION[(int)GameAction.CHECK] = "Check";
+            ACTION[(int)GameAction.BET] = "Bet";
+            ACTION[(int)GameAction.RAISE] = "Raise";
+            ACTION[(int)GameAction.ALL_IN] = "All-In";
+            ACTION[(int)GameAction.BRING_IN] = "Bring-In";
+            ACTION[(int)GameAction.FOLD] = "Fold";
+            ACTION[(int)GameAction.CALL] = "Call";
+            ACTION[(int)GameAction.DISCARD_0] = "Stand";
+            ACTION[(int)GameAction.DISCARD_1] = "Draw 1";
+            ACTION[(int)GameAction.DISCARD_2] = "Draw 2";
+            ACTION[(int)GameAction.DISCARD_3] = "Draw 3";
+            ACTION[(int)GameAction.DISCARD_4] = "Draw 4";
 
-            WILD[(int)Wilds.NONE] = "No Wilds";
-            WILD[(int)Wilds.TWOS] = "2's Wild";
-            WILD[(int)Wilds.THREES] = "3's Wild";
-            WILD[(int)Wilds.FOURS] = "4's Wild";
-            WILD[(int)Wilds.FIVES] = "5's Wild";
-            WILD[(int)Wilds.SIXES] = "6's Wild";
-            WILD[(int)Wilds.SEVENS] = "7's Wild";
-            WILD[(int)Wilds.EIGHTS] = "8's Wild";
-            WILD[(int)Wilds.NINES] = "9's Wild";
-            WILD[(int)Wilds.TENS] = "10's Wild";
-            WILD[(int)Wilds.JACKS] = "Jacks Wild";
-            WILD[(int)Wilds.ONE_EYED] = "1 Eyed Jacks Wild";
-            WILD[(int)Wilds.QUEENS] = "Queens Wild";
-            WILD[(int)Wilds.KINGS] = "Kings Wild";
-            WILD[(int)Wilds.SUICIDE] = "Suicide King Wild";
-            WILD[(int)Wilds.ACES] = "Aces Wild";
+            WILD[(int)Wild.NO_WILDS] = "No Wilds";
+            WILD[(int)Wild.TWOS] = "2's Wild";
+            WILD[(int)Wild.THREES] = "3's Wild";
+            WILD[(int)Wild.FOURS] = "4's Wild";
+            WILD[(int)Wild.FIVES] = "5's Wild";
+            WILD[(int)Wild.SIXS] = "6's Wild";
+            WILD[(int)Wild.SEVENS] = "7's Wild";
+            WILD[(int)Wild.EIGHTS] = "8's Wild";
+            WILD[(int)Wild.NINES] = "9's Wild";
+            WILD[(int)Wild.TENS] = "10's Wild";
+            WILD[(int)Wild.JACKS] = "Jacks Wild";
+            WILD[(int)Wild.ONE_EYED_JACKS] = "1 Eyed Jacks Wild";
+            WILD[(int)Wild.QUEENS] = "Queens Wild";
+            WILD[(int)Wild.KINGS] = "Kings Wild";
+            WILD[(int)Wild.SUICIDE_KING] = "Suicide King Wild";
+            WILD[(int)Wild.ACES] = "Aces Wild";
 
-            STRUCTURE[(int)BetStructure.LIMIT] = "Limit";
-            STRUCTURE[(int)BetStructure.NO_LIMIT] = "No Limit";
-            STRUCTURE[(int)BetStructure.POT_LIMIT] = "Pot Limit";
-            STRUCTURE[(int)BetStructure.SPREAD_LIMIT] = "Spread Limit";
+            STRUCTURE[(int)NSLimitType.LIMIT] = "Limit";
+            STRUCTURE[(int)NSLimitType.NO_LIMIT] = "No Limit";
+            STRUCTURE[(int)NSLimitType.POT_LIMIT] = "Pot Limit";
+            STRUCTURE[(int)NSLimitType.SPREAD_LIMIT] = "Spread Limit";
         }
     }
 }

@@ -26,7 +26,7 @@ namespace PokerNight
             // before Initialize has filled it. Each FontType used must cast to 0, 1 or 2.
             fonts = new SpriteFont[3];
             fonts[(int)FontType.TUFFY] = Game.Content.Load<SpriteFont>(@".\Fonts\tuffy");
-            fonts[(int)FontType.RABBIT] = Game.Content.Load<SpriteFont>(@".\Fonts\rabbit");
+            fonts[(int)FontType.WHITE_RABBIT] = Game.Content.Load<SpriteFont>(@".\Fonts\rabbit");
             fonts[(int)FontType.MENU] = Game.Content.Load<SpriteFont>(@".\Fonts\menu");
 
             // The fonts load before base.Initialize, so they are ready by the time anything else
@@ -75,24 +75,23 @@ namespace PokerNight
         public Texture2D CreateText(FontType font, int width, int height, float scale, string text, bool centered, Color color, Vector2 offset)
         {
             // This builds a new texture on each call; the caller owns the texture it gets back.
-            // The current render target and depth buffer are saved so the caller's drawing carries
+            // The current render target and blend state are saved so the caller's drawing carries
             // on where it left off once the caption is done.
-            RenderTarget2D textTarget = new RenderTarget2D(Game.GraphicsDevice, width, height, 1, SurfaceFormat.Color, Game.GraphicsDevice.PresentationParameters.MultiSampleType, Game.GraphicsDevice.PresentationParameters.MultiSampleQuality);
-            RenderTarget oldRenderTarget = Game.GraphicsDevice.GetRenderTarget(0);
-            DepthStencilBuffer oldStencilDepth = Game.GraphicsDevice.DepthStencilBuffer;
+            RenderTarget2D textTarget = new RenderTarget2D(Game.GraphicsDevice, width, height, false, SurfaceFormat.Color, DepthFormat.None, Game.GraphicsDevice.PresentationParameters.MultiSampleCount, RenderTargetUsage.PreserveContents);
+            RenderTargetBinding[] oldRenderTarget = Game.GraphicsDevice.GetRenderTargets();
+            BlendState oldBlend = Game.GraphicsDevice.BlendState;
 
-            // With no depth buffer bound, a caption texture larger than the back buffer can still
-            // be drawn to, since XNA rejects a depth buffer smaller than the render target.
-            Game.GraphicsDevice.DepthStencilBuffer = null;
+            // The target has no depth buffer, so a caption texture larger than the back buffer can
+            // still be drawn to.
 
-            Game.GraphicsDevice.SetRenderTarget(0, textTarget);
+            Game.GraphicsDevice.SetRenderTarget(textTarget);
             // The transparent clear means only glyph pixels carry alpha when the texture is
             // blended into the scene later.
-            Game.GraphicsDevice.Clear(Color.TransparentWhite);
+            Game.GraphicsDevice.Clear(Color.Transparent);
             SpriteBatch spriteBatch = new SpriteBatch(Game.GraphicsDevice);
             // SaveState puts the device render states back at End, so building a caption never
             // changes the blend or depth settings of the frame being drawn.
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.SaveState);
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied, null, Game.GraphicsDevice.DepthStencilState, Game.GraphicsDevice.RasterizerState);
 
             if (centered)
             {
@@ -112,12 +111,12 @@ namespace PokerNight
 
             spriteBatch.End();
 
-            Game.GraphicsDevice.DepthStencilBuffer = oldStencilDepth;
+            Game.GraphicsDevice.BlendState = oldBlend;
             // The previous target has to be restored before GetTexture, because XNA resolves the
             // target's contents only once it is no longer set.
-            Game.GraphicsDevice.SetRenderTarget(0, oldRenderTarget as RenderTarget2D);
+            Game.GraphicsDevice.SetRenderTargets(oldRenderTarget);
 
-            return textTarget.GetTexture();
+            return textTarget;
         }
 
         /// <summary>
@@ -136,17 +135,16 @@ namespace PokerNight
         /// <returns></returns>
         public Texture2D CreateTextShadow(FontType font, int width, int height, float shadowOffset, float scale, string text, bool centered, Color color, Color shadowColor, Vector2 offset)
         {
-            RenderTarget2D textTarget = new RenderTarget2D(Game.GraphicsDevice, width, height, 1, SurfaceFormat.Color, Game.GraphicsDevice.PresentationParameters.MultiSampleType, Game.GraphicsDevice.PresentationParameters.MultiSampleQuality);
-            RenderTarget oldRenderTarget = Game.GraphicsDevice.GetRenderTarget(0);
-            DepthStencilBuffer oldStencilDepth = Game.GraphicsDevice.DepthStencilBuffer;
+            RenderTarget2D textTarget = new RenderTarget2D(Game.GraphicsDevice, width, height, false, SurfaceFormat.Color, DepthFormat.None, Game.GraphicsDevice.PresentationParameters.MultiSampleCount, RenderTargetUsage.PreserveContents);
+            RenderTargetBinding[] oldRenderTarget = Game.GraphicsDevice.GetRenderTargets();
+            BlendState oldBlend = Game.GraphicsDevice.BlendState;
 
-            Game.GraphicsDevice.DepthStencilBuffer = null;
 
-            Game.GraphicsDevice.SetRenderTarget(0, textTarget);
-            Game.GraphicsDevice.Clear(Color.TransparentWhite);
+            Game.GraphicsDevice.SetRenderTarget(textTarget);
+            Game.GraphicsDevice.Clear(Color.Transparent);
             SpriteBatch spriteBatch = new SpriteBatch(Game.GraphicsDevice);
             // Deferred sorting keeps the draw order, so whatever is drawn later sits on top.
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.SaveState);
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied, null, Game.GraphicsDevice.DepthStencilState, Game.GraphicsDevice.RasterizerState);
             if (centered)
             {
                 // The shadow is drawn first so the main text covers it. Its position moves by
@@ -164,10 +162,10 @@ namespace PokerNight
 
             spriteBatch.End();
 
-            Game.GraphicsDevice.DepthStencilBuffer = oldStencilDepth;
-            Game.GraphicsDevice.SetRenderTarget(0, oldRenderTarget as RenderTarget2D);
+            Game.GraphicsDevice.BlendState = oldBlend;
+            Game.GraphicsDevice.SetRenderTargets(oldRenderTarget);
 
-            return textTarget.GetTexture();
+            return textTarget;
         }
 
         /// <summary>
@@ -186,16 +184,15 @@ namespace PokerNight
         /// <returns></returns>
         public Texture2D CreateTextOutline(FontType font, int width, int height, float outline, float scale, string text, bool centered, Color color, Color outlineColor, Vector2 offset)
         {
-            RenderTarget2D textTarget = new RenderTarget2D(Game.GraphicsDevice, width, height, 1, SurfaceFormat.Color, Game.GraphicsDevice.PresentationParameters.MultiSampleType, Game.GraphicsDevice.PresentationParameters.MultiSampleQuality);
-            RenderTarget oldRenderTarget = Game.GraphicsDevice.GetRenderTarget(0);
-            DepthStencilBuffer oldStencilDepth = Game.GraphicsDevice.DepthStencilBuffer;
+            RenderTarget2D textTarget = new RenderTarget2D(Game.GraphicsDevice, width, height, false, SurfaceFormat.Color, DepthFormat.None, Game.GraphicsDevice.PresentationParameters.MultiSampleCount, RenderTargetUsage.PreserveContents);
+            RenderTargetBinding[] oldRenderTarget = Game.GraphicsDevice.GetRenderTargets();
+            BlendState oldBlend = Game.GraphicsDevice.BlendState;
 
-            Game.GraphicsDevice.DepthStencilBuffer = null;
 
-            Game.GraphicsDevice.SetRenderTarget(0, textTarget);
-            Game.GraphicsDevice.Clear(Color.TransparentWhite);
+            Game.GraphicsDevice.SetRenderTarget(textTarget);
+            Game.GraphicsDevice.Clear(Color.Transparent);
             SpriteBatch spriteBatch = new SpriteBatch(Game.GraphicsDevice);
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.SaveState);
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied, null, Game.GraphicsDevice.DepthStencilState, Game.GraphicsDevice.RasterizerState);
             // Scaling by about sin 45° puts the diagonal copies at the same distance, outline,
             // from the text as the copies on the axes. An outline of 2 gives about 1.414 on each
             // axis.
@@ -232,10 +229,10 @@ namespace PokerNight
 
             spriteBatch.End();
 
-            Game.GraphicsDevice.DepthStencilBuffer = oldStencilDepth;
-            Game.GraphicsDevice.SetRenderTarget(0, oldRenderTarget as RenderTarget2D);
+            Game.GraphicsDevice.BlendState = oldBlend;
+            Game.GraphicsDevice.SetRenderTargets(oldRenderTarget);
 
-            return textTarget.GetTexture();
+            return textTarget;
         }
     }
 }

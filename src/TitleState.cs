@@ -31,9 +31,9 @@ namespace PokerNight
 
             SetPresence(GamerPresenceMode.AtMenu);
 
-            menuOption = new MenuOption(asset.LoadModel((int)ModelIndex.DISPLAY), asset.LoadTexture(1), Layout.INSTRUCTION_POSITION, asset);
+            menuOption = new MenuOption(asset.LoadModel(AssetManager.MODEL_TITLE), asset.LoadTexture(1), Layout.INSTRUCTION_POSITION, asset);
             if (starBackground == null)
-                starBackground = new MenuOption(asset.LoadModel((int)ModelIndex.SPHERE), asset.LoadTexture(31), Layout.SKY_POSITION, asset);   // The star field texture
+                starBackground = new MenuOption(asset.LoadModel(AssetManager.MODEL_SKY_BACKGROUND), asset.LoadTexture(31), Layout.SKY_POSITION, asset);   // The star field texture
         }
 
         //draw
@@ -46,13 +46,10 @@ namespace PokerNight
             else
                 viewMatrix = Matrix.CreateLookAt(camera.getPosition(), camera.getPosition() + camera.getHeading(), camera.getUp());
 
-            graphics.GraphicsDevice.RenderState.AlphaBlendEnable = true;                                //Enable alpha testing
-            graphics.GraphicsDevice.RenderState.SourceBlend = Blend.SourceAlpha;                        //Specify testing mode
-            graphics.GraphicsDevice.RenderState.DestinationBlend = Blend.InverseSourceAlpha;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.BlendState = BlendState.NonPremultiplied;                                //Enable alpha testing
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.DepthRead;
             // Depth testing stays on, but depth writes are off so the see-through title never
             // hides what is drawn after it.
-            graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = false;
 
             if (starBackground != null)                                                                 //If there is a star field backgroud
                 starBackground.Draw(viewMatrix, projMatrix, false, false);                              //Draw it
@@ -73,8 +70,8 @@ namespace PokerNight
                     break;
             }
 
-            graphics.GraphicsDevice.RenderState.AlphaBlendEnable = false;                               //Turn off alpha testing
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.BlendState = BlendState.Opaque;                               //Turn off alpha testing
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.DepthRead;
         }
 
         //update

@@ -1,0 +1,45 @@
+namespace PokerNight
+{
+    /// <summary>
+    /// Three card stud for the worst hand. The highest up card opens the first round, the lowest
+    /// up hand the second.
+    /// </summary>
+    public class LowballThree : BaseGame
+    {
+        public LowballThree(GameInterface newParent)
+            : base(newParent)
+        {
+        }
+
+        public override void NextState()
+        {
+            switch (++currentState)
+            {
+                case 0:
+                    parent.Ante(AnteType.ANTE);
+                    break;
+                case 1:
+                    parent.Deal(Visibility.DOWN);
+                    break;
+                case 2:
+                    parent.Deal(Visibility.UP);
+                    break;
+                case 3:
+                    parent.Bet(BetType.HIGH_HAND, true);
+                    break;
+                case 4:
+                    parent.Deal(Visibility.UP);
+                    break;
+                case 5:
+                    parent.Bet(BetType.LOW_HAND, false);
+                    break;
+                case 6:
+                    parent.Showdown(ShowdownType.LOWBALL);
+                    break;
+                case 7:
+                    parent.HandOver();
+                    break;
+            }
+        }
+    }
+}

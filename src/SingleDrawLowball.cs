@@ -1,0 +1,49 @@
+namespace PokerNight
+{
+    /// <summary>
+    /// Five cards down and a bet; players then replace any number of cards before the last bet.
+    /// The worst hand wins.
+    /// </summary>
+    public class SingleDrawLowball : BaseGame
+    {
+        public SingleDrawLowball(GameInterface newParent, params Card[] wilds)
+            : base(newParent)
+        {
+            parent.SetWilds(wilds);
+            doneDiscarding = false;
+        }
+
+        public override void NextState()
+        {
+            switch (++currentState)
+            {
+                case 0:
+                    parent.Ante(AnteType.ANTE);
+                    break;
+                case 1:
+                case 2:
+                case 3:
+                case 4:
+                case 5:
+                    parent.Deal(Visibility.DOWN);
+                    break;
+                case 6:
+                    parent.Bet(BetType.DEALER_LEFT, false);
+                    break;
+                case 7:
+                    parent.PickCard(SelectionType.REPLACE, 0, 5);
+                    doneDiscarding = true;
+                    break;
+                case 8:
+                    parent.Bet(BetType.DEALER_LEFT, false);
+                    break;
+                case 9:
+                    parent.Showdown(ShowdownType.LOWBALL);
+                    break;
+                case 10:
+                    parent.HandOver();
+                    break;
+            }
+        }
+    }
+}
