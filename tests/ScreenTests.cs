@@ -1,0 +1,83 @@
+using System;
+using System.Collections;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+namespace PokerNight.Tests
+{
+    /// <summary>
+    /// The real state manager, driven by a scripted controller from the loading screen to the main
+    /// menu and into each of its screens and back.
+    /// </summary>
+    public class ScreenTests
+    {
+        static IEnumerable Select(GameRunner game, int entry)
+        {
+            while ((int)GameRunner.Field(game.Top, "currentMenu") != entry)
+            {
+                game.Press(Buttons.DPadDown);
+                yield return null;
+                yield return null;
+            }
+        }
+
+        /// <summary>Picks a menu entry, checks the screen it opens, then goes back with B.</summary>
+        static IEnumerable Visit(GameRunner game, int entry, Type screen, params Buttons[] paging)
+        {
+            BaseState menu = game.Top;
+            foreach (object step in Select(game, entry)) yield return step;
+            foreach (object step in game.PressUntil(Buttons.A, () => screen.IsInstanceOfType(game.Top))) yield return step;
+            BaseState opened = game.Top;
+            foreach (Buttons button in paging)
+            {
+                int page = (int)GameRunner.Field(opened, "currentMenu");
+                foreach (object step in game.PressUntil(button, () => (int)GameRunner.Field(opened, "currentMenu") != page)) yield return step;
+            }
+            foreach (object step in game.PressUntil(Buttons.B, () => game.Top == menu)) yield return step;
+        }
+
+        static IEnumerable Script(GameRunner game)
+        {
+            foreach (object step in game.Until(() => game.Top is SelectState)) yield return step;
+            foreach (object step in game.PressUntil(Buttons.Start, () => game.Top is MainMenuState)) yield return step;
+
+            foreach (object step in Visit(game, 0, typeof(CreateGameState))) yield return step;
+            foreach (object step in Visit(game, 2, typeof(StatMenuState))) yield return step;
+            foreach (object step in Visit(game, 4, typeof(CreditsState))) yield return step;
+            // In trial, Buy / Exit and every network game open the purchase screen.
+            foreach (object step in Visit(game, 5, typeof(PurchaseMenuState))) yield return step;
+            foreach (object step in Select(game, 1)) yield return step;
+            foreach (object step in game.PressUntil(Buttons.A, () => game.Top is NetworkMenuState)) yield return step;
+            foreach (object step in Visit(game, 0, typeof(PurchaseMenuState))) yield return step;
+            Guide.IsTrialMode = false;
+            foreach (object step in Visit(game, 2, typeof(CreateGameState))) yield return step;
+            foreach (object step in Visit(game, 3, typeof(FindGameState))) yield return step;
+            Guide.IsTrialMode = true;
+            foreach (object step in game.PressUntil(Buttons.B, () => game.Top is MainMenuState)) yield return step;
+
+            foreach (object step in Select(game, 3)) yield return step;
+            foreach (object step in game.PressUntil(Buttons.A, () => game.Top is InstructionMenuState)) yield return step;
+            foreach (object step in Visit(game, 0, typeof(BasicsState), Buttons.DPadDown)) yield return step;
+            foreach (object step in Visit(game, 1, typeof(HandsState), Buttons.DPadDown)) yield return step;
+            foreach (object step in Visit(game, 2, typeof(RulesState), Buttons.DPadDown)) yield return step;
+            foreach (object step in game.PressUntil(Buttons.B, () => game.Top is MainMenuState)) yield return step;
+
+            // Change Player leaves the main menu for the start of the sign-in.
+            foreach (object step in game.PressUntil(Buttons.B, () => game.Top is SelectState)) yield return step;
+        }
+
+        [Fact]
+        public void EveryMainMenuScreenOpensAndGoesBack()
+        {
+            try
+            {
+                GameRunner.Run(Script);
+            }
+            finally
+            {
+                Guide.IsTrialMode = true;
+            }
+        }
+    }
+}
