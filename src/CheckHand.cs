@@ -132,11 +132,11 @@ namespace PokerNight
                     else
                     {
                         // Only the high hand has a joker, so it counts as an ace and always beats
-                        // or ties the low hand's top card. That leaves the second cards to
-                        // compare.
+                        // or ties the low hand's top card. On a tie with a low ace the second
+                        // cards decide.
                         if (hCards[hCards.Length - 1].cardRank == Rank.RANK_JOKER)
                         {
-                            if (lCards[0].cardRank > hCards[hCards.Length - 2].cardRank)
+                            if (lCards[1].cardRank == Rank.RANK_ACE && lCards[0].cardRank > hCards[hCards.Length - 2].cardRank)
                             {
                                 return false;
                             }
@@ -1239,6 +1239,10 @@ namespace PokerNight
             // checks below then only raise bestRank, so a flush found here is not lowered by a
             // pair found later.
             HandRank bestRank = HandRank.HIGHCARD;
+            // A joker that an earlier call turned into an ace is a joker again here.
+            for (int i = 0; i < cards.Length; i++)
+                if (cards[i].cardSuit == Suit.SUIT_JOKER)
+                    cards[i].cardRank = Rank.RANK_JOKER;
             // check the best possible hand for the cards
             if (IsRoyalFlush(cards))
             {

@@ -214,12 +214,13 @@ namespace PokerNight
                     // The short subpot is cut down to the all-in amount. The part of the old
                     // lastBet above that level moves to the next subpot, which takes over the old
                     // allIn state.
-                    Int64 allInAmount = player.Cash;
+                    Int64 allInAmount = player.Cash + subpots[j].commitment[i];
                     subpots[j + 1].allIn = subpots[j].allIn;
                     subpots[j + 1].lastBet = subpots[j].lastBet - allInAmount;
                     subpots[j].lastBet = allInAmount;
                     subpots[j].allIn = true;
-                    subpots[j].amount += allInAmount;
+                    subpots[j].amount += player.Cash;
+                    subpots[j].commitment[i] = allInAmount;
                     subpots[j].inHand[i] = true;
                     player.Cash = 0;
                     // Any commitment above the all-in level is moved into the next subpot, and

@@ -1,0 +1,93 @@
+using System;
+using System.Linq;
+using Xunit;
+
+namespace PokerNight.Tests
+{
+    /// <summary>
+    /// The variants' hand steps, Follow the Queen's wilds, the deck and the AI table keys.
+    /// </summary>
+    public class GameTests
+    {
+        /// <summary>
+        /// Writes each call as a token: A/B ante or blinds, d/u a card down or up, c community,
+        /// x burn, $ plus the opener's initial (! for a bring-in), p plus pick type and counts,
+        /// = showdown type, . hand over.
+        /// </summary>
+        class Table : GameInterface
+        {
+            public string log = "";
+            public Card[] wilds;
+            public void Deal(Visibility visible) { log += visible == Visibility.UP ? "u" : "d"; }
+            public void DealSpitable(Visibility visible, SpitCall spitCall) { }
+            public void DealSpit() { }
+            public void DealCommunity() { log += "c"; }
+            public void PickCard(SelectionType type, int minCount, int maxCount) { log += "p" + type.ToString()[0] + minCount + maxCount; }
+            public void Ante(AnteType type) { log += type == AnteType.ANTE ? "A" : "B"; }
+            public void Showdown(ShowdownType winType) { log += "=" + winType; }
+            public void HandOver() { log += "."; }
+            public void BurnCard() { log += "x"; }
+            public void Bet(BetType betType, bool bringIn) { log += "$" + betType.ToString()[0] + (bringIn ? "!" : ""); }
+            public void PlayerOut(Player player) { }
+            public void DealExtra(Player player) { }
+            public void SetWilds(params Card[] newWilds) { wilds = newWilds; }
+        }
+
+        [Theory]
+        [InlineData(typeof(FiveCardDraw), "Addddd$DpR03$D=HIGH.")]
+        [InlineData(typeof(FiveCardStudBlind), "Addd$Ddd$D=HIGH.")]
+        [InlineData(typeof(Razz), "Addu$H!u$Lu$Lu$Ld$L=ACE_FIVE_LO.")]
+        [InlineData(typeof(Mississippi), "Addu$L!uu$Hu$Hu$H=HIGH.")]
+        [InlineData(typeof(CrazyPineapple), "Bddd$Bxccc$DpD11xc$Dxc$D=HIGH.")]
+        [InlineData(typeof(PaiGow), "Addddd$Ddd$DpL22=PAI_GOW.")]
+        [InlineData(typeof(LowballThree), "Adu$H!u$L=LOWBALL.")]
+        [InlineData(typeof(LowballFive), "Adu$H!u$Lu$Lu$L=LOWBALL.")]
+        [InlineData(typeof(LowballSeven), "Addu$H!u$Lu$Lu$Ld$L=LOWBALL.")]
+        [InlineData(typeof(SingleDrawLowball), "Addddd$DpR05$D=LOWBALL.")]
+        [InlineData(typeof(TripleDrawLowball), "Addddd$DpR05$DpR05$DpR05$D=LOWBALL.")]
+        public void PlaysRulesInOrder(Type type, string steps)
+        {
+            Table table = new Table();
+            BaseGame game = (BaseGame)Activator.CreateInstance(type, type == typeof(LowballThree) ? new object[] { table } : new object[] { table, new Card[0] });
+            for (int i = 0; i < 30; i++)
+                game.NextState();
+            Assert.Equal(steps, table.log);
+            Assert.True(game.doneDiscarding);
+        }
+
+        [Fact]
+        public void FollowTheQueenMakesTheUpCardAfterAQueenWild()
+        {
+            Table table = new Table();
+            FollowTheQueen game = new FollowTheQueen(table, new Card[0]);
+            Func<string> ranks = () => string.Concat(table.wilds.Select(c => "23456789TJQKA"[(int)c.cardRank - 1]).Distinct());
+            Card down = HandTests.C("7c");
+            down.visibility = Visibility.DOWN;
+            string seen = ranks();
+            foreach (Card card in new[] { HandTests.C("Qh"), down, HandTests.C("7d"), HandTests.C("5d"), HandTests.C("Qs") })
+            {
+                game.CardDealt(null, card);
+                seen += " " + ranks();
+            }
+            Assert.Equal("Q Q Q Q7 Q7 Q", seen);
+        }
+
+        [Fact]
+        public void DeckHoldsEachCardOnceWithItsJokers()
+        {
+            Deck deck = new Deck();
+            deck.Shuffle(7, 1);
+            Assert.Equal(Enumerable.Range(0, 53), Enumerable.Range(0, 53).Select(i => Card.CardIndex(deck.GetNext())).OrderBy(i => i));
+        }
+
+        [Fact]
+        public void EntryIDIgnoresOrderAndCountsJokers()
+        {
+            Card lowAce = HandTests.C("Ah");
+            lowAce.cardRank = Rank.RANK_LOW_ACE;
+            Assert.Equal(Probability.EntryID(HandTests.Cs("Ah 2d **")), Probability.EntryID(HandTests.C("**"), HandTests.C("2d"), lowAce));
+            Assert.NotEqual(Probability.EntryID(HandTests.Cs("** **")), Probability.EntryID(HandTests.Cs("**")));
+            Assert.NotEqual(Probability.EntryID(HandTests.Cs("Ah Kd")), Probability.EntryID(HandTests.Cs("Ad Kh")));
+        }
+    }
+}

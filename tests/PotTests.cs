@@ -1,0 +1,79 @@
+using System;
+using Xunit;
+
+namespace PokerNight.Tests
+{
+    /// <summary>
+    /// How Pot.SplitPot pays each showdown type, ties and side pots.
+    /// </summary>
+    public class PotTests
+    {
+        static Player Seat(byte id, long cash, Type hand, Type sub, string cards)
+        {
+            Player player = new Player(id, "", null, null, null, null, null);
+            player.hand = (BaseHand)Activator.CreateInstance(hand, id);
+            if (sub != null)
+                player.subHand = (BaseHand)Activator.CreateInstance(sub, id);
+            player.cards.AddRange(HandTests.Cs(cards));
+            player.inHand = true;
+            player.Cash = cash;
+            return player;
+        }
+
+        [Theory]
+        [InlineData(ShowdownType.HIGH, GameType.FIVE_CARD_STUD, typeof(FiveCardHand), null, "Ah Ad 9c 5s 2h", "Kh Qd 9d 5h 2c", 200, 0)]
+        [InlineData(ShowdownType.LOWBALL, GameType.LOWBALL_FIVE, typeof(FiveCardHand), null, "Ah Ad 9c 5s 2h", "Kh Qd 9d 5h 2c", 0, 200)]
+        [InlineData(ShowdownType.ACE_FIVE_LO, GameType.RAZZ, typeof(SevenCardLoHand), null, "Ah 2d 3c 4s 5h Kd Kc", "2h 3d 4c 5s 6h Ks Kh", 200, 0)]
+        [InlineData(ShowdownType.BADUGI, GameType.BADUGI, typeof(BadugiHand), null, "Kh Qd Jc Ts", "Ah 2h 3c 4s", 200, 0)]
+        [InlineData(ShowdownType.HI_LO, GameType.SEVEN_HI_LO, typeof(SevenCardHand), typeof(SevenCardLoHand), "9h Th Jh Qh 2h 9c 9d", "Ah 2d 3c 4s 6h Kd Kc", 100, 100)]
+        [InlineData(ShowdownType.HI_LO, GameType.SEVEN_HI_LO, typeof(SevenCardHand), typeof(SevenCardLoHand), "9h Th Jh Qh 2h 9c 9d", "Ah 2d 3c 9s Th Kd Kc", 200, 0)]
+        [InlineData(ShowdownType.HI_LO, GameType.OMAHA_HI_LO, typeof(OmahaHand), typeof(OmahaLoHand), "Kh Kd Qc Js 2h 5d 7c Kc 9s", "Ah 3d Tc Ts 2h 5d 7c Kc 9s", 100, 100)]
+        [InlineData(ShowdownType.PAI_GOW, GameType.PAI_GOW_POKER, typeof(PaiGowFiveCardHand), typeof(PaiGowTwoCardHand), "Ah Ad 8c 6s 4h 3d 2c", "Kh Kd 9c 7s 5h Qd Jc", 100, 100)]
+        [InlineData(ShowdownType.PAI_GOW, GameType.PAI_GOW_POKER, typeof(PaiGowFiveCardHand), typeof(PaiGowTwoCardHand), "Ah Ad 8c 6s 4h Qd Jc", "Kh Kd 9c 7s 5h 3d 2c", 200, 0)]
+        public void PaysShowdown(ShowdownType type, GameType game, Type hand, Type sub, string first, string second, long firstCash, long secondCash)
+        {
+            Player[] seats = { Seat(0, 100, hand, sub, first), Seat(1, 100, hand, sub, second) };
+            Pot pot = new Pot(seats, 1, 0);
+            pot.Raise(seats[0], 100);
+            pot.Call(seats[1]);
+            if (type == ShowdownType.PAI_GOW)
+            {
+                foreach (Player player in seats)
+                {
+                    player.SetSubhand(new bool[] { false, false, false, false, false, true, true });
+                    player.subHand.RankHand();
+                }
+            }
+            pot.SplitPot(type, game);
+            Assert.Equal(new[] { firstCash, secondCash }, new[] { seats[0].Cash, seats[1].Cash });
+        }
+
+        [Fact]
+        public void SplitsTieInWholeBetUnits()
+        {
+            Player[] seats = { Seat(0, 50, typeof(FiveCardHand), null, "Ah Ad 9c 5s 2h"),
+                Seat(1, 50, typeof(FiveCardHand), null, "As Ac 9d 5h 2d"),
+                Seat(2, 50, typeof(FiveCardHand), null, "Kh Kd 9h 5d 2c") };
+            Pot pot = new Pot(seats, 10, 0);
+            pot.Raise(seats[0], 50);
+            pot.Call(seats[1]);
+            pot.Call(seats[2]);
+            pot.SplitPot(ShowdownType.HIGH, GameType.FIVE_CARD_STUD);
+            Assert.Equal(new long[] { 70, 70, 0, 10 }, new[] { seats[0].Cash, seats[1].Cash, seats[2].Cash, pot.leftOver });
+        }
+
+        [Fact]
+        public void ShortAllInWinsOnlyTheMainPot()
+        {
+            Player[] seats = { Seat(0, 100, typeof(FiveCardHand), null, "Ah Ad 9c 5s 2h"),
+                Seat(1, 300, typeof(FiveCardHand), null, "Kh Kd 9d 5h 2c"),
+                Seat(2, 300, typeof(FiveCardHand), null, "Qh Qd 9h 5d 2d") };
+            Pot pot = new Pot(seats, 1, 0);
+            pot.Raise(seats[1], 300);
+            pot.AllIn(seats[0], 1000);
+            pot.Call(seats[2]);
+            pot.SplitPot(ShowdownType.HIGH, GameType.FIVE_CARD_STUD);
+            Assert.Equal(new long[] { 300, 400, 0 }, new[] { seats[0].Cash, seats[1].Cash, seats[2].Cash });
+        }
+    }
+}
