@@ -24,7 +24,7 @@ namespace PokerNight
 
         /// <summary>
         /// Orders by rank only, so cards of different suits with the same rank compare as 0 while
-        /// == reports them unequal. Aces rank lowest.
+        /// == reports them unequal. Aces rank highest unless lowered to RANK_LOW_ACE.
         /// </summary>
         public int CompareTo(Card other)
         {

@@ -348,7 +348,7 @@ namespace PokerNight
                     break;
             }
 
-            // Cards that have RANK_NONE are reported as aces in the kept set. This changes the
+            // Cards that have RANK_LOW_ACE are reported as aces in the kept set. This changes the
             // shared Card objects.
             for (int i = 0; i < bestHand.Count; i++)
             {
@@ -461,7 +461,7 @@ namespace PokerNight
             }
             // The rank of the best five is the only result kept. RankPaiGow has already set any
             // joker in cards to ace, so cards with no suit get their joker rank back here. This
-            // loop relies on only jokers having SUIT_NONE.
+            // loop relies on only jokers having SUIT_JOKER.
             bestHand.Add(cards[fOne]);
             bestHand.Add(cards[fTwo]);
             bestHand.Add(cards[fThree]);
@@ -1718,7 +1718,7 @@ namespace PokerNight
         }
 
         /// <summary>
-        /// Jokers (SUIT_NONE) match any suit. The first suit that is not NONE becomes the suit
+        /// Jokers (SUIT_JOKER) match any suit. The first suit that is not SUIT_JOKER becomes the suit
         /// every other card must match. Fewer than two cards counts as a flush.
         /// </summary>
         private static bool IsFlush(params Card[] cards)

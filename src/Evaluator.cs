@@ -86,7 +86,7 @@ namespace PokerNight
         private static void LoadTable(string tableName, out Dictionary<long, byte> table)
         {
             table = new Dictionary<long, byte>();
-            // The path is resolved relative to StorageContainer.TitleLocation, so tableName must
+            // The path is resolved by TitleContainer relative to the game folder, so tableName must
             // be relative.
             Stream stream = Microsoft.Xna.Framework.TitleContainer.OpenStream(tableName);
             BinaryReader tableReader = new BinaryReader(stream);

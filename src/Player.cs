@@ -37,7 +37,7 @@ namespace PokerNight
         //for graphics
         public List<Card> cards, wilds;
         /// <summary>
-        /// This is indexed in step with cards and cardModels, and holds up to MAX_HAND_SIZE
+        /// This is indexed in step with cards and cardModels, and holds up to MAX_CARD_COUNT
         /// entries.
         /// </summary>
         protected Visibility[] visible;

@@ -478,7 +478,7 @@ namespace PokerNight
                                         }
                                         break;
                                     case GameType.FIVE_HI_LO:
-                                        // A low hand counts only if it ranks NO_HAND and passes
+                                        // A low hand counts only if it ranks HIGHCARD and passes
                                         // the eight-style qualifier. If nobody qualifies,
                                         // loWinners is 0 and SplitSubpot gives the whole subpot to
                                         // the high side.
