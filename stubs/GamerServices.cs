@@ -34,7 +34,15 @@ namespace Microsoft.Xna.Framework.GamerServices
     /// </summary>
     public class SignedInGamer : Gamer
     {
-        public static event EventHandler<SignedOutEventArgs> SignedOut { add { } remove { } }
+        public static event EventHandler<SignedOutEventArgs> SignedOut;
+
+        /// <summary>
+        /// Raises SignedOut, as signing out in the Guide would; only a test calls this.
+        /// </summary>
+        public static void SignOut()
+        {
+            SignedOut?.Invoke(null, new SignedOutEventArgs());
+        }
 
         internal SignedInGamer()
         {

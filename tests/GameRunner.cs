@@ -2,8 +2,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using System.Reflection;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Net;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -21,30 +24,55 @@ namespace PokerNight.Tests
         Buttons? pressed;
         IEnumerator script;
         Exception failure;
+        int frames, maxFrames;
+        AutoResetEvent done = new AutoResetEvent(false);
+        static GameRunner running;
 
         GameRunner(Game game) : base(game) { }
 
         /// <summary>
-        /// Starts the game with its storage folder under a new temporary directory, runs the script
-        /// to its end (or the frame limit) and rethrows what the script threw.
+        /// Runs the script in the game, with the storage folder under a new temporary directory,
+        /// to its end (or the frame limit) and rethrows what the script threw. MonoGame runs one
+        /// game a process, so the first call starts the game on a thread of its own and later
+        /// scripts begin with a sign-out, which sends the game back to its start screen.
         /// </summary>
         public static void Run(Func<GameRunner, IEnumerable> script, string dataHome = null, int maxFrames = 3600)
         {
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome ?? Directory.CreateTempSubdirectory().FullName);
-            using (Game1 game = new Game1())
+            bool restart = running != null;
+            if (!restart)
             {
-                GameRunner runner = new GameRunner(game);
-                runner.script = script(runner).GetEnumerator();
-                int frames = 0;
-                runner.frame = () => { if (++frames > maxFrames) throw new TimeoutException("script stuck at " + runner.Top); };
-                game.Components.Add(runner);
-                game.Run();
-                if (runner.failure != null)
-                    throw new Exception("script failed", runner.failure);
+                AutoResetEvent started = new AutoResetEvent(false);
+                Thread thread = new Thread(() =>
+                {
+                    Game1 game = new Game1();
+                    running = new GameRunner(game);
+                    game.Components.Add(running);
+                    started.Set();
+                    game.Run();
+                });
+                thread.IsBackground = true;
+                thread.Start();
+                started.WaitOne();
             }
+            running.failure = null;
+            running.frames = 0;
+            running.maxFrames = maxFrames;
+            running.script = (restart ? Restart(script(running)) : script(running)).GetEnumerator();
+            if (!running.done.WaitOne(TimeSpan.FromSeconds(maxFrames / 10 + 60)))
+                throw new TimeoutException("the game stopped");
+            if (running.failure != null)
+                throw new Exception("script failed", running.failure);
         }
 
-        Action frame;
+        static IEnumerable Restart(IEnumerable script)
+        {
+            // The stand-in's hosted sessions outlive the screens that held them.
+            ((List<NetworkSession>)typeof(NetworkSession).GetField("hosts", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+            SignedInGamer.SignOut();
+            foreach (object step in script)
+                yield return step;
+        }
 
         /// <summary>The game itself.</summary>
         public Game1 Game1 { get { return (Game1)Game; } }
@@ -116,17 +144,21 @@ namespace PokerNight.Tests
             last = current;
             current = pressed.HasValue ? new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, pressed.Value) : new GamePadState();
             pressed = null;
+            if (script == null)
+                return;
             try
             {
-                frame();
-                if (!script.MoveNext())
-                    Game.Exit();
+                if (++frames > maxFrames)
+                    throw new TimeoutException("script stuck at " + Top);
+                if (script.MoveNext())
+                    return;
             }
             catch (Exception e)
             {
                 failure = e;
-                Game.Exit();
             }
+            script = null;
+            done.Set();
         }
 
         public GamePadState GetCurrentGamePadState(PlayerIndex index) { return index == PlayerIndex.One ? current : new GamePadState(); }
