@@ -18,10 +18,10 @@ namespace PokerNight.Tests
     /// Runs the real game (Game1 and its managers) with a script in place of the controller: the
     /// script is an iterator that yields once a frame and presses buttons through Press.
     /// </summary>
-    public class GameRunner : GameComponent, IInputInterface
+    public class GameRunner : GameComponent
     {
-        GamePadState current, last;
-        Buttons? pressed;
+        /// <summary>Player one's controller, which the script presses.</summary>
+        public Pad Controller = new Pad();
         IEnumerator script;
         Exception failure;
         int frames, maxFrames;
@@ -107,7 +107,18 @@ namespace PokerNight.Tests
         /// <summary>Holds a button down for one frame.</summary>
         public void Press(Buttons button)
         {
-            pressed = button;
+            Controller.press = button;
+        }
+
+        /// <summary>Moves down the top menu until the entry is selected.</summary>
+        public IEnumerable Select(int entry)
+        {
+            while ((int)Field(Top, "currentMenu") != entry)
+            {
+                Press(Buttons.DPadDown);
+                yield return null;
+                yield return null;
+            }
         }
 
         /// <summary>Waits, a frame at a time, until the condition holds.</summary>
@@ -135,15 +146,13 @@ namespace PokerNight.Tests
         {
             // Every screen made from now on reads this script as its controller.
             Game.Services.RemoveService(typeof(IInputInterface));
-            Game.Services.AddService(typeof(IInputInterface), this);
+            Game.Services.AddService(typeof(IInputInterface), Controller);
             base.Initialize();
         }
 
         public override void Update(GameTime gameTime)
         {
-            last = current;
-            current = pressed.HasValue ? new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, pressed.Value) : new GamePadState();
-            pressed = null;
+            Controller.Tick();
             if (script == null)
                 return;
             try
@@ -161,12 +170,19 @@ namespace PokerNight.Tests
             done.Set();
         }
 
-        public GamePadState GetCurrentGamePadState(PlayerIndex index) { return index == PlayerIndex.One ? current : new GamePadState(); }
-        public GamePadState GetLastGamePadState(PlayerIndex index) { return index == PlayerIndex.One ? last : new GamePadState(); }
-        public KeyboardState GetCurrentKeyboardState() { return new KeyboardState(); }
-        public KeyboardState GetLastKeyboardState() { return new KeyboardState(); }
-        public MouseState GetCurrentMouseState() { return new MouseState(); }
-        public MouseState GetLastMouseState() { return new MouseState(); }
-        public int ConnectedControllers() { return 1; }
+        /// <summary>A controller for player one whose button is held for one frame at a time.</summary>
+        public class Pad : IInputInterface
+        {
+            public Buttons? press;
+            GamePadState current, last;
+            public void Tick() { last = current; current = press.HasValue ? new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, press.Value) : new GamePadState(); press = null; }
+            public GamePadState GetCurrentGamePadState(PlayerIndex index) { return index == PlayerIndex.One ? current : new GamePadState(); }
+            public GamePadState GetLastGamePadState(PlayerIndex index) { return index == PlayerIndex.One ? last : new GamePadState(); }
+            public KeyboardState GetCurrentKeyboardState() { return new KeyboardState(); }
+            public KeyboardState GetLastKeyboardState() { return new KeyboardState(); }
+            public MouseState GetCurrentMouseState() { return new MouseState(); }
+            public MouseState GetLastMouseState() { return new MouseState(); }
+            public int ConnectedControllers() { return 1; }
+        }
     }
 }

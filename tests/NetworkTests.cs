@@ -31,34 +31,9 @@ namespace PokerNight.Tests
             return log;
         });
 
-        /// <summary>The second console's controller.</summary>
-        class ClientPad : IInputInterface
-        {
-            public Buttons? press;
-            GamePadState current, last;
-            public void Tick() { last = current; current = press.HasValue ? new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, press.Value) : new GamePadState(); press = null; }
-            public GamePadState GetCurrentGamePadState(PlayerIndex index) { return current; }
-            public GamePadState GetLastGamePadState(PlayerIndex index) { return last; }
-            public KeyboardState GetCurrentKeyboardState() { return new KeyboardState(); }
-            public KeyboardState GetLastKeyboardState() { return new KeyboardState(); }
-            public MouseState GetCurrentMouseState() { return new MouseState(); }
-            public MouseState GetLastMouseState() { return new MouseState(); }
-            public int ConnectedControllers() { return 1; }
-        }
-
-        static IEnumerable Select(GameRunner game, int entry)
-        {
-            while ((int)GameRunner.Field(game.Top, "currentMenu") != entry)
-            {
-                game.Press(Buttons.DPadDown);
-                yield return null;
-                yield return null;
-            }
-        }
-
         static IEnumerable Open(GameRunner game, int entry, Func<bool> opened)
         {
-            foreach (object step in Select(game, entry)) yield return step;
+            foreach (object step in game.Select(entry)) yield return step;
             foreach (object step in game.PressUntil(Buttons.A, opened)) yield return step;
         }
 
@@ -96,14 +71,14 @@ namespace PokerNight.Tests
             foreach (object step in Open(game, 2, () => game.Top is CreateGameState)) yield return step;
             foreach (int row in new[] { 1, 2 })
             {
-                foreach (object step in Select(game, row)) yield return step;
+                foreach (object step in game.Select(row)) yield return step;
                 foreach (object step in game.PressUntil(Buttons.DPadRight, () => ((MenuOption[])GameRunner.Field(game.Top, "menuOption"))[row].Selected() == 1)) yield return step;
             }
             foreach (object step in game.PressUntil(Buttons.A, () => game.Top is GameState)) yield return step;
             GameState host = (GameState)game.Top;
 
             // The second console: its own state manager and controller, finding and joining the game.
-            ClientPad pad = new ClientPad();
+            GameRunner.Pad pad = new GameRunner.Pad();
             StateManager console = new StateManager(game.Game1);
             Action<Action> onClient = run =>
             {
@@ -113,7 +88,7 @@ namespace PokerNight.Tests
                 finally
                 {
                     game.Game.Services.RemoveService(typeof(IInputInterface));
-                    game.Game.Services.AddService(typeof(IInputInterface), game);
+                    game.Game.Services.AddService(typeof(IInputInterface), game.Controller);
                 }
             };
             onClient(() =>

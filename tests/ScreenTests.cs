@@ -12,21 +12,11 @@ namespace PokerNight.Tests
     /// </summary>
     public class ScreenTests
     {
-        static IEnumerable Select(GameRunner game, int entry)
-        {
-            while ((int)GameRunner.Field(game.Top, "currentMenu") != entry)
-            {
-                game.Press(Buttons.DPadDown);
-                yield return null;
-                yield return null;
-            }
-        }
-
         /// <summary>Picks a menu entry, checks the screen it opens, then goes back with B.</summary>
         static IEnumerable Visit(GameRunner game, int entry, Type screen, params Buttons[] paging)
         {
             BaseState menu = game.Top;
-            foreach (object step in Select(game, entry)) yield return step;
+            foreach (object step in game.Select(entry)) yield return step;
             foreach (object step in game.PressUntil(Buttons.A, () => screen.IsInstanceOfType(game.Top))) yield return step;
             BaseState opened = game.Top;
             foreach (Buttons button in paging)
@@ -47,7 +37,7 @@ namespace PokerNight.Tests
             foreach (object step in Visit(game, 4, typeof(CreditsState))) yield return step;
             // In trial, Buy / Exit and every network game open the purchase screen.
             foreach (object step in Visit(game, 5, typeof(PurchaseMenuState))) yield return step;
-            foreach (object step in Select(game, 1)) yield return step;
+            foreach (object step in game.Select(1)) yield return step;
             foreach (object step in game.PressUntil(Buttons.A, () => game.Top is NetworkMenuState)) yield return step;
             foreach (object step in Visit(game, 0, typeof(PurchaseMenuState))) yield return step;
             Guide.IsTrialMode = false;
@@ -56,7 +46,7 @@ namespace PokerNight.Tests
             Guide.IsTrialMode = true;
             foreach (object step in game.PressUntil(Buttons.B, () => game.Top is MainMenuState)) yield return step;
 
-            foreach (object step in Select(game, 3)) yield return step;
+            foreach (object step in game.Select(3)) yield return step;
             foreach (object step in game.PressUntil(Buttons.A, () => game.Top is InstructionMenuState)) yield return step;
             foreach (object step in Visit(game, 0, typeof(BasicsState), Buttons.DPadDown)) yield return step;
             foreach (object step in Visit(game, 1, typeof(HandsState), Buttons.DPadDown)) yield return step;
