@@ -1,7 +1,7 @@
 namespace PokerNight
 {
     /// <summary>
-    /// Five cards down and a bet; players then replace any number of cards before the last bet.
+    /// Five cards down and a bet; players then replace up to four cards before the last bet.
     /// The worst hand wins.
     /// </summary>
     public class SingleDrawLowball : BaseGame
@@ -31,7 +31,7 @@ namespace PokerNight
                     parent.Bet(BetType.DEALER_LEFT, false);
                     break;
                 case 7:
-                    parent.PickCard(SelectionType.REPLACE, 0, 5);
+                    parent.PickCard(SelectionType.REPLACE, 0, 4);
                     doneDiscarding = true;
                     break;
                 case 8:

@@ -30,19 +30,19 @@ namespace PokerNight
                     parent.Bet(BetType.DEALER_LEFT, false);
                     break;
                 case 7:
-                    parent.PickCard(SelectionType.REPLACE, 0, 5);
+                    parent.PickCard(SelectionType.REPLACE, 0, 4);
                     break;
                 case 8:
                     parent.Bet(BetType.DEALER_LEFT, false);
                     break;
                 case 9:
-                    parent.PickCard(SelectionType.REPLACE, 0, 5);
+                    parent.PickCard(SelectionType.REPLACE, 0, 4);
                     break;
                 case 10:
                     parent.Bet(BetType.DEALER_LEFT, false);
                     break;
                 case 11:
-                    parent.PickCard(SelectionType.REPLACE, 0, 5);
+                    parent.PickCard(SelectionType.REPLACE, 0, 4);
                     doneDiscarding = true;
                     break;
                 case 12:

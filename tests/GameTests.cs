@@ -43,8 +43,8 @@ namespace PokerNight.Tests
         [InlineData(typeof(LowballThree), "Adu$H!u$L=LOWBALL.")]
         [InlineData(typeof(LowballFive), "Adu$H!u$Lu$Lu$L=LOWBALL.")]
         [InlineData(typeof(LowballSeven), "Addu$H!u$Lu$Lu$Ld$L=LOWBALL.")]
-        [InlineData(typeof(SingleDrawLowball), "Addddd$DpR05$D=LOWBALL.")]
-        [InlineData(typeof(TripleDrawLowball), "Addddd$DpR05$DpR05$DpR05$D=LOWBALL.")]
+        [InlineData(typeof(SingleDrawLowball), "Addddd$DpR04$D=LOWBALL.")]
+        [InlineData(typeof(TripleDrawLowball), "Addddd$DpR04$DpR04$DpR04$D=LOWBALL.")]
         public void PlaysRulesInOrder(Type type, string steps)
         {
             Table table = new Table();

@@ -119,7 +119,6 @@ namespace PokerNight.Tests
             if (main == 0 || main != sub)
                 return false;
             long won = (main > 0 ? a : b).Cash - before[main > 0 ? 0 : 1], lost = (main > 0 ? b : a).Cash - before[main > 0 ? 1 : 0];
-            Console.Error.WriteLine("DBG " + gs.gameType + " hand " + gs.handCount + " dealer " + dealer + " main " + main + " won " + won + " lost " + lost + " A:" + string.Join(",", a.cards.Select(c => c.cardRank + "/" + c.cardSuit + "/" + c.visibility)) + " B:" + string.Join(",", b.cards.Select(c => c.cardRank + "/" + c.cardSuit + "/" + c.visibility)));
             Assert.True(won > 0 && lost < 0, gs.gameType + ": the pot went to the losing hand");
             Assert.Equal(carried - gs.pot.leftOver, won + lost);
             return true;
@@ -177,6 +176,63 @@ namespace PokerNight.Tests
                 Constants.AI_TIMER = aiTimer;
                 Guide.IsTrialMode = true;
             }
+        }
+
+        /// <summary>
+        /// Plays two hands (toggling the music with Back on the way), then loses the chips: the
+        /// player sees GameoverState. Counts the hands and the hands won as the game shows them.
+        /// </summary>
+        static IEnumerable PlayUntilBusted(GameRunner game, long[] seen)
+        {
+            foreach (object step in ToTable(game)) yield return step;
+            GameState gs = (GameState)game.Top;
+            object audio = GameRunner.Field(gs, "audio");
+            foreach (object step in Tap(game, Buttons.Back)) yield return step;
+            Assert.True(F<bool>(audio, "muted"));
+            foreach (object step in Tap(game, Buttons.Back)) yield return step;
+            Assert.False(F<bool>(audio, "muted"));
+            while (game.Top == gs)
+            {
+                Substate state = F<Substate>(gs, "currentState");
+                if (state == Substate.SHOWDOWN)
+                {
+                    seen[1] += gs.players[0].wonHand ? 1 : 0;
+                    if (gs.handCount == 2)
+                        gs.players[0].Cash = 0;
+                    foreach (object step in game.Until(() => game.Top != gs || F<Substate>(gs, "currentState") != Substate.SHOWDOWN)) yield return step;
+                }
+                else if (state == Substate.GAME_SELECT && F<int>(gs, "currentPlayer") == 0)
+                    foreach (object step in Tap(game, Buttons.A)) yield return step;
+                else
+                    foreach (object step in Act(game, gs)) yield return step;
+            }
+            Assert.IsType<GameoverState>(game.Top);
+            seen[0] = gs.handCount;
+            foreach (object step in game.PressUntil(Buttons.B, () => game.Top is CreateGameState)) yield return step;
+        }
+
+        /// <summary>After a new sign-in, which loads the profile from the storage folder, opens Play Stats.</summary>
+        static IEnumerable ReadStats(GameRunner game, long[] seen)
+        {
+            foreach (object step in game.Until(() => game.Top is SelectState)) yield return step;
+            foreach (object step in game.PressUntil(Buttons.Start, () => game.Top is MainMenuState)) yield return step;
+            foreach (object step in game.Select(2)) yield return step;
+            foreach (object step in game.PressUntil(Buttons.A, () => game.Top is StatMenuState)) yield return step;
+            IProfileInterface profile = F<IProfileInterface>(game.Top, "profile");
+            Func<bool, StatType, long> stat = (ai, type) => profile.GetProfileStat(ai, NSCurrency.DOLLAR, NSStakeType.DIME, type);
+            Assert.Equal(new long[] { 1, 1, seen[0], seen[1], 1, -BetTable.BUY_IN[0], 0 },
+                new[] { stat(true, StatType.SESSIONS), stat(true, StatType.PLAYERS), stat(true, StatType.HANDS), stat(true, StatType.WON),
+                    stat(true, StatType.BUSTED), stat(true, StatType.EARNINGS), stat(false, StatType.HANDS) });
+        }
+
+        [Fact]
+        public void FinishedHandsAreSavedAndShownOnPlayStats()
+        {
+            string home = System.IO.Directory.CreateTempSubdirectory().FullName;
+            long[] seen = new long[2];
+            Fast(() => GameRunner.Run(game => PlayUntilBusted(game, seen), home, 6000));
+            Assert.Equal(2, seen[0]);
+            GameRunner.Run(game => ReadStats(game, seen), home);
         }
 
         [Fact]
