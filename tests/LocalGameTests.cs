@@ -68,13 +68,20 @@ namespace PokerNight.Tests
         }
 
         /// <summary>
-        /// Ranks a player's cards as the variant does, with its own hand class; Follow the Queen's
-        /// wilds are worked out from the up cards in dealing order.
+        /// Ranks a player's cards as the variant does, with a new hand of its own class: the main
+        /// hand, or (sub) the low hand of a hi-lo game or the 2-card hand of Pai Gow. The wilds
+        /// come from the rules: the chosen wild, Baseball's 3s and 9s, the rank of the Spit card,
+        /// or Follow the Queen's, worked out from the up cards in dealing order.
         /// </summary>
-        static BaseHand RankOf(GameState gs, Player player, int dealer, IEnumerable<Card> cards, bool sub)
+        static BaseHand RankOf(GameState gs, Player player, int dealer, bool sub)
         {
-            bool ftq = gs.gameType == GameType.FOLLOW_THE_QUEEN, follow = false;
-            Card[] queens = Constants.WILD_CARDS[(int)Wild.QUEENS], wilds = ftq ? queens : new Card[0];
+            GameType type = gs.gameType;
+            Func<Rank, IEnumerable<Card>> all = rank => new[] { Suit.SUIT_CLUB, Suit.SUIT_DIAMOND, Suit.SUIT_HEART, Suit.SUIT_SPADE }.Select(s => new Card(s, rank));
+            IEnumerable<Card> wilds = type == GameType.BASEBALL ? all(Rank.RANK_THREE).Concat(all(Rank.RANK_NINE)) : type == GameType.FOLLOW_THE_QUEEN ? all(Rank.RANK_QUEEN)
+                : Constants.WILD_OPTION[(int)type] ? Constants.WILD_CARDS[(int)gs.wildType] : new Card[0];
+            if (type == GameType.SPIT)
+                wilds = player.cards.Where(c => c.visibility == Visibility.COMMUNITY).SelectMany(c => all(c.cardRank));
+            bool ftq = type == GameType.FOLLOW_THE_QUEEN, follow = false;
             for (int r = 0; ftq && r < 7; r++)
                 for (int k = 1; k <= gs.players.Length; k++)
                 {
@@ -83,21 +90,28 @@ namespace PokerNight.Tests
                         continue;
                     Rank rank = p.cards[r].cardRank;
                     if (rank == Rank.RANK_QUEEN || follow)
-                        wilds = rank == Rank.RANK_QUEEN ? queens : queens.Concat(new[] { Suit.SUIT_CLUB, Suit.SUIT_DIAMOND, Suit.SUIT_HEART, Suit.SUIT_SPADE }.Select(s => new Card(s, rank))).ToArray();
+                        wilds = rank == Rank.RANK_QUEEN ? all(rank) : all(Rank.RANK_QUEEN).Concat(all(rank));
                     follow = rank == Rank.RANK_QUEEN;
                 }
             BaseHand hand;
-            switch (gs.gameType)
+            switch (sub ? "sub " + type : type.ToString())
             {
-                case GameType.RAZZ: hand = new SevenCardLoHand(player.ID); break;
-                case GameType.LOWBALL_THREE: hand = new ThreeCardHand(player.ID); break;
-                case GameType.LOWBALL_SEVEN: hand = new SevenCardLowballHand(player.ID); break;
-                case GameType.PAI_GOW_POKER: hand = sub ? new PaiGowTwoCardHand(player.ID) : new PaiGowFiveCardHand(player.ID); break;
-                case GameType.FOLLOW_THE_QUEEN: case GameType.CRAZY_PINEAPPLE: case GameType.MISSISSIPPI: hand = new SevenCardHand(player.ID); break;
-                default: hand = new FiveCardHand(player.ID); break;
+                case "sub FIVE_HI_LO": hand = new AceFiveLoHand(player.ID); break;
+                case "sub SEVEN_HI_LO": case "RAZZ": hand = new SevenCardLoHand(player.ID); break;
+                case "sub OMAHA_HI_LO": hand = new OmahaLoHand(player.ID); break;
+                case "sub PAI_GOW_POKER": hand = new PaiGowTwoCardHand(player.ID); break;
+                case "sub MINI_PAI_GOW_POKER": hand = new TwoCardHand(player.ID); break;
+                case "PAI_GOW_POKER": hand = new PaiGowFiveCardHand(player.ID); break;
+                case "OMAHA": case "OMAHA_HI_LO": hand = new OmahaHand(player.ID); break;
+                case "BADUGI": hand = new BadugiHand(player.ID); break;
+                case "LOWBALL_SEVEN": hand = new SevenCardLowballHand(player.ID); break;
+                case "THREE_CARD_STUD": case "BLIND_MAN_THREE": case "LOWBALL_THREE": case "MINI_PAI_GOW_POKER": hand = new ThreeCardHand(player.ID); break;
+                case "FIVE_CARD_STUD": case "FIVE_CARD_DRAW": case "FIVE_CARD_STUD_BLIND": case "FIVE_HI_LO": case "SPIT": case "BLIND_MAN_FIVE":
+                case "LOWBALL_FIVE": case "SINGLE_DRAW_LOWBALL": case "TRIPLE_DRAW_LOWBALL": hand = new FiveCardHand(player.ID); break;
+                default: hand = new SevenCardHand(player.ID); break;
             }
-            hand.NewHand(wilds);
-            foreach (Card card in cards)
+            hand.NewHand(wilds.ToArray());
+            foreach (Card card in sub && type.ToString().Contains("PAI_GOW") ? Enumerable.Range(0, player.subHand.Size).Select(i => player.subHand[i]) : player.cards)
                 hand.AddCard(card);
             hand.RankHand();
             return hand;
@@ -105,54 +119,77 @@ namespace PokerNight.Tests
 
         /// <summary>
         /// At the showdown of a hand between the two seats, finds the winner by the variant's
-        /// rules and checks that the pot went to that player. False when there is no single
-        /// winner of the whole pot (a tie, a fold or a split Pai Gow).
+        /// rules and checks that the pot went to that player. False unless one player wins every
+        /// part: not on a tie, a fold or a new seat, nor when the high hand and the low, the high
+        /// spade in the hole (Chicago) or the 2-card Pai Gow hand are split or (but for the rare
+        /// five-card low) won by nobody.
         /// </summary>
-        static bool PaidToWinner(GameState gs, long[] before, long carried, int dealer)
+        static bool PaidToWinner(GameState gs, Dictionary<Player, long> before, long carried)
         {
             Player a = gs.players[0], b = gs.players[1];
-            if (!a.inHand || !b.inHand)
+            if (!a.inHand || !b.inHand || !before.ContainsKey(b))
                 return false;
-            bool low = gs.gameType == GameType.RAZZ || gs.gameType.ToString().Contains("LOWBALL");
-            int main = RankOf(gs, a, dealer, a.cards, false).CompareTo(RankOf(gs, b, dealer, b.cards, false)) * (low ? -1 : 1);
-            int sub = gs.gameType != GameType.PAI_GOW_POKER ? main : RankOf(gs, a, dealer, Enumerable.Range(0, a.subHand.Size).Select(i => a.subHand[i]), true).CompareTo(RankOf(gs, b, dealer, Enumerable.Range(0, b.subHand.Size).Select(i => b.subHand[i]), true));
+            GameType type = gs.gameType;
+            int dealer = F<int>(gs, "dealer");
+            Func<Player, bool, BaseHand> rank = (p, sub) => RankOf(gs, p, dealer, sub);
+            bool low = type == GameType.RAZZ || type.ToString().Contains("LOWBALL");
+            int main = rank(a, false).CompareTo(rank(b, false)) * (low ? -1 : 1), sub = main;
+            if (type.ToString().Contains("PAI_GOW"))
+                sub = rank(a, true).CompareTo(rank(b, true));
+            if (type.ToString().Contains("HI_LO"))
+            {
+                Rank most = type == GameType.FIVE_HI_LO ? Constants.FIVE_LO_QUALIFIER : Constants.SEVEN_LO_QUALIFIER;
+                BaseHand la = rank(a, true), lb = rank(b, true);
+                bool qa = la.Ranking == HandRank.HIGHCARD && CheckHand.QualifiesLo(la.bestHand.ToArray(), most);
+                bool qb = lb.Ranking == HandRank.HIGHCARD && CheckHand.QualifiesLo(lb.bestHand.ToArray(), most);
+                sub = qa && qb ? lb.CompareTo(la) : qa ? 1 : qb ? -1 : type == GameType.FIVE_HI_LO ? main : 0;
+            }
+            if (type == GameType.CHICAGO)
+            {
+                Func<Player, Rank> spade = p => new[] { 0, 1, 6 }.Select(i => p.cards[i]).Where(c => c.cardSuit == Suit.SUIT_SPADE).Select(c => c.cardRank).DefaultIfEmpty(Rank.RANK_LOW_ACE).Max();
+                sub = spade(a).CompareTo(spade(b));
+            }
             if (main == 0 || main != sub)
                 return false;
-            long won = (main > 0 ? a : b).Cash - before[main > 0 ? 0 : 1], lost = (main > 0 ? b : a).Cash - before[main > 0 ? 1 : 0];
-            Assert.True(won > 0 && lost < 0, gs.gameType + ": the pot went to the losing hand");
+            Player winner = main > 0 ? a : b, loser = main > 0 ? b : a;
+            long won = winner.Cash - before[winner], lost = loser.Cash - before[loser];
+            Assert.True(won > 0 && lost < 0, type + ": the pot went to the losing hand");
             Assert.Equal(carried - gs.pot.leftOver, won + lost);
             return true;
         }
 
-        static IEnumerable PlayEveryVariant(GameRunner game, HashSet<GameType> left)
+        /// <summary>
+        /// Picks each variant in turn (with twos wild where there is a wild choice) and plays it,
+        /// also on the AI's deal, which keeps the game, until one hand of it has been checked.
+        /// </summary>
+        static IEnumerable PlayEveryVariant(GameRunner game, List<GameType> left)
         {
             foreach (object step in ToTable(game)) yield return step;
             GameState gs = (GameState)game.Top;
             gs.players[0].Cash = 1000000;
-            long[] before = null;
+            Dictionary<Player, long> before = null;
             long carried = 0;
-            int dealer = 0;
-            bool ours = false;
             while (left.Count > 0)
             {
                 Substate state = F<Substate>(gs, "currentState");
                 Assert.Same(gs, game.Top);
                 if (state == Substate.GAME_SELECT && F<int>(gs, "currentPlayer") == 0)
                 {
-                    int index = Array.IndexOf(Constants.GAME_CHOICES[0], left.First());
+                    int index = Array.IndexOf(Constants.GAME_CHOICES[0], left[0]);
                     while (F<int>(gs, "currentSelection") != index)
                         foreach (object step in Tap(game, Buttons.DPadDown)) yield return step;
-                    before = gs.players.Select(p => p == null ? 0 : p.Cash).ToArray();
+                    if (Constants.WILD_OPTION[(int)left[0]] && F<int>(gs, "currentWild") == 0)
+                        foreach (object step in Tap(game, Buttons.DPadRight)) yield return step;
+                    before = gs.players.Where(p => p != null).ToDictionary(p => p, p => p.Cash);
                     carried = gs.pot.leftOver;
-                    dealer = F<int>(gs, "dealer");
-                    ours = true;
                     foreach (object step in Tap(game, Buttons.A)) yield return step;
                 }
                 else if (state == Substate.SHOWDOWN)
                 {
-                    if (ours && PaidToWinner(gs, before, carried, dealer))
+                    if (before != null && left.Contains(gs.gameType) && PaidToWinner(gs, before, carried))
                         left.Remove(gs.gameType);
-                    ours = false;
+                    before = gs.players.Where(p => p != null).ToDictionary(p => p, p => p.Cash);
+                    carried = gs.pot.leftOver;
                     foreach (object step in game.Until(() => F<Substate>(gs, "currentState") != Substate.SHOWDOWN)) yield return step;
                 }
                 else
@@ -236,11 +273,10 @@ namespace PokerNight.Tests
         }
 
         [Fact]
-        public void EveryNewVariantPaysThePotToItsWinningHand()
+        public void EveryVariantPaysThePotToItsWinningHand()
         {
-            HashSet<GameType> left = new HashSet<GameType> { GameType.FIVE_CARD_DRAW, GameType.FIVE_CARD_STUD_BLIND, GameType.RAZZ,
-                GameType.FOLLOW_THE_QUEEN, GameType.CRAZY_PINEAPPLE, GameType.MISSISSIPPI, GameType.PAI_GOW_POKER, GameType.LOWBALL_THREE,
-                GameType.LOWBALL_FIVE, GameType.LOWBALL_SEVEN, GameType.SINGLE_DRAW_LOWBALL, GameType.TRIPLE_DRAW_LOWBALL };
+            List<GameType> left = Constants.GAME_CHOICES[0].ToList();
+            Assert.Equal(Enum.GetValues<GameType>().Where(t => t != GameType.PLAY_ALL), left.OrderBy(t => t));
             Guide.IsTrialMode = false;
             Fast(() => GameRunner.Run(game => PlayEveryVariant(game, left), null, 30000));
         }
