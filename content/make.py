@@ -1,9 +1,9 @@
 #!/usr/bin/env python3
-"""Writes the placeholder content, built, into src/Content (XNB for MonoGame 3.8.3 DesktopGL).
+"""Writes the placeholder content and the AI tables, built, into src/Content (XNB for MonoGame 3.8.3 DesktopGL).
 
     python3 content/make.py [path/to/mgcb]
 
-With an mgcb (dotnet-mgcb 3.8.3) it also builds the three fonts from content/*.spritefont.
+The .NET SDK runs content/AITables.cs for the AI tables. With an mgcb (dotnet-mgcb 3.8.3) it also builds the three fonts from content/*.spritefont.
 """
 import os, struct, subprocess, sys, tempfile, zlib
 
@@ -191,9 +191,11 @@ for n, ms in [('Audio/' + n, 100) for n in 'menu-slide confirm cancel card fold 
     xnb(n, ['SoundEffectReader'], i(18) + struct.pack('<hhiihhh', 1, 1, 22050, 44100, 2, 16, 0) +
         i(2 * k) + bytes(2 * k) + i(0, k, ms))
 
-# AI hand-strength tables: empty (a record count of zero).
-for n in 'AceFive Badugi FiveCard Lowball LowballThree ThreeCard TwoCard SingleWild DoubleWild'.split():
-    put('AI/%s.aib' % n, i(0))
+# AI hand-strength tables: content/AITables.cs rates every card set that the AI looks up, with the game's own
+# hand classes. Nothing reads LowballThree, which stays empty (a record count of zero).
+put('AI/LowballThree.aib', i(0))
+subprocess.run(['dotnet', 'run', '-c', 'Release', '--project', os.path.join(HERE, 'AITables.csproj'), '--',
+                os.path.join(OUT, 'AI')], check=True)
 
 if len(sys.argv) > 1:
     subprocess.run([sys.argv[1], '/workingDir:' + HERE, '/outputDir:' + os.path.join(OUT, 'Fonts'),

@@ -5,7 +5,7 @@ using Xunit;
 namespace PokerNight.Tests
 {
     /// <summary>
-    /// The variants' hand steps, Follow the Queen's wilds, the deck and the AI table keys.
+    /// The variants' hand steps, Follow the Queen's wilds, the deck and the AI tables.
     /// </summary>
     public class GameTests
     {
@@ -80,14 +80,51 @@ namespace PokerNight.Tests
             Assert.Equal(Enumerable.Range(0, 53), Enumerable.Range(0, 53).Select(i => Card.CardIndex(deck.GetNext())).OrderBy(i => i));
         }
 
+        /// <summary>
+        /// The AI's tables, read through Evaluator by a game of each, order hands as the showdown
+        /// does: of two random hands, the one that wins under the game's own hand class (the lower
+        /// where low wins) never rates lower. A royal flush rates at the top, and 3-card lowball
+        /// reads the 3-card table inverted.
+        /// </summary>
         [Fact]
-        public void EntryIDIgnoresOrderAndCountsJokers()
+        public void AITablesOrderHandsAsTheShowdownDoes()
         {
-            Card lowAce = HandTests.C("Ah");
-            lowAce.cardRank = Rank.RANK_LOW_ACE;
-            Assert.Equal(Probability.EntryID(HandTests.Cs("Ah 2d **")), Probability.EntryID(HandTests.C("**"), HandTests.C("2d"), lowAce));
-            Assert.NotEqual(Probability.EntryID(HandTests.Cs("** **")), Probability.EntryID(HandTests.Cs("**")));
-            Assert.NotEqual(Probability.EntryID(HandTests.Cs("Ah Kd")), Probability.EntryID(HandTests.Cs("Ad Kh")));
+            Evaluator.LoadTables();
+            Func<GameType, string, byte> rate = (type, cards) => Evaluator.HandStrength(type, false, false, HandTests.Cs(cards));
+            Assert.True(rate(GameType.TEXAS_HOLDEM, "Ah Ad") > rate(GameType.TEXAS_HOLDEM, "2h 2d"));
+            Assert.Equal(100, rate(GameType.SEVEN_CARD_STUD, "Th Jh Qh Kh Ah"));
+            Assert.Equal(100 - rate(GameType.THREE_CARD_STUD, "Ah Kd 9c"), rate(GameType.LOWBALL_THREE, "Ah Kd 9c"));
+            Random random = new Random(7);
+            var tables = new[]
+            {
+                (GameType.SEVEN_CARD_STUD, false, false, typeof(FiveCardHand), 1, 0, 2, 5),
+                (GameType.SEVEN_CARD_STUD, true, false, typeof(FiveCardHand), 1, 1, 2, 5),
+                (GameType.BASEBALL, false, false, typeof(FiveCardHand), 1, 2, 2, 5),
+                (GameType.FIVE_HI_LO, false, true, typeof(AceFiveLoHand), -1, 0, 2, 5),
+                (GameType.LOWBALL_FIVE, false, false, typeof(FiveCardHand), -1, 0, 2, 5),
+                (GameType.THREE_CARD_STUD, false, false, typeof(ThreeCardHand), 1, 0, 3, 3),
+                (GameType.PAI_GOW_POKER, false, true, typeof(PaiGowTwoCardHand), 1, 1, 2, 2),
+                (GameType.BADUGI, false, false, typeof(BadugiHand), 1, 0, 4, 4),
+            };
+            foreach ((GameType type, bool wilds, bool sub, Type kind, int high, int jokers, int min, int max) in tables)
+                for (int size = min; size <= max; size++)
+                    for (int i = 0; i < 400; i++)
+                    {
+                        BaseHand[] hands = new BaseHand[2];
+                        for (int k = 0; k < 2; k++)
+                        {
+                            hands[k] = (BaseHand)Activator.CreateInstance(kind, (byte)0);
+                            foreach (int card in Enumerable.Range(0, 52 + jokers).OrderBy(c => random.Next()).Take(size))
+                                hands[k].AddCard(card < 52 ? new Card((Suit)(card / 13 + 1), (Rank)(card % 13 + 1)) : new Card());
+                            hands[k].RankHand();
+                        }
+                        int order = hands[0].CompareTo(hands[1]) * high;
+                        byte[] rates = hands.Select(h => Evaluator.HandStrength(type, wilds, sub, h.bestHand.ToArray())).ToArray();
+                        // The AI looks up the best cards, which for a 1-card Badugi are not rated.
+                        if (order != 0 && hands.All(h => h.bestHand.Count > 1))
+                            Assert.True(order * (rates[0] - rates[1]) >= 0, type + ": " + string.Join(" ", hands[0].bestHand.Select(c => c.cardRank)) + " = " + rates[0]
+                                + " against " + string.Join(" ", hands[1].bestHand.Select(c => c.cardRank)) + " = " + rates[1]);
+                    }
         }
     }
 }
