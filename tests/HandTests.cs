@@ -56,7 +56,7 @@ namespace PokerNight.Tests
         [InlineData(typeof(BadugiHand), "Ah 2h 3h 4h", HandRank.HIGHCARD)]
         [InlineData(typeof(PaiGowFiveCardHand), "** Kh Qh Jh Th", HandRank.ROYALFLUSH)]
         [InlineData(typeof(PaiGowFiveCardHand), "** 9d 9c 5s 2h", HandRank.PAIR)]
-        [InlineData(typeof(PaiGowFiveCardHand), "** 2h 3h 4h 5h 9c 9d", HandRank.STRAIGHTFLUSH)]
+        [InlineData(typeof(PaiGowFiveCardHand), "** 9c 9d 2h 3h 5h 6h", HandRank.STRAIGHTFLUSH)]
         [InlineData(typeof(PaiGowTwoCardHand), "** Ah", HandRank.PAIR)]
         [InlineData(typeof(PaiGowTwoCardHand), "** Kd", HandRank.HIGHCARD)]
         public void RanksHand(Type type, string cards, HandRank expected, string wild = null)
@@ -100,7 +100,7 @@ namespace PokerNight.Tests
         [InlineData("Kh Kd Qc Qs 5h 3d 2c", 0, 1, false)]
         [InlineData("Kh Kd Qc Qs 5h 3d 2c", 2, 3, true)]
         [InlineData("** Kd 9c 7s 5h 3d 2c", 0, 1, false)]
-        [InlineData("** Kd 9c 7s 5h 3d 2c", 5, 6, true)]
+        [InlineData("** Kd 9c 7s 5h 3d 2c", 1, 2, true)]
         [InlineData("** Kd Ah Qs 5h 3d 2c", 0, 1, false)]
         [InlineData("Kh Kd 5c 4s 3h", 0, 1, true)]
         public void ChecksPaiGowSplit(string cards, int low1, int low2, bool legal)

@@ -69,7 +69,9 @@ namespace PokerNight.Tests
                 Seat(1, 300, typeof(FiveCardHand), null, "Kh Kd 9d 5h 2c"),
                 Seat(2, 300, typeof(FiveCardHand), null, "Qh Qd 9h 5d 2d") };
             Pot pot = new Pot(seats, 1, 0);
-            pot.Raise(seats[1], 300);
+            pot.Raise(seats[1], 50);
+            pot.Call(seats[0]);
+            pot.Raise(seats[1], 250);
             pot.AllIn(seats[0], 1000);
             pot.Call(seats[2]);
             pot.SplitPot(ShowdownType.HIGH, GameType.FIVE_CARD_STUD);
