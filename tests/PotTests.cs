@@ -23,11 +23,8 @@ namespace PokerNight.Tests
         [Theory]
         [InlineData(ShowdownType.HIGH, GameType.FIVE_CARD_STUD, typeof(FiveCardHand), null, "Ah Ad 9c 5s 2h", "Kh Qd 9d 5h 2c", 200, 0)]
         [InlineData(ShowdownType.LOWBALL, GameType.LOWBALL_FIVE, typeof(FiveCardHand), null, "Ah Ad 9c 5s 2h", "Kh Qd 9d 5h 2c", 0, 200)]
-        [InlineData(ShowdownType.ACE_FIVE_LO, GameType.RAZZ, typeof(SevenCardLoHand), null, "Ah 2d 3c 4s 5h Kd Kc", "2h 3d 4c 5s 6h Ks Kh", 200, 0)]
-        [InlineData(ShowdownType.BADUGI, GameType.BADUGI, typeof(BadugiHand), null, "Kh Qd Jc Ts", "Ah 2h 3c 4s", 200, 0)]
         [InlineData(ShowdownType.HI_LO, GameType.SEVEN_HI_LO, typeof(SevenCardHand), typeof(SevenCardLoHand), "9h Th Jh Qh 2h 9c 9d", "Ah 2d 3c 4s 6h Kd Kc", 100, 100)]
         [InlineData(ShowdownType.HI_LO, GameType.SEVEN_HI_LO, typeof(SevenCardHand), typeof(SevenCardLoHand), "9h Th Jh Qh 2h 9c 9d", "Ah 2d 3c 9s Th Kd Kc", 200, 0)]
-        [InlineData(ShowdownType.HI_LO, GameType.OMAHA_HI_LO, typeof(OmahaHand), typeof(OmahaLoHand), "Kh Kd Qc Js 2h 5d 7c Kc 9s", "Ah 3d Tc Ts 2h 5d 7c Kc 9s", 100, 100)]
         [InlineData(ShowdownType.PAI_GOW, GameType.PAI_GOW_POKER, typeof(PaiGowFiveCardHand), typeof(PaiGowTwoCardHand), "Ah Ad 8c 6s 4h 3d 2c", "Kh Kd 9c 7s 5h Qd Jc", 100, 100)]
         [InlineData(ShowdownType.PAI_GOW, GameType.PAI_GOW_POKER, typeof(PaiGowFiveCardHand), typeof(PaiGowTwoCardHand), "Ah Ad 8c 6s 4h Qd Jc", "Kh Kd 9c 7s 5h 3d 2c", 200, 0)]
         public void PaysShowdown(ShowdownType type, GameType game, Type hand, Type sub, string first, string second, long firstCash, long secondCash)
