@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -8,7 +7,7 @@ namespace PokerNight.Tests
 {
     /// <summary>
     /// The real state manager, driven by a scripted controller from the loading screen to the main
-    /// menu and into each of its screens and back.
+    /// menu and into the screens that the game and network tests do not open, and back.
     /// </summary>
     public class ScreenTests
     {
@@ -32,18 +31,12 @@ namespace PokerNight.Tests
             foreach (object step in game.Until(() => game.Top is SelectState)) yield return step;
             foreach (object step in game.PressUntil(Buttons.Start, () => game.Top is MainMenuState)) yield return step;
 
-            foreach (object step in Visit(game, 0, typeof(CreateGameState))) yield return step;
-            foreach (object step in Visit(game, 2, typeof(StatMenuState))) yield return step;
             foreach (object step in Visit(game, 4, typeof(CreditsState))) yield return step;
             // In trial, Buy / Exit and every network game open the purchase screen.
             foreach (object step in Visit(game, 5, typeof(PurchaseMenuState))) yield return step;
             foreach (object step in game.Select(1)) yield return step;
             foreach (object step in game.PressUntil(Buttons.A, () => game.Top is NetworkMenuState)) yield return step;
             foreach (object step in Visit(game, 0, typeof(PurchaseMenuState))) yield return step;
-            Guide.IsTrialMode = false;
-            foreach (object step in Visit(game, 2, typeof(CreateGameState))) yield return step;
-            foreach (object step in Visit(game, 3, typeof(FindGameState))) yield return step;
-            Guide.IsTrialMode = true;
             foreach (object step in game.PressUntil(Buttons.B, () => game.Top is MainMenuState)) yield return step;
 
             foreach (object step in game.Select(3)) yield return step;
@@ -58,16 +51,9 @@ namespace PokerNight.Tests
         }
 
         [Fact]
-        public void EveryMainMenuScreenOpensAndGoesBack()
+        public void MainMenuScreensOpenAndGoBack()
         {
-            try
-            {
-                GameRunner.Run(Script);
-            }
-            finally
-            {
-                Guide.IsTrialMode = true;
-            }
+            GameRunner.Run(Script);
         }
     }
 }
