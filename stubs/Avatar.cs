@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Linq;
 
 namespace Microsoft.Xna.Framework.GamerServices
 {
@@ -35,8 +34,21 @@ namespace Microsoft.Xna.Framework.GamerServices
     {
         public const int BoneCount = 71;
 
-        static ReadOnlyCollection<Matrix> bindPose = Enumerable.Repeat(Matrix.Identity, BoneCount).ToList().AsReadOnly();
-        static ReadOnlyCollection<int> parentBones = Enumerable.Range(-1, BoneCount).Select(i => Math.Min(i, 0)).ToList().AsReadOnly();
+        static ReadOnlyCollection<Matrix> bindPose;
+        static ReadOnlyCollection<int> parentBones;
+
+        static AvatarRenderer()
+        {
+            Matrix[] pose = new Matrix[BoneCount];
+            int[] parents = new int[BoneCount];
+            for (int i = 0; i < BoneCount; i++)
+            {
+                pose[i] = Matrix.Identity;
+                parents[i] = i == 0 ? -1 : 0;
+            }
+            bindPose = new ReadOnlyCollection<Matrix>(pose);
+            parentBones = new ReadOnlyCollection<int>(parents);
+        }
 
         public AvatarRenderer(AvatarDescription avatarDescription) { }
 

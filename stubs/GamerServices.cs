@@ -24,7 +24,9 @@ namespace Microsoft.Xna.Framework.GamerServices
     /// </summary>
     public abstract class Gamer
     {
-        public static SignedInGamerCollection SignedInGamers { get; } = new SignedInGamerCollection(new SignedInGamer[] { new SignedInGamer() });
+        static SignedInGamerCollection signedInGamers = new SignedInGamerCollection(new SignedInGamer[] { new SignedInGamer() });
+
+        public static SignedInGamerCollection SignedInGamers { get { return signedInGamers; } }
 
         public string Gamertag { get; internal set; }
     }
@@ -36,24 +38,34 @@ namespace Microsoft.Xna.Framework.GamerServices
     {
         public static event EventHandler<SignedOutEventArgs> SignedOut;
 
+        GamerPresence presence;
+        GamerPrivileges privileges;
+        AvatarDescription avatar;
+
         /// <summary>
         /// Raises SignedOut, as signing out in the Guide would; only a test calls this.
         /// </summary>
         public static void SignOut()
         {
-            SignedOut?.Invoke(null, new SignedOutEventArgs());
+            if (SignedOut != null)
+            {
+                SignedOut(null, new SignedOutEventArgs());
+            }
         }
 
         internal SignedInGamer()
         {
             Gamertag = Environment.UserName;
+            presence = new GamerPresence();
+            privileges = new GamerPrivileges();
+            avatar = new AvatarDescription(new byte[1021]);
         }
 
         public PlayerIndex PlayerIndex { get { return PlayerIndex.One; } }
         public bool IsGuest { get { return false; } }
-        public GamerPresence Presence { get; } = new GamerPresence();
-        public GamerPrivileges Privileges { get; } = new GamerPrivileges();
-        public AvatarDescription Avatar { get; } = new AvatarDescription(new byte[1021]);
+        public GamerPresence Presence { get { return presence; } }
+        public GamerPrivileges Privileges { get { return privileges; } }
+        public AvatarDescription Avatar { get { return avatar; } }
     }
 
     /// <summary>

@@ -17,10 +17,16 @@ namespace Microsoft.Xna.Framework.GamerServices
         /// </summary>
         public static bool IsVisible { get; private set; }
 
+        static bool isTrialMode = true;
+
         /// <summary>
         /// Nothing in the game sets this; only a test may.
         /// </summary>
-        public static bool IsTrialMode { get; set; } = true;
+        public static bool IsTrialMode
+        {
+            get { return isTrialMode; }
+            set { isTrialMode = value; }
+        }
 
         public static void ShowMarketplace(PlayerIndex player) { }
 
@@ -82,7 +88,9 @@ namespace Microsoft.Xna.Framework.GamerServices
 
         internal static IAsyncResult Complete(object result, AsyncCallback callback, object state)
         {
-            CompletedResult completed = new CompletedResult { Result = result, AsyncState = state };
+            CompletedResult completed = new CompletedResult();
+            completed.Result = result;
+            completed.AsyncState = state;
             if (callback != null)
                 callback(completed);
             return completed;

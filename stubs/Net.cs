@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
-using System.Linq;
 using Microsoft.Xna.Framework.GamerServices;
 
 namespace Microsoft.Xna.Framework.Net
@@ -64,7 +63,7 @@ namespace Microsoft.Xna.Framework.Net
         public static NetworkSession Create(NetworkSessionType sessionType, IEnumerable<SignedInGamer> localGamers, int maxGamers,
             int privateGamerSlots, NetworkSessionProperties sessionProperties)
         {
-            NetworkSession session = new NetworkSession(null, sessionType, sessionProperties, localGamers.First());
+            NetworkSession session = new NetworkSession(null, sessionType, sessionProperties, FirstGamer(localGamers));
             session.maxGamers = maxGamers;
             session.privateGamerSlots = privateGamerSlots;
             if (sessionType != NetworkSessionType.Local)
@@ -81,8 +80,15 @@ namespace Microsoft.Xna.Framework.Net
         public static IAsyncResult BeginFind(NetworkSessionType sessionType, int maxLocalGamers,
             NetworkSessionProperties searchProperties, AsyncCallback callback, object asyncState)
         {
-            return CompletedResult.Complete(new AvailableNetworkSessionCollection(hosts.Where(h => h.SessionType == sessionType)
-                .Select(h => new AvailableNetworkSession(h)).ToList()), callback, asyncState);
+            List<AvailableNetworkSession> found = new List<AvailableNetworkSession>();
+            for (int i = 0; i < hosts.Count; i++)
+            {
+                if (hosts[i].SessionType == sessionType)
+                {
+                    found.Add(new AvailableNetworkSession(hosts[i]));
+                }
+            }
+            return CompletedResult.Complete(new AvailableNetworkSessionCollection(found), callback, asyncState);
         }
 
         public static AvailableNetworkSessionCollection EndFind(IAsyncResult result)
@@ -102,7 +108,16 @@ namespace Microsoft.Xna.Framework.Net
         {
             if (hosts.Count == 0)
                 throw new NetworkSessionJoinException("There is no session to join.");
-            return Join(hosts[hosts.Count - 1], localGamers.First());
+            return Join(hosts[hosts.Count - 1], FirstGamer(localGamers));
+        }
+
+        static SignedInGamer FirstGamer(IEnumerable<SignedInGamer> localGamers)
+        {
+            foreach (SignedInGamer gamer in localGamers)
+            {
+                return gamer;
+            }
+            throw new InvalidOperationException("There is no local gamer.");
         }
 
         static NetworkSession Join(NetworkSession host, SignedInGamer gamer)
@@ -117,7 +132,10 @@ namespace Microsoft.Xna.Framework.Net
         /// </summary>
         public static void AcceptInvite(SignedInGamer gamer)
         {
-            InviteAccepted?.Invoke(null, new InviteAcceptedEventArgs(gamer));
+            if (InviteAccepted != null)
+            {
+                InviteAccepted(null, new InviteAcceptedEventArgs(gamer));
+            }
         }
 
         /// <summary>
@@ -143,9 +161,23 @@ namespace Microsoft.Xna.Framework.Net
             {
                 NetworkGamer gamer = other.gamers[localGamer.Id];
                 other.gamers.Remove(gamer.Id);
-                other.events.Enqueue(() => other.GamerLeft?.Invoke(other, new GamerLeftEventArgs(gamer)));
+                other.events.Enqueue(() =>
+                {
+                    if (other.GamerLeft != null)
+                    {
+                        other.GamerLeft(other, new GamerLeftEventArgs(gamer));
+                    }
+                });
                 if (IsHost)
-                    other.events.Enqueue(() => other.SessionEnded?.Invoke(other, new NetworkSessionEndedEventArgs()));
+                {
+                    other.events.Enqueue(() =>
+                    {
+                        if (other.SessionEnded != null)
+                        {
+                            other.SessionEnded(other, new NetworkSessionEndedEventArgs());
+                        }
+                    });
+                }
             }
         }
 
@@ -162,7 +194,13 @@ namespace Microsoft.Xna.Framework.Net
         {
             NetworkGamer view = gamer == localGamer ? gamer : new NetworkGamer(gamer.Id, gamer.Gamertag, gamer.IsHost);
             gamers[view.Id] = view;
-            events.Enqueue(() => GamerJoined?.Invoke(this, new GamerJoinedEventArgs(view)));
+            events.Enqueue(() =>
+            {
+                if (GamerJoined != null)
+                {
+                    GamerJoined(this, new GamerJoinedEventArgs(view));
+                }
+            });
         }
     }
 
