@@ -1,11 +1,11 @@
 namespace PokerNight
 {
     //*************************************************************************
+    /// <summary>
+    /// Indexes Text.BASICS; the basics screen shows them in this order.
+    /// </summary>
     public enum Basic
     {
-        /// <summary>
-        /// Indexes Text.BASICS; the basics screen shows them in this order.
-        /// </summary>
         ANTE,
         BLIND,
         CALL,

@@ -89,8 +89,8 @@ namespace PokerNight
             // blended into the scene later.
             Game.GraphicsDevice.Clear(Color.Transparent);
             SpriteBatch spriteBatch = new SpriteBatch(Game.GraphicsDevice);
-            // SaveState puts the device render states back at End, so building a caption never
-            // changes the blend or depth settings of the frame being drawn.
+            // Begin gets the device's own depth and rasterizer states and the old blend state is set
+            // again after End, so building a caption never changes those settings of the frame.
             spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied, null, Game.GraphicsDevice.DepthStencilState, Game.GraphicsDevice.RasterizerState);
 
             if (centered)
@@ -112,8 +112,8 @@ namespace PokerNight
             spriteBatch.End();
 
             Game.GraphicsDevice.BlendState = oldBlend;
-            // The previous target has to be restored before GetTexture, because XNA resolves the
-            // target's contents only once it is no longer set.
+            // The previous target is set again so drawing goes on where it was; the render target
+            // is itself the texture returned.
             Game.GraphicsDevice.SetRenderTargets(oldRenderTarget);
 
             return textTarget;
