@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
 
 namespace PokerNight.Animation
 {
@@ -9,9 +10,6 @@ namespace PokerNight.Animation
     /// </summary>
     public class AnimationPlayer
     {
-        /// <summary> AvatarRenderer.BoneCount: the number of bones in an avatar. </summary>
-        private const int BONE_COUNT = 71;
-
         private List<Keyframe> keyframes;
         private Matrix[] boneTransforms;
         private TimeSpan currentTime;
@@ -34,7 +32,7 @@ namespace PokerNight.Animation
         {
             Length = length;
             keyframes = newKeyframes;
-            boneTransforms = new Matrix[BONE_COUNT];
+            boneTransforms = new Matrix[AvatarRenderer.BoneCount];
             ResetBones();
         }
 
