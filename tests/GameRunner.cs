@@ -21,7 +21,7 @@ namespace PokerNight.Tests
     public class GameRunner : GameComponent
     {
         /// <summary>Player one's controller, which the script presses.</summary>
-        public Pad Controller = new Pad();
+        public ScriptedPad Controller = new ScriptedPad();
         IEnumerator script;
         Exception failure;
         int frames, maxFrames;
@@ -171,7 +171,7 @@ namespace PokerNight.Tests
         }
 
         /// <summary>A controller for player one whose button is held for one frame at a time.</summary>
-        public class Pad : IInputInterface
+        public class ScriptedPad : IInputInterface
         {
             public Buttons? press;
             GamePadState current, last;

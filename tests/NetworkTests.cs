@@ -78,7 +78,7 @@ namespace PokerNight.Tests
             GameState host = (GameState)game.Top;
 
             // The second console: its own state manager and controller, finding and joining the game.
-            GameRunner.Pad pad = new GameRunner.Pad();
+            GameRunner.ScriptedPad pad = new GameRunner.ScriptedPad();
             StateManager console = new StateManager(game.Game1);
             Action<Action> onClient = run =>
             {
