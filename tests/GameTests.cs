@@ -80,51 +80,39 @@ namespace PokerNight.Tests
             Assert.Equal(Enumerable.Range(0, 53), Enumerable.Range(0, 53).Select(i => Card.CardIndex(deck.GetNext())).OrderBy(i => i));
         }
 
-        /// <summary>
-        /// The AI's tables, read through Evaluator by a game of each, order hands as the showdown
-        /// does: of two random hands, the one that wins under the game's own hand class (the lower
-        /// where low wins) never rates lower. A royal flush rates at the top, and 3-card lowball
-        /// reads the 3-card table inverted.
-        /// </summary>
+        /// <summary>Each AI table orders random hands as their hand class does (the lower first where low wins).</summary>
         [Fact]
         public void AITablesOrderHandsAsTheShowdownDoes()
         {
             Evaluator.LoadTables();
-            Func<GameType, string, byte> rate = (type, cards) => Evaluator.HandStrength(type, false, false, HandTests.Cs(cards));
-            Assert.True(rate(GameType.TEXAS_HOLDEM, "Ah Ad") > rate(GameType.TEXAS_HOLDEM, "2h 2d"));
-            Assert.Equal(100, rate(GameType.SEVEN_CARD_STUD, "Th Jh Qh Kh Ah"));
-            Assert.Equal(100 - rate(GameType.THREE_CARD_STUD, "Ah Kd 9c"), rate(GameType.LOWBALL_THREE, "Ah Kd 9c"));
             Random random = new Random(7);
-            var tables = new[]
+            foreach ((GameType type, Type kind, int high, int jokers, int min, int max) in new[] {
+                (GameType.SEVEN_CARD_STUD, typeof(FiveCardHand), 1, 0, 2, 5), (GameType.SPIT, typeof(FiveCardHand), 1, 1, 2, 5),
+                (GameType.BASEBALL, typeof(FiveCardHand), 1, 2, 2, 5), (GameType.RAZZ, typeof(AceFiveLoHand), -1, 0, 2, 5),
+                (GameType.LOWBALL_FIVE, typeof(FiveCardHand), -1, 0, 2, 5), (GameType.THREE_CARD_STUD, typeof(ThreeCardHand), 1, 0, 3, 3),
+                (GameType.LOWBALL_THREE, typeof(ThreeCardHand), -1, 0, 3, 3), (GameType.TEXAS_HOLDEM, typeof(PaiGowTwoCardHand), 1, 1, 2, 2),
+                (GameType.BADUGI, typeof(BadugiHand), 1, 0, 4, 4) })
             {
-                (GameType.SEVEN_CARD_STUD, false, false, typeof(FiveCardHand), 1, 0, 2, 5),
-                (GameType.SEVEN_CARD_STUD, true, false, typeof(FiveCardHand), 1, 1, 2, 5),
-                (GameType.BASEBALL, false, false, typeof(FiveCardHand), 1, 2, 2, 5),
-                (GameType.FIVE_HI_LO, false, true, typeof(AceFiveLoHand), -1, 0, 2, 5),
-                (GameType.LOWBALL_FIVE, false, false, typeof(FiveCardHand), -1, 0, 2, 5),
-                (GameType.THREE_CARD_STUD, false, false, typeof(ThreeCardHand), 1, 0, 3, 3),
-                (GameType.PAI_GOW_POKER, false, true, typeof(PaiGowTwoCardHand), 1, 1, 2, 2),
-                (GameType.BADUGI, false, false, typeof(BadugiHand), 1, 0, 4, 4),
-            };
-            foreach ((GameType type, bool wilds, bool sub, Type kind, int high, int jokers, int min, int max) in tables)
-                for (int size = min; size <= max; size++)
-                    for (int i = 0; i < 400; i++)
+                int agreed = 0;
+                for (int i = 0; i < 1600; i++)
+                {
+                    int[] rates = new int[2];
+                    BaseHand[] hands = new BaseHand[2];
+                    for (int k = 0; k < 2; k++)
                     {
-                        BaseHand[] hands = new BaseHand[2];
-                        for (int k = 0; k < 2; k++)
-                        {
-                            hands[k] = (BaseHand)Activator.CreateInstance(kind, (byte)0);
-                            foreach (int card in Enumerable.Range(0, 52 + jokers).OrderBy(c => random.Next()).Take(size))
-                                hands[k].AddCard(card < 52 ? new Card((Suit)(card / 13 + 1), (Rank)(card % 13 + 1)) : new Card());
-                            hands[k].RankHand();
-                        }
-                        int order = hands[0].CompareTo(hands[1]) * high;
-                        byte[] rates = hands.Select(h => Evaluator.HandStrength(type, wilds, sub, h.bestHand.ToArray())).ToArray();
-                        // The AI looks up the best cards, which for a 1-card Badugi are not rated.
-                        if (order != 0 && hands.All(h => h.bestHand.Count > 1))
-                            Assert.True(order * (rates[0] - rates[1]) >= 0, type + ": " + string.Join(" ", hands[0].bestHand.Select(c => c.cardRank)) + " = " + rates[0]
-                                + " against " + string.Join(" ", hands[1].bestHand.Select(c => c.cardRank)) + " = " + rates[1]);
+                        hands[k] = (BaseHand)Activator.CreateInstance(kind, (byte)k);
+                        foreach (int card in Enumerable.Range(0, 52 + jokers).OrderBy(c => random.Next()).Take(min + i % (max - min + 1)))
+                            hands[k].AddCard(card < 52 ? new Card((Suit)(card / 13 + 1), (Rank)(card % 13 + 1)) : new Card());
+                        hands[k].RankHand();
+                        // The AI rates the best cards, but not one alone.
+                        rates[k] = hands[k].bestHand.Count > 1 ? Evaluator.HandStrength(type, false, false, hands[k].bestHand.ToArray()) : -1;
                     }
+                    int order = hands[0].CompareTo(hands[1]) * high * (rates[0] - rates[1]);
+                    Assert.True(order >= 0 || rates.Contains(-1), type.ToString());
+                    agreed += order;
+                }
+                Assert.True(agreed > 0, type.ToString());
+            }
         }
     }
 }

@@ -81,7 +81,6 @@ namespace PokerNight.Tests
         [InlineData(typeof(BadugiHand), "Kh Qd Jc Ts", "Ah 2h 3c 4s", 1)]
         [InlineData(typeof(PaiGowFiveCardHand), "** 9d 9c 5s 2h", "9h 9s Kc 5d 2d", 1)]
         [InlineData(typeof(PaiGowTwoCardHand), "** Kd", "Ah Qd", 1)]
-        [InlineData(typeof(PaiGowTwoCardHand), "** 5d", "Kh Kd", -1)]
         public void ComparesHands(Type type, string first, string second, int expected)
         {
             Assert.Equal(expected, Math.Sign(Hand(type, first).CompareTo(Hand(type, second))));

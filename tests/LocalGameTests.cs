@@ -262,35 +262,22 @@ namespace PokerNight.Tests
                     stat(true, StatType.BUSTED), stat(true, StatType.EARNINGS), stat(false, StatType.HANDS) });
         }
 
-        /// <summary>
-        /// Plays to the AI's first bet and there, as if it faced four bets, gives the AI the cards
-        /// and lets the game take its turn: records whether the AI raised, called or folded.
-        /// </summary>
-        static IEnumerable AIBets(GameRunner game, string cards, string[] did)
+        /// <summary>The AI's first bet, as if facing four bets, with the given cards.</summary>
+        static IEnumerable AIBets(GameRunner game, string cards, string expected)
         {
             foreach (object step in ToTable(game)) yield return step;
             GameState gs = (GameState)game.Top;
             Player ai = gs.players[1];
             Constants.AI_TIMER = int.MaxValue;
             while (F<Substate>(gs, "currentState") != Substate.BET || F<int>(gs, "currentPlayer") != 1)
-            {
-                if (F<Substate>(gs, "currentState") == Substate.GAME_SELECT && F<int>(gs, "currentPlayer") == 0)
-                    foreach (object step in Tap(game, Buttons.A)) yield return step;
-                else
-                    foreach (object step in Act(game, gs)) yield return step;
-            }
-            Card[] hand = HandTests.Cs(cards);
-            for (int i = 0; i < hand.Length; i++)
-            {
-                hand[i].visibility = ai.cards[i].visibility;
-                ai.cards[i] = hand[i];
-            }
+                foreach (object step in F<Substate>(gs, "currentState") == Substate.GAME_SELECT ? Tap(game, Buttons.A) : Act(game, gs)) yield return step;
+            ai.cards.Clear();
+            ai.cards.AddRange(HandTests.Cs(cards));
             gs.pot.mustBringIn = false;
-            gs.pot.currentBet = ai.betAmount + 4 * gs.BetAmount;
-            long bet = gs.pot.currentBet;
+            long bet = gs.pot.currentBet = ai.betAmount + 4 * gs.BetAmount;
             Constants.AI_TIMER = 0;
             foreach (object step in game.Until(() => F<int>(gs, "currentPlayer") != 1 || !ai.inHand)) yield return step;
-            did[0] = !ai.inHand ? "fold" : gs.pot.currentBet > bet ? "raise" : "call";
+            Assert.Equal(expected, !ai.inHand ? "fold" : gs.pot.currentBet > bet ? "raise" : "call");
         }
 
         [Theory]
@@ -298,9 +285,7 @@ namespace PokerNight.Tests
         [InlineData("7c 2d", "fold")]
         public void AIRaisesOnStrongCardsAndFoldsWeakOnesToABet(string cards, string expected)
         {
-            string[] did = new string[1];
-            Fast(() => GameRunner.Run(game => AIBets(game, cards, did)));
-            Assert.Equal(expected, did[0]);
+            Fast(() => GameRunner.Run(game => AIBets(game, cards, expected)));
         }
 
         [Fact]
