@@ -632,12 +632,12 @@ namespace PokerNight
                     byte str1 = Evaluator.HandStrength(GameType.TEXAS_HOLDEM, false, false, cards[0], cards[1], cards[3], cards[4], cards[5]);
                     byte str2 = Evaluator.HandStrength(GameType.TEXAS_HOLDEM, false, false, cards[0], cards[2], cards[3], cards[4], cards[5]);
                     byte str3 = Evaluator.HandStrength(GameType.TEXAS_HOLDEM, false, false, cards[1], cards[2], cards[3], cards[4], cards[5]);
-                    // Equal scores fall to str3.
-                    if (str1 > str2 && str1 > str3)
+                    // Equal top scores keep the first of them.
+                    if (str1 >= str2 && str1 >= str3)
                     {
                         strength = str1;
                     }
-                    else if (str2 > str1 && str2 > str3)
+                    else if (str2 >= str1 && str2 >= str3)
                     {
                         strength = str2;
                     }
@@ -963,17 +963,17 @@ namespace PokerNight
             }
             else if (gameType == GameType.PINEAPPLE)
             {
-                // Keep the pair of hole cards that scores highest and discard the third; ties fall
-                // to the last branch and discard card 0.
+                // Keep the pair of hole cards that scores highest and discard the third; of equal
+                // top pairs the first is kept.
                 byte s1 = Evaluator.HandStrength(GameType.TEXAS_HOLDEM, false, false, cards[0], cards[1]);
                 byte s2 = Evaluator.HandStrength(GameType.TEXAS_HOLDEM, false, false, cards[0], cards[2]);
                 byte s3 = Evaluator.HandStrength(GameType.TEXAS_HOLDEM, false, false, cards[1], cards[2]);
-                if (s1 > s2 && s1 > s3)
+                if (s1 >= s2 && s1 >= s3)
                 {
                     selected = new bool[3];
                     selected[2] = true;
                 }
-                else if (s2 > s1 && s2 > s3)
+                else if (s2 >= s1 && s2 >= s3)
                 {
                     selected = new bool[3];
                     selected[1] = true;
@@ -991,12 +991,12 @@ namespace PokerNight
                 byte s1 = Evaluator.HandStrength(GameType.TEXAS_HOLDEM, false, false, cards[0], cards[1], cards[3], cards[4], cards[5]);
                 byte s2 = Evaluator.HandStrength(GameType.TEXAS_HOLDEM, false, false, cards[0], cards[2], cards[3], cards[4], cards[5]);
                 byte s3 = Evaluator.HandStrength(GameType.TEXAS_HOLDEM, false, false, cards[1], cards[2], cards[3], cards[4], cards[5]);
-                if (s1 > s2 && s1 > s3)
+                if (s1 >= s2 && s1 >= s3)
                 {
                     selected = new bool[3];
                     selected[2] = true;
                 }
-                else if (s2 > s1 && s2 > s3)
+                else if (s2 >= s1 && s2 >= s3)
                 {
                     selected = new bool[3];
                     selected[1] = true;

@@ -17,7 +17,8 @@ namespace PokerNight
         /// </summary>
         public override HandRank RankHand()
         {
-            // This aliases Cards, so the wild and ace changes are made on the hand's own cards.
+            // Cards returns copies, so the wild and ace changes below never reach the hand's own
+            // cards.
             Card[] modifedHand = this.Cards;
             //set the ace to low for evaluation
             for (int i = 0; i < modifedHand.Length; i++)

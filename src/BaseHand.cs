@@ -163,8 +163,10 @@ namespace PokerNight
 
         public static bool operator ==(BaseHand first, BaseHand second)
         {
-            // Equality means a tie under the variant's CompareTo rules, not identical cards. The
-            // left operand must not be null.
+            // Equality means a tie under the variant's CompareTo rules, not identical cards. A
+            // null hand equals only null.
+            if ((object)first == null || (object)second == null)
+                return (object)first == (object)second;
             return first.CompareTo(second) == 0;
         }
 

@@ -155,9 +155,9 @@ namespace PokerNight
             else
                 DrawMenu();
 
-            // Blending is turned back off so drawing after the menu is not blended.
+            // Blending is turned back off and depth writes back on for drawing after the menu.
             graphics.GraphicsDevice.BlendState = BlendState.Opaque;
-            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.DepthRead;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
         }
 
         protected virtual void DrawMenu()

@@ -279,9 +279,8 @@ namespace PokerNight
 
 			// XNA Render States
 			graphics.GraphicsDevice.BlendState = BlendState.Opaque;
-			// Only blending is switched back off here. Depth writing is left disabled after this
-			// draw.
-			graphics.GraphicsDevice.DepthStencilState = DepthStencilState.DepthRead;
+			// Blending is switched back off and depth writing back on after this draw.
+			graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 		}
 
 		// State Change

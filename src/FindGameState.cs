@@ -527,6 +527,7 @@ namespace PokerNight
                         if (session != null)
                             session.Dispose();
                     }
+                    sessions.Dispose();
                 }
                 else
                 {

@@ -478,7 +478,7 @@ namespace PokerNight
             handCards = new BasicModel[Constants.MAX_PLAYER_COUNT][];
             for (int i = 0; i < handCards.Length; i++) {
                 handCards[i] = new BasicModel[7];
-                for (int j = 0; j < handCards.Length; j++) {
+                for (int j = 0; j < handCards[i].Length; j++) {
                     handCards[i][j] = new BasicModel(asset.LoadModel(AssetManager.MODEL_CARD_LARGE), projMatrix, null, Layout.PLAYER_CARD_POSITION_HAND[j]);
                 }
             }
@@ -1443,7 +1443,7 @@ namespace PokerNight
                 DrawPauseGUI();
             }
             graphics.GraphicsDevice.BlendState = BlendState.Opaque;
-            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.DepthRead;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
             #endregion
         }
 
@@ -1577,7 +1577,7 @@ namespace PokerNight
             }
 
             //Determines amount of pot splits when showdown reached
-            for (int i = 0; i < pot.subpots.Count; i++) {
+            for (int i = 0; i < pot.subpots.Count && i < potModels.Length; i++) {
                 potModels[i].Draw(viewMatrix, Constants.INACTIVE_COLOR);
                 potAmount[i].Draw(viewMatrix, Vector3.One);
                 potButtons[i].position = Layout.POT_BUTTON_POSITION[i];
@@ -2057,13 +2057,13 @@ namespace PokerNight
 
         public void QuitGame()
         {
+            if (players[localIndex] != null) {
+                profile.ChangeProfileStat(session.SessionType == NetworkSessionType.Local, currentCurrency, currentStakes, StatType.EARNINGS, players[localIndex].Cash - buyInAmount);
+            }
             //Disposes of network object
             if (session != null)
             {
                 session.Dispose();
-            }
-            if (players[localIndex] != null) {
-                profile.ChangeProfileStat(session.SessionType == NetworkSessionType.Local, currentCurrency, currentStakes, StatType.EARNINGS, players[localIndex].Cash - buyInAmount);
             }
             profile.SaveProfile();
             base.parent.Pop();
@@ -4392,7 +4392,7 @@ namespace PokerNight
         public void UpdatePots()
         {
             //Updates pot texutre with current accumulator
-            for (int i = 0; i < pot.subpots.Count; i++)
+            for (int i = 0; i < pot.subpots.Count && i < potAmount.Length; i++)
             {
                 potAmount[i].texture = text.CreateTextOutline(Constants.BANKROLL_FONT, 768, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, CashToString(pot.subpots[i].amount) + " ", true, Color.White, Color.Black, Vector2.Zero);
             }

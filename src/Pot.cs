@@ -672,8 +672,8 @@ namespace PokerNight
             newPot.commitment = new Int64[players.Length];
             newPot.allIn = false;
 
-            // IDs are single bits, one per subpot position. From the seventh subpot on the ID is
-            // 0, and it then never matches in the winner bitmasks.
+            // IDs are single bits, one per subpot position. Seven players make at most seven
+            // subpots; from the eighth on the ID would be 0.
             switch (subpots.Count)
             {
                 case 0:
@@ -693,6 +693,9 @@ namespace PokerNight
                     break;
                 case 5:
                     newPot.ID = 32;
+                    break;
+                case 6:
+                    newPot.ID = 64;
                     break;
                 default:
                     newPot.ID = 0;

@@ -63,7 +63,7 @@ namespace PokerNight
                 title.Draw(viewMatrix, projMatrix, false, 1 - timer.ElapsedMilliseconds / 1000.0f);
             }
             graphics.GraphicsDevice.BlendState = BlendState.Opaque;
-            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.DepthRead;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
         }
 
         public override void Update(GameTime gameTime)

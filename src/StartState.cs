@@ -46,7 +46,7 @@ namespace PokerNight
             starBackground.Draw(viewMatrix, projMatrix, false, false);
             loading.Draw(viewMatrix, projMatrix, false, false);
             graphics.GraphicsDevice.BlendState = BlendState.Opaque;
-            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.DepthRead;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 
             // The menu camera looks down the Y axis, so the flat chip faces it and turns about Z.
             foreach (ModelMesh mesh in chip.Meshes)

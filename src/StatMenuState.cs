@@ -172,10 +172,9 @@ namespace PokerNight {
                 }
             }
 
-            // Restores blending off so later drawing is not affected. Depth writes are left
-            // disabled here.
+            // Restores blending off and depth writes on so later drawing is not affected.
             graphics.GraphicsDevice.BlendState = BlendState.Opaque;
-            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.DepthRead;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
         }
 
         /// <summary>

@@ -110,33 +110,33 @@ namespace PokerNight
                     // Don't play as guest
                     if (gamer.IsGuest && !Guide.IsVisible)
                     {
-                        load = false;
                         Guide.BeginShowMessageBox(gamer.PlayerIndex, "Cannot Play As Guest",
                                                   "Guest accounts cannot be used to play Poker Night. Please sign in with a regular Silver or Gold account.",
                                                   new string[] { "Ok" }, 0, MessageBoxIcon.Alert, GuestAbort, null);
+                        load = false;
                     }
                     // load clears only once the selector actually opens; while Guide is busy it is
                     // tried again next frame.
                     if (!Guide.IsVisible)
                     {
-                        load = false;
                         Guide.BeginShowStorageDeviceSelector(gamer.PlayerIndex, DeviceSelected, null);
+                        load = false;
                     }
                 }
 
                 if (savePrompt && !Guide.IsVisible)
                 {
-                    savePrompt = false;
                     Guide.BeginShowMessageBox(gamer.PlayerIndex, "No Storage Device",
                                                     "No storage device was selected or the device has been removed. Would you like to continue without saving?",
                                                     new string[] { "Yes", "No" }, 1, MessageBoxIcon.Alert, SaveSelection, null);
+                    savePrompt = false;
                 }
                 if (newProfile && !Guide.IsVisible)
                 {
-                    newProfile = false;
                     Guide.BeginShowMessageBox(gamer.PlayerIndex, "No Save File Found", "No Poker Night save file was found for this profile. " +
                                                         "Would you like to create a new save file?",
                                                         new string[] { "Create new save file", "Continue without saving", "Cancel" }, 0, MessageBoxIcon.Alert, ProfileSelection, null);
+                    newProfile = false;
                 }
             }
             catch { }

@@ -110,6 +110,7 @@ namespace PokerNight
             }
 
             spriteBatch.End();
+            spriteBatch.Dispose();
 
             Game.GraphicsDevice.BlendState = oldBlend;
             // The previous target is set again so drawing goes on where it was; the render target
@@ -161,6 +162,7 @@ namespace PokerNight
             }
 
             spriteBatch.End();
+            spriteBatch.Dispose();
 
             Game.GraphicsDevice.BlendState = oldBlend;
             Game.GraphicsDevice.SetRenderTargets(oldRenderTarget);
@@ -228,6 +230,7 @@ namespace PokerNight
             }
 
             spriteBatch.End();
+            spriteBatch.Dispose();
 
             Game.GraphicsDevice.BlendState = oldBlend;
             Game.GraphicsDevice.SetRenderTargets(oldRenderTarget);

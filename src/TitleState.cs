@@ -71,7 +71,7 @@ namespace PokerNight
             }
 
             graphics.GraphicsDevice.BlendState = BlendState.Opaque;                               //Turn off alpha testing
-            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.DepthRead;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
         }
 
         //update

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using Xunit;
 
 namespace PokerNight.Tests
@@ -113,6 +114,17 @@ namespace PokerNight.Tests
                 }
                 Assert.True(agreed > 0, type.ToString());
             }
+        }
+
+        /// <summary>Crazy Pineapple: of two equal best pairs of hole cards the AI keeps one, not the weaker third pair.</summary>
+        [Fact]
+        public void AIDiscardKeepsABestPairOfHoleCards()
+        {
+            Evaluator.LoadTables();
+            MethodInfo discard = typeof(AIPlayer).GetMethod("BestDiscard", BindingFlags.Instance | BindingFlags.NonPublic);
+            bool[] selected = (bool[])discard.Invoke(new AIPlayer(1, "", null, null, null, null, null),
+                new object[] { GameType.CRAZY_PINEAPPLE, false, 1, 1, HandTests.Cs("Ts 6h 6d 7h 8d 9c") });
+            Assert.Equal(new[] { false, false, true }, selected);
         }
     }
 }

@@ -86,6 +86,13 @@ namespace PokerNight.Tests
             Assert.Equal(expected, Math.Sign(Hand(type, first).CompareTo(Hand(type, second))));
         }
 
+        [Fact]
+        public void AHandEqualsNoNullOrOtherObject()
+        {
+            BaseHand hand = Hand(typeof(FiveCardHand), "Ah Ad 9c 5s 2h");
+            Assert.False(hand == null || hand.Equals(null) || hand.Equals("Ah"));
+        }
+
         /// <summary>
         /// The two cards at low1 and low2 form the low hand; the rest must rank at least as high.
         /// </summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 
 namespace PokerNight.Tests
@@ -73,6 +74,20 @@ namespace PokerNight.Tests
             pot.Call(seats[2]);
             pot.SplitPot(ShowdownType.HIGH, GameType.FIVE_CARD_STUD);
             Assert.Equal(new long[] { 300, 400, 0 }, new[] { seats[0].Cash, seats[1].Cash, seats[2].Cash });
+        }
+
+        /// <summary>Six short all-ins under one bet make seven subpots, each paid to its own best hand.</summary>
+        [Fact]
+        public void SeventhSubpotPaysOnlyItsPlayer()
+        {
+            string[] cards = { "Ah Ad Ac 5s 2h", "Kh Kd Kc 5h 2c", "Qh Qd Qc 5d 2d", "Jh Jd Jc 4s 2s", "Th Td Tc 4h 3s", "9h 9d 9c 4c 3h", "8h 7d 6c 4d 3d" };
+            Player[] seats = cards.Select((hand, i) => Seat((byte)i, i < 6 ? 10 * (i + 1) : 1000, typeof(FiveCardHand), null, hand)).ToArray();
+            Pot pot = new Pot(seats, 1, 0);
+            pot.Raise(seats[6], 100);
+            for (int i = 0; i < 6; i++)
+                pot.AllIn(seats[i], 1000);
+            pot.SplitPot(ShowdownType.HIGH, GameType.FIVE_CARD_STUD);
+            Assert.Equal(new long[] { 70, 60, 50, 40, 30, 20, 940 }, seats.Select(p => p.Cash));
         }
     }
 }

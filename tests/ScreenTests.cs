@@ -7,10 +7,16 @@ namespace PokerNight.Tests
 {
     /// <summary>
     /// The real state manager, driven by a scripted controller from the loading screen to the main
-    /// menu and into the screens that the game and network tests do not open, and back.
+    /// menu and into the screens that the game and network tests do not open, and back. Each
+    /// screen leaves depth writes on for what is drawn after it.
     /// </summary>
     public class ScreenTests
     {
+        static void AssertDepthWrites(GameRunner game, object screen)
+        {
+            Assert.True(game.Game.GraphicsDevice.DepthStencilState.DepthBufferWriteEnable, screen.ToString());
+        }
+
         /// <summary>Picks a menu entry, checks the screen it opens, then goes back with B.</summary>
         static IEnumerable Visit(GameRunner game, int entry, Type screen, params Buttons[] paging)
         {
@@ -18,6 +24,8 @@ namespace PokerNight.Tests
             foreach (object step in game.Select(entry)) yield return step;
             foreach (object step in game.PressUntil(Buttons.A, () => screen.IsInstanceOfType(game.Top))) yield return step;
             BaseState opened = game.Top;
+            yield return null;
+            AssertDepthWrites(game, opened);
             foreach (Buttons button in paging)
             {
                 int page = (int)GameRunner.Field(opened, "currentMenu");
@@ -29,8 +37,17 @@ namespace PokerNight.Tests
         static IEnumerable Script(GameRunner game)
         {
             foreach (object step in game.Until(() => game.Top is SelectState)) yield return step;
+            yield return null;
+            AssertDepthWrites(game, game.Top);
+            TitleState title = new TitleState((StateManager)GameRunner.Field(game.Top, "parent"));
+            title.Draw();
+            AssertDepthWrites(game, title);
             foreach (object step in game.PressUntil(Buttons.Start, () => game.Top is MainMenuState)) yield return step;
+            yield return null;
+            AssertDepthWrites(game, game.Top);
 
+            foreach (object step in Visit(game, 0, typeof(CreateGameState))) yield return step;
+            foreach (object step in Visit(game, 2, typeof(StatMenuState))) yield return step;
             foreach (object step in Visit(game, 4, typeof(CreditsState))) yield return step;
             // In trial, Buy / Exit and every network game open the purchase screen.
             foreach (object step in Visit(game, 5, typeof(PurchaseMenuState))) yield return step;
