@@ -1443,7 +1443,7 @@ namespace PokerNight
                 DrawPauseGUI();
             }
             graphics.GraphicsDevice.BlendState = BlendState.Opaque;
-            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.DepthRead;
             #endregion
         }
 

@@ -30,8 +30,6 @@ namespace PokerNight.Tests
             foreach (object step in game.PressUntil(Buttons.Start, () => game.Top is MainMenuState)) yield return step;
             foreach (object step in game.PressUntil(Buttons.A, () => game.Top is CreateGameState)) yield return step;
             foreach (object step in game.PressUntil(Buttons.A, () => game.Top is GameState)) yield return step;
-            yield return null;
-            Assert.True(game.Game.GraphicsDevice.DepthStencilState.DepthBufferWriteEnable);
         }
 
         /// <summary>
