@@ -246,8 +246,7 @@ namespace PokerNight
             // and slot 24 loads chip-25. The loop count comes from the array length of 25.
             for (int i = 0; i < chipModels.Length; i++)
             {
-                int index = i;
-                chipModels[index] = Game.Content.Load<Model>("Models\\Chips\\chip-" + (index + 1));
+                chipModels[i] = Game.Content.Load<Model>("Models\\Chips\\chip-" + (i + 1));
             }
 
             // This flag is set only after every model and chip is assigned. Until then, LoadModel
@@ -299,14 +298,12 @@ namespace PokerNight
             // array lengths.
             for (int i = 0; i < borders.Length; i++)
             {
-                int index = i;
-                borders[index] = Game.Content.Load<Texture2D>("Textures\\Borders\\border-" + index);
+                borders[i] = Game.Content.Load<Texture2D>("Textures\\Borders\\border-" + i);
             }
 
             for (int i = 0; i < potBorders.Length; i++)
             {
-                int index = i;
-                potBorders[index] = Game.Content.Load<Texture2D>("Textures\\Borders\\pot-border-" + index);
+                potBorders[i] = Game.Content.Load<Texture2D>("Textures\\Borders\\pot-border-" + i);
             }
 
             // TEXTURE_STAR_BACKGROUND is not loaded here because PreLoad already filled it.
