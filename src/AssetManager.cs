@@ -376,12 +376,12 @@ namespace PokerNight
 
             // The slots after the 52 standard cards are fixed: 52 is the joker, 53 the card back
             // and 54 the wild card. The small and large decks use the same layout.
-            cardsSmall[52] = Game.Content.Load<Texture2D>("Textures\\Cards-Small\\Joker");
-            cardsLarge[52] = Game.Content.Load<Texture2D>("Textures\\Cards-Large\\Joker");
-            cardsSmall[53] = Game.Content.Load<Texture2D>("Textures\\Cards-Small\\Back");
-            cardsLarge[53] = Game.Content.Load<Texture2D>("Textures\\Cards-Large\\Back");
-            cardsSmall[54] = Game.Content.Load<Texture2D>("Textures\\Cards-Small\\Wild");
-            cardsLarge[54] = Game.Content.Load<Texture2D>("Textures\\Cards-Large\\Wild");
+            cardsSmall[Constants.JOKER_INDEX] = Game.Content.Load<Texture2D>("Textures\\Cards-Small\\Joker");
+            cardsLarge[Constants.JOKER_INDEX] = Game.Content.Load<Texture2D>("Textures\\Cards-Large\\Joker");
+            cardsSmall[Constants.BACK_INDEX] = Game.Content.Load<Texture2D>("Textures\\Cards-Small\\Back");
+            cardsLarge[Constants.BACK_INDEX] = Game.Content.Load<Texture2D>("Textures\\Cards-Large\\Back");
+            cardsSmall[Constants.WILD_INDEX] = Game.Content.Load<Texture2D>("Textures\\Cards-Small\\Wild");
+            cardsLarge[Constants.WILD_INDEX] = Game.Content.Load<Texture2D>("Textures\\Cards-Large\\Wild");
 
             cardsLoaded = true;
         }
