@@ -94,9 +94,9 @@ namespace PokerNight
             // Int32 gives the record count. For example, a count of 1000 means 9000 bytes are
             // read.
             int tableLength = tableReader.ReadInt32() * 9;
-            byte[] table_b = tableReader.ReadBytes(tableLength);
+            byte[] tableBytes = tableReader.ReadBytes(tableLength);
             byte[] entryID = new byte[8];
-            // The whole table is already in table_b, so the reader and stream can be closed before
+            // The whole table is already in tableBytes, so the reader and stream can be closed before
             // parsing.
             tableReader.Close();
 
@@ -106,17 +106,17 @@ namespace PokerNight
                 // BitConverter, which follows the machine byte order, rebuild the same long on a
                 // little-endian machine. If the reversal is removed, every key changes and every
                 // lookup misses.
-                entryID[0] = table_b[i + 7];
-                entryID[1] = table_b[i + 6];
-                entryID[2] = table_b[i + 5];
-                entryID[3] = table_b[i + 4];
-                entryID[4] = table_b[i + 3];
-                entryID[5] = table_b[i + 2];
-                entryID[6] = table_b[i + 1];
-                entryID[7] = table_b[i];
+                entryID[0] = tableBytes[i + 7];
+                entryID[1] = tableBytes[i + 6];
+                entryID[2] = tableBytes[i + 5];
+                entryID[3] = tableBytes[i + 4];
+                entryID[4] = tableBytes[i + 3];
+                entryID[5] = tableBytes[i + 2];
+                entryID[6] = tableBytes[i + 1];
+                entryID[7] = tableBytes[i];
 
                 // Add throws on a duplicate key, so each table file must hold unique keys.
-                table.Add(BitConverter.ToInt64(entryID, 0), table_b[i + 8]);
+                table.Add(BitConverter.ToInt64(entryID, 0), tableBytes[i + 8]);
             }
         }
 
