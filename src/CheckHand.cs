@@ -241,86 +241,86 @@ namespace PokerNight
                 // third card is kept when the suits allow it. In sorted order, a lone lowest card
                 // at index 0 means the pair sits at 1-2 or 2-3.
                 case HandRank.PAIR:
-                    int highCardIndex;
-                    int pairCardOneIndex;
-                    int pairCardTwoIndex;
-                    int pairCardThreeIndex;
+                    int secondPairIndex;
+                    int firstPairIndex;
+                    int lowSingleIndex;
+                    int highSingleIndex;
 
                     if (cards[0].cardRank != cards[1].cardRank && 
                         cards[0].cardRank != cards[2].cardRank &&
                         cards[0].cardRank != cards[3].cardRank)
                     {
-                        pairCardTwoIndex = 0;
+                        lowSingleIndex = 0;
                         if (cards[1].cardRank == cards[2].cardRank)
                         {
-                            pairCardThreeIndex = 3;
-                            pairCardOneIndex = 1;
-                            highCardIndex = 2;
+                            highSingleIndex = 3;
+                            firstPairIndex = 1;
+                            secondPairIndex = 2;
                         }
                         else
                         {
-                            pairCardThreeIndex = 1;
-                            pairCardOneIndex = 2;
-                            highCardIndex = 3;
+                            highSingleIndex = 1;
+                            firstPairIndex = 2;
+                            secondPairIndex = 3;
                         }
                     }
                     else
                     {
-                        pairCardOneIndex = 0;
-                        highCardIndex = 1;
-                        pairCardTwoIndex = 2;
-                        pairCardThreeIndex = 3;
+                        firstPairIndex = 0;
+                        secondPairIndex = 1;
+                        lowSingleIndex = 2;
+                        highSingleIndex = 3;
                     }
 
-                    bestHand.Add(cards[pairCardTwoIndex]);
-                    if (cards[pairCardTwoIndex].cardSuit != cards[pairCardThreeIndex].cardSuit &&
-                        cards[pairCardTwoIndex].cardSuit != cards[pairCardOneIndex].cardSuit &&
-                        cards[pairCardTwoIndex].cardSuit != cards[highCardIndex].cardSuit &&
-                        cards[pairCardThreeIndex].cardSuit != cards[pairCardOneIndex].cardSuit &&
-                        cards[pairCardThreeIndex].cardSuit != cards[highCardIndex].cardSuit)
+                    bestHand.Add(cards[lowSingleIndex]);
+                    if (cards[lowSingleIndex].cardSuit != cards[highSingleIndex].cardSuit &&
+                        cards[lowSingleIndex].cardSuit != cards[firstPairIndex].cardSuit &&
+                        cards[lowSingleIndex].cardSuit != cards[secondPairIndex].cardSuit &&
+                        cards[highSingleIndex].cardSuit != cards[firstPairIndex].cardSuit &&
+                        cards[highSingleIndex].cardSuit != cards[secondPairIndex].cardSuit)
                     {
-                        bestHand.Add(cards[pairCardThreeIndex]);
-                        bestHand.Add(cards[pairCardOneIndex]);
+                        bestHand.Add(cards[highSingleIndex]);
+                        bestHand.Add(cards[firstPairIndex]);
                     }
-                    else if (cards[pairCardTwoIndex].cardSuit == cards[pairCardThreeIndex].cardSuit)
+                    else if (cards[lowSingleIndex].cardSuit == cards[highSingleIndex].cardSuit)
                     {
-                        if (cards[pairCardOneIndex].cardSuit != cards[pairCardTwoIndex].cardSuit)
+                        if (cards[firstPairIndex].cardSuit != cards[lowSingleIndex].cardSuit)
                         {
-                            bestHand.Add(cards[pairCardOneIndex]);
+                            bestHand.Add(cards[firstPairIndex]);
                         }
                         else
                         {
-                            bestHand.Add(cards[highCardIndex]);
+                            bestHand.Add(cards[secondPairIndex]);
                         }
                     }
-                    else if ((cards[pairCardTwoIndex].cardSuit != cards[pairCardOneIndex].cardSuit &&
-                        cards[pairCardTwoIndex].cardSuit != cards[highCardIndex].cardSuit) ||
-                        (cards[pairCardThreeIndex].cardSuit != cards[pairCardOneIndex].cardSuit &&
-                        cards[pairCardThreeIndex].cardSuit != cards[highCardIndex].cardSuit))
+                    else if ((cards[lowSingleIndex].cardSuit != cards[firstPairIndex].cardSuit &&
+                        cards[lowSingleIndex].cardSuit != cards[secondPairIndex].cardSuit) ||
+                        (cards[highSingleIndex].cardSuit != cards[firstPairIndex].cardSuit &&
+                        cards[highSingleIndex].cardSuit != cards[secondPairIndex].cardSuit))
                     {
-                        bestHand.Add(cards[pairCardThreeIndex]);
-                        if (cards[pairCardOneIndex].cardSuit != cards[pairCardTwoIndex].cardSuit &&
-                            cards[pairCardOneIndex].cardSuit != cards[pairCardThreeIndex].cardSuit)
+                        bestHand.Add(cards[highSingleIndex]);
+                        if (cards[firstPairIndex].cardSuit != cards[lowSingleIndex].cardSuit &&
+                            cards[firstPairIndex].cardSuit != cards[highSingleIndex].cardSuit)
                         {
-                            bestHand.Add(cards[pairCardOneIndex]);
+                            bestHand.Add(cards[firstPairIndex]);
                         }
                         else
                         {
-                            bestHand.Add(cards[highCardIndex]);
+                            bestHand.Add(cards[secondPairIndex]);
                         }
                     }
-                    else if (cards[pairCardOneIndex].cardRank > cards[pairCardTwoIndex].cardRank &&
-                        cards[pairCardOneIndex].cardRank > cards[pairCardThreeIndex].cardRank)
+                    else if (cards[firstPairIndex].cardRank > cards[lowSingleIndex].cardRank &&
+                        cards[firstPairIndex].cardRank > cards[highSingleIndex].cardRank)
                     {
-                        bestHand.Add(cards[pairCardThreeIndex]);
+                        bestHand.Add(cards[highSingleIndex]);
                     }
-                    else if (cards[pairCardOneIndex].cardSuit != cards[pairCardTwoIndex].cardSuit)
+                    else if (cards[firstPairIndex].cardSuit != cards[lowSingleIndex].cardSuit)
                     {
-                        bestHand.Add(cards[pairCardOneIndex]);
+                        bestHand.Add(cards[firstPairIndex]);
                     }
                     else
                     {
-                        bestHand.Add(cards[highCardIndex]);
+                        bestHand.Add(cards[secondPairIndex]);
                     }
                     break;
 
