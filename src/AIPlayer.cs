@@ -175,7 +175,7 @@ namespace PokerNight
                 int raiseReducer = 0;
                 // Owed amount in units of the round bet, times 5, capped at 30; e.g. owing two
                 // bets gives 10.
-                int temp = (int)(betDiff / gameState.BetAmount * 5); // Proportionatly raise factor to the current bet
+                int raiseFactor = (int)(betDiff / gameState.BetAmount * 5); // Proportionatly raise factor to the current bet
                 if (gameState.currentLimit == NSLimitType.NO_LIMIT || gameState.currentLimit == NSLimitType.POT_LIMIT)
                 {
                     // Factor in the number of raises we would spend by raising, however increment the raise count
@@ -185,13 +185,13 @@ namespace PokerNight
                 diff -= raiseReducer;
 
                 // Cap raise factor
-                if (temp > 30)
+                if (raiseFactor > 30)
                 {
-                    temp = 30;
+                    raiseFactor = 30;
                 }
 
                 // Now determine action to take
-                if (diff - temp < Constants.DIFF_CALL)
+                if (diff - raiseFactor < Constants.DIFF_CALL)
                 {
                     // Better have a good hand
                     if (betDiff > 0)
@@ -203,7 +203,7 @@ namespace PokerNight
                         AICall(gameState);
                     }
                 }
-                else if (diff - temp >= Constants.DIFF_RAISE)
+                else if (diff - raiseFactor >= Constants.DIFF_RAISE)
                 {
                     // Better raise
                     if (Cash > betDiff)
