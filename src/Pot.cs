@@ -230,11 +230,11 @@ namespace PokerNight
                     {
                         if (subpots[j].commitment[k] > allInAmount)
                         {
-                            Int64 temp = subpots[j].commitment[k] - allInAmount;
-                            subpots[j].amount -= temp;
-                            subpots[j + 1].amount += temp;
+                            Int64 excess = subpots[j].commitment[k] - allInAmount;
+                            subpots[j].amount -= excess;
+                            subpots[j + 1].amount += excess;
                             subpots[j].commitment[k] = allInAmount;
-                            subpots[j + 1].commitment[k] = temp;
+                            subpots[j + 1].commitment[k] = excess;
                             subpots[j + 1].inHand[k] = subpots[j].inHand[k];
                         }
                     }
@@ -617,7 +617,7 @@ namespace PokerNight
             for (int i = this.subpots.Count - 1; i > 0; i--)
             {
                 Int64 val = 0;
-                int players = 0;
+                int playerCount = 0;
                 bool appropriate = true;
 
                 for (int j = 0; j < this.subpots[i].commitment.Length; j++)
@@ -627,7 +627,7 @@ namespace PokerNight
                         if (val == 0)
                         {
                             val = this.subpots[i].commitment[j];
-                            players++;
+                            playerCount++;
                         }
                         else if (val != this.subpots[i].commitment[j])
                         {
@@ -635,10 +635,10 @@ namespace PokerNight
                             break;
                         }
                         else if (val > 0)
-                            players++;
+                            playerCount++;
                     }
                 }
-                if (appropriate && players == 1)
+                if (appropriate && playerCount == 1)
                 {
                     for (int j = 0; j < this.subpots[i].commitment.Length; j++)
                     {
