@@ -144,9 +144,9 @@ namespace PokerNight
                 if (gameState.handCount > 0 && gameState.handCount % Constants.HAND_ROTATION == 0)
                 {
                     //game to pick is the number of game rotations (handcount divided by Constants.HAND_ROTATION), mod the total number of game choices. 
-                    int playerNumber = (int)(gameState.handCount + 1) / (Constants.HAND_ROTATION);
+                    int rotation = (gameState.handCount + 1) / (Constants.HAND_ROTATION);
 
-                    gameState.LocalSelectCallback(Constants.GAME_CHOICES[(int)gameState.currentGameChoices][ playerNumber % Constants.GAME_CHOICES[(int)gameState.currentGameChoices].Length],
+                    gameState.LocalSelectCallback(Constants.GAME_CHOICES[(int)gameState.currentGameChoices][ rotation % Constants.GAME_CHOICES[(int)gameState.currentGameChoices].Length],
                     gameState.wildType, gameState.sevenOut);
                 }
                 else
