@@ -38,7 +38,7 @@ namespace PokerNight
             for (int i = 0; i < bestHand.Count; i++)
             {
                 // Only aces inside bestHand are restored; low aces outside it stay RANK_LOW_ACE.
-                if (bestHand[i].cardRank == (Rank)Rank.RANK_LOW_ACE)
+                if (bestHand[i].cardRank == Rank.RANK_LOW_ACE)
                     bestHand[i].cardRank = Rank.RANK_ACE;
             }
 
