@@ -77,8 +77,7 @@ namespace PokerNight
         {
             if (remaining.Count > 0)
             {
-                Card nextCard = remaining.Pop();
-                return nextCard;
+                return remaining.Pop();
             }
 
             // Once the stack is empty, discards are reshuffled in. If there are no discards

@@ -15,9 +15,7 @@ namespace PokerNight
         {
             // Pre-increment, so currentState must start one below 0 for the ante to run first;
             // values past 7 do nothing.
-            int i = ++currentState;
-
-            switch (i)
+            switch (++currentState)
             {
                 case 0:
                     parent.Ante(AnteType.ANTE);
