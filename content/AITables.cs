@@ -88,7 +88,7 @@ namespace PokerNight
                     long mask = 0;
                     for (int i = 0; i < naturals; i++)
                     {
-                        cards[i] = new Card((Suit)(index[i] / 13 + 1), (Rank)(index[i] % 13 + 1));
+                        cards[i] = new Card((Suit)(index[i] / Constants.RANK_COUNT + 1), (Rank)(index[i] % Constants.RANK_COUNT + 1));
                         mask |= 1L << index[i];
                     }
                     long key = Probability.EntryID(cards);
@@ -157,7 +157,7 @@ namespace PokerNight
         private static bool Next(int[] index, int count)
         {
             int i = count - 1;
-            while (i >= 0 && index[i] == 52 - count + i)
+            while (i >= 0 && index[i] == Constants.CARD_COUNT - count + i)
             {
                 i--;
             }

@@ -86,7 +86,7 @@ namespace PokerNight
 
             // Maps 2..A of hearts to 0..12, diamonds 13..25, clubs 26..38, spades 39..51; e.g. 3
             // of diamonds gives (2-1) + (2-1)*13 = 14. Relies on the Rank and Suit enum orders.
-            return (int)card.cardRank - 1 + ((int)card.cardSuit - 1) * 13;
+            return (int)card.cardRank - 1 + ((int)card.cardSuit - 1) * Constants.RANK_COUNT;
         }
 
     }

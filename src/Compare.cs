@@ -1010,7 +1010,7 @@ namespace PokerNight
                 // special case
                 // if there are enough wild cards
                 // after the last card, build normal
-                if ((13 - (int)low) >= cards.Length)
+                if (((int)Rank.RANK_ACE - (int)low) >= cards.Length)
                 {
                     // A low straight's top rank is taken as the hand length minus one, cast to
                     // Rank. This relies on the numeric layout of Rank.
@@ -1023,7 +1023,7 @@ namespace PokerNight
             // low card is (hi - (count the distance between hi and low)
             int firstCard = (int)hi + (cards.Length - ((int)hi - (int)low) - 1);
             // A top beyond the highest rank is capped at the ace.
-            if (firstCard >= 13)
+            if (firstCard >= (int)Rank.RANK_ACE)
             {
                 hiCardRank = Rank.RANK_ACE;
             }
