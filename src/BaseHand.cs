@@ -63,7 +63,7 @@ namespace PokerNight
         {
             ID = newID;
             // These are only starting capacities; both lists grow past them.
-            cards = new List<Card>(11);
+            cards = new List<Card>(Constants.MAX_CARD_COUNT);
             wilds = new List<Card>(8);
             rank = HandRank.HIGHCARD;
         }
