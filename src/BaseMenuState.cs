@@ -62,18 +62,18 @@ namespace PokerNight
             // are not checked, so they rely on being built in the same pass.
             if (selected == null || unselected == null || logo == null || skyBackground == null)
             {
-                selected = new MenuOption(asset.LoadModel(8), asset.LoadTexture(17), Vector3.Zero, asset);
-                unselected = new MenuOption(asset.LoadModel(8), asset.LoadTexture(18), Vector3.Zero, asset);
-                logo = new MenuOption(asset.LoadModel(9), asset.LoadTexture(19), Layout.MENU_LOGO_POSITION, asset);
-                cancelButton = new MenuOption(asset.LoadModel(24), asset.LoadTexture(26), Layout.CANCEL_BUTTON_POSITION, asset);
-                cancelTextDefault = new MenuOption(asset.LoadModel(8), 
+                selected = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), asset.LoadTexture(AssetManager.TEXTURE_MENU_SELECTED), Vector3.Zero, asset);
+                unselected = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), asset.LoadTexture(AssetManager.TEXTURE_MENU_UNSELECTED), Vector3.Zero, asset);
+                logo = new MenuOption(asset.LoadModel(AssetManager.MODEL_TITLE), asset.LoadTexture(AssetManager.TEXTURE_TITLE), Layout.MENU_LOGO_POSITION, asset);
+                cancelButton = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU_BUTTON), asset.LoadTexture(AssetManager.TEXTURE_BUTTON_B), Layout.CANCEL_BUTTON_POSITION, asset);
+                cancelTextDefault = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), 
                                                    text.CreateTextOutline(defaultFont,
                                                                           Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET,
                                                                           Constants.MENU_OPTION_SIZE, 
                                                                           " Go Back",
                                                                           false, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero),
                                                    Layout.CANCEL_TEXT_POSITION, asset);
-                skyBackground = new MenuOption(asset.LoadModel(23), asset.LoadTexture(4), 
+                skyBackground = new MenuOption(asset.LoadModel(AssetManager.MODEL_SKY_BACKGROUND), asset.LoadTexture(AssetManager.TEXTURE_SKY_BACKGROUND), 
                                                Layout.SKY_POSITION, asset);
             }
         }

@@ -20,18 +20,18 @@ namespace PokerNight
         {
             showShadows = true;
 
-            menuTitle = new MenuOption(asset.LoadModel(8),
+            menuTitle = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
                 text.CreateTextOutline(BaseState.defaultTitleFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
                     Constants.MENU_FONT_OFFSET, Constants.MENU_TITLE_SIZE, "Poker Basics", true, Constants.TITLE_FONT_COLOR, Color.Black, Vector2.Zero),
                     Layout.MENU_TITLE_POSITION, asset);
 
             menuOption = new MenuOption[6];
-            menuOption[0] = new MenuOption(asset.LoadModel(8), Layout.MENU_POSITION[0], asset);
-            menuOption[1] = new MenuOption(asset.LoadModel(8), Layout.MENU_POSITION[1], asset);
-            menuOption[2] = new MenuOption(asset.LoadModel(8), Layout.MENU_POSITION[2], asset);
-            menuOption[3] = new MenuOption(asset.LoadModel(8), Layout.MENU_POSITION[3], asset);
-            menuOption[4] = new MenuOption(asset.LoadModel(8), Layout.MENU_POSITION[4], asset);
-            menuOption[5] = new MenuOption(asset.LoadModel(8), Layout.MENU_POSITION[5], asset);
+            menuOption[0] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[0], asset);
+            menuOption[1] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[1], asset);
+            menuOption[2] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[2], asset);
+            menuOption[3] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[3], asset);
+            menuOption[4] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[4], asset);
+            menuOption[5] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[5], asset);
 
             currentMenu = 0;
             minMenu = 0;

@@ -25,19 +25,19 @@ namespace PokerNight
         public HandsState(StateManager newParent)
             : base(newParent)
         {
-            menuTitle = new MenuOption(asset.LoadModel(8),
+            menuTitle = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU),
                 text.CreateTextOutline(defaultTitleFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_TITLE_SIZE,
                 "Hands", true, Constants.TITLE_FONT_COLOR, Color.Black, Vector2.Zero), Layout.MENU_TITLE_POSITION, asset);
 
             // Six slots are the visible window, not the whole list; ResetMenu relabels them as the
             // window scrolls.
             menuOption = new MenuOption[6];
-            menuOption[0] = new MenuOption(asset.LoadModel(8), Layout.MENU_POSITION[0], asset);
-            menuOption[1] = new MenuOption(asset.LoadModel(8), Layout.MENU_POSITION[1], asset);
-            menuOption[2] = new MenuOption(asset.LoadModel(8), Layout.MENU_POSITION[2], asset);
-            menuOption[3] = new MenuOption(asset.LoadModel(8), Layout.MENU_POSITION[3], asset);
-            menuOption[4] = new MenuOption(asset.LoadModel(8), Layout.MENU_POSITION[4], asset);
-            menuOption[5] = new MenuOption(asset.LoadModel(8), Layout.MENU_POSITION[5], asset);
+            menuOption[0] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[0], asset);
+            menuOption[1] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[1], asset);
+            menuOption[2] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[2], asset);
+            menuOption[3] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[3], asset);
+            menuOption[4] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[4], asset);
+            menuOption[5] = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), Layout.MENU_POSITION[5], asset);
 
             currentMenu = 0;
             minMenu = 0;
@@ -45,9 +45,9 @@ namespace PokerNight
             maxMenu = 5;
 
             //Add some flair, and have cards that corresponds to that specific hand ranking.
-            rankings = new MenuOption(asset.LoadModel(10), Layout.GAME_RULES_POSITION, asset);
+            rankings = new MenuOption(asset.LoadModel(AssetManager.MODEL_RULES), Layout.GAME_RULES_POSITION, asset);
             // Same position as rankings, drawn first so the picture sits on top of its border.
-            rankBorder = new MenuOption(asset.LoadModel(10), asset.LoadTexture(21), Layout.GAME_RULES_POSITION, asset);
+            rankBorder = new MenuOption(asset.LoadModel(AssetManager.MODEL_RULES), asset.LoadTexture(AssetManager.TEXTURE_RULES_BORDER), Layout.GAME_RULES_POSITION, asset);
 
             ResetMenu();
             SetPresence((GamerPresenceMode)38);

@@ -27,9 +27,9 @@ namespace PokerNight
             timer.Start();
             fadeIn = true;
             SetPresence(GamerPresenceMode.AtMenu);
-            logo = new MenuOption(asset.LoadModel(9), asset.LoadTexture(19), Layout.INSTRUCTION_POSITION, asset);
-            title = new MenuOption(asset.LoadModel(8), text.CreateTextOutline(defaultTitleFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_TITLE_SIZE, "Press Start", true, Constants.TITLE_FONT_COLOR, Color.Black, Vector2.Zero), Layout.PRESS_START_POSITION, asset);
-            titleBackground = new MenuOption(asset.LoadModel(23), asset.LoadTexture(31), Layout.SKY_POSITION, asset);
+            logo = new MenuOption(asset.LoadModel(AssetManager.MODEL_TITLE), asset.LoadTexture(AssetManager.TEXTURE_TITLE), Layout.INSTRUCTION_POSITION, asset);
+            title = new MenuOption(asset.LoadModel(AssetManager.MODEL_MENU), text.CreateTextOutline(defaultTitleFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_TITLE_SIZE, "Press Start", true, Constants.TITLE_FONT_COLOR, Color.Black, Vector2.Zero), Layout.PRESS_START_POSITION, asset);
+            titleBackground = new MenuOption(asset.LoadModel(AssetManager.MODEL_SKY_BACKGROUND), asset.LoadTexture(AssetManager.TEXTURE_STAR_BACKGROUND), Layout.SKY_POSITION, asset);
             // Pitch of half pi with orbit mode, so Draw builds the view from the rotation and
             // negated position.
             camera = new Camera(new Vector3(0, 0, 60), Quaternion.CreateFromYawPitchRoll(0, (float)Math.PI / 2.0f, 0), true);

@@ -31,9 +31,9 @@ namespace PokerNight
 
             SetPresence(GamerPresenceMode.AtMenu);
 
-            menuOption = new MenuOption(asset.LoadModel(AssetManager.MODEL_TITLE), asset.LoadTexture(1), Layout.INSTRUCTION_POSITION, asset);
+            menuOption = new MenuOption(asset.LoadModel(AssetManager.MODEL_TITLE), asset.LoadTexture(AssetManager.TEXTURE_LOGO), Layout.INSTRUCTION_POSITION, asset);
             if (starBackground == null)
-                starBackground = new MenuOption(asset.LoadModel(AssetManager.MODEL_SKY_BACKGROUND), asset.LoadTexture(31), Layout.SKY_POSITION, asset);   // The star field texture
+                starBackground = new MenuOption(asset.LoadModel(AssetManager.MODEL_SKY_BACKGROUND), asset.LoadTexture(AssetManager.TEXTURE_STAR_BACKGROUND), Layout.SKY_POSITION, asset);   // The star field texture
         }
 
         //draw
