@@ -77,7 +77,7 @@ namespace PokerNight
             }
 
 			// Set Presence Mode
-			SetPresence((GamerPresenceMode)44);
+			SetPresence(GamerPresenceMode.SettingUpMatch);
 		}
 
 		// Methods

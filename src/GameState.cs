@@ -509,7 +509,7 @@ namespace PokerNight
                 InitLocalGame(session.SessionProperties[6].Value);
 
                 //Xbox live presence mode
-                SetPresence((GamerPresenceMode)7);
+                SetPresence(GamerPresenceMode.VersusComputer);
             }
             else
             {
@@ -517,7 +517,7 @@ namespace PokerNight
                 InitNetworkGame();
 
                 //Xbox Live presence
-                SetPresence((GamerPresenceMode)6);
+                SetPresence(GamerPresenceMode.OnlineVersus);
             }
             #endregion
 

@@ -50,7 +50,7 @@ namespace PokerNight
             rankBorder = new MenuOption(asset.LoadModel(AssetManager.MODEL_RULES), asset.LoadTexture(AssetManager.TEXTURE_RULES_BORDER), Layout.GAME_RULES_POSITION, asset);
 
             ResetMenu();
-            SetPresence((GamerPresenceMode)38);
+            SetPresence(GamerPresenceMode.WastingTime);
         }
 
         public override void Draw()

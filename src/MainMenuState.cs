@@ -18,7 +18,7 @@ namespace PokerNight
 			: base(newParent)
 		{
 			showLogo = true;
-			SetPresence((GamerPresenceMode)46);
+			SetPresence(GamerPresenceMode.AtMenu);
 		}
 
 		protected override void CreateMenu()

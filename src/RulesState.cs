@@ -50,7 +50,7 @@ namespace PokerNight
 			// Loads the names for the initial window and the rules for game 0.
 			ResetMenu();
 
-			SetPresence((GamerPresenceMode)38);
+			SetPresence(GamerPresenceMode.WastingTime);
 		}
 
 		#region Draw methods
