@@ -327,26 +327,26 @@ namespace PokerNight
                 Math.Min(Math.Min(BetTable.SMALL_BLIND.Length, BetTable.BIG_BLIND.Length), BetTable.ANTE.Length));
             // Property slot 2 holds the host's stake level; a missing or out-of-range value falls
             // back to level 0 instead of throwing.
-            int totalBet = PropertyIndex(properties[2], betTableLength);
-            // A missing chip denomination property is read as 0.
-            int chipDenomination = properties[4] ?? 0;
+            int stake = PropertyIndex(properties[2], betTableLength);
+            // A missing currency property is read as 0.
+            int currency = properties[4] ?? 0;
             gameStats[0].Texture = text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
                 Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, Text.STRUCTURE[PropertyIndex(properties[1], Text.STRUCTURE.Length)],
                 true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
             gameStats[1].Texture = text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
-                Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, BetTable.CashToString(BetTable.BUY_IN[totalBet],
-                chipDenomination, totalBet), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
+                Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, BetTable.CashToString(BetTable.BUY_IN[stake],
+                currency, stake), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
             gameStats[2].Texture = text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
-                Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, BetTable.CashToString(BetTable.BET_AMOUNT[totalBet],
-                chipDenomination, totalBet) + "/" + BetTable.CashToString(BetTable.BET_AMOUNT[totalBet] * 2, chipDenomination, totalBet),
+                Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, BetTable.CashToString(BetTable.BET_AMOUNT[stake],
+                currency, stake) + "/" + BetTable.CashToString(BetTable.BET_AMOUNT[stake] * 2, currency, stake),
                     true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
             gameStats[3].Texture = text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
-                Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, BetTable.CashToString(BetTable.SMALL_BLIND[totalBet],
-                chipDenomination, totalBet) + "/" + BetTable.CashToString(BetTable.BIG_BLIND[totalBet],
-                chipDenomination, totalBet), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
+                Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, BetTable.CashToString(BetTable.SMALL_BLIND[stake],
+                currency, stake) + "/" + BetTable.CashToString(BetTable.BIG_BLIND[stake],
+                currency, stake), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
             gameStats[4].Texture = text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
-                Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, BetTable.CashToString(BetTable.ANTE[totalBet],
-                chipDenomination, totalBet), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
+                Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, BetTable.CashToString(BetTable.ANTE[stake],
+                currency, stake), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
             gameStats[5].Texture = text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT,
                 Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, Text.GAME_CHOICE[PropertyIndex(properties[3], Text.GAME_CHOICE.Length)],
                 true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
