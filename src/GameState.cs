@@ -749,7 +749,7 @@ namespace PokerNight
                 //Sends game synch information
                 packetWriter.Write((byte)NetInfoType.INDEX);
                 packetWriter.Write((byte)e.Gamer.Id);
-                packetWriter.Write((byte)(int)gameType);
+                packetWriter.Write((byte)gameType);
                 packetWriter.Write(handCount);
                 for (int i = 0; i < players.Length; i++) {
                     if (players[i] != null && players[i].ID != e.Gamer.Id) {
@@ -810,7 +810,7 @@ namespace PokerNight
 
         private void NSHostChanged(object sender, HostChangedEventArgs e)
         {
-            if (session.IsHost && players[dealer] == null && (int)currentState == (int)Substate.GAME_SELECT)
+            if (session.IsHost && players[dealer] == null && currentState == Substate.GAME_SELECT)
             {
                 //Restart the game
                 HandOver();
@@ -831,7 +831,7 @@ namespace PokerNight
             if (newID == localPlayerID)
             {
                 localIndex = newIndex;
-                players[(int)newIndex] = new Player(newID, newGamertag, new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.PLAYER_GAMERTAG_POSITION[0]), new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.PLAYER_BANKROLL_POSITION[0]), cardModels[0], cardTextures, this);
+                players[newIndex] = new Player(newID, newGamertag, new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.PLAYER_GAMERTAG_POSITION[0]), new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.PLAYER_BANKROLL_POSITION[0]), cardModels[0], cardTextures, this);
                 SetLocalAvatar();
                 for (int i = 0; i < players.Length; i++)
                 {
@@ -857,31 +857,31 @@ namespace PokerNight
             {
                 profile.IncrementProfileStat(session.SessionType == NetworkSessionType.Local, currentCurrency, currentStakes, StatType.PLAYERS);
                 newFacedPlayers++;
-                dispOffset = (int)(newIndex - localIndex);
+                dispOffset = newIndex - localIndex;
                 if (dispOffset < 0)
                 {
                     dispOffset += Constants.MAX_PLAYER_COUNT;
                 }
                 if (session.SessionType == NetworkSessionType.Local)
                 {
-                    players[(int)newIndex] = new AIPlayer(newID, newGamertag, new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.PLAYER_GAMERTAG_POSITION[dispOffset]), new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.PLAYER_BANKROLL_POSITION[dispOffset]), cardModels[dispOffset], cardTextures, this);
+                    players[newIndex] = new AIPlayer(newID, newGamertag, new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.PLAYER_GAMERTAG_POSITION[dispOffset]), new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.PLAYER_BANKROLL_POSITION[dispOffset]), cardModels[dispOffset], cardTextures, this);
                 }
                 else
                 {
-                    players[(int)newIndex] = new Player(newID, newGamertag, new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.PLAYER_GAMERTAG_POSITION[dispOffset]), new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.PLAYER_BANKROLL_POSITION[dispOffset]), cardModels[dispOffset], cardTextures, this);
+                    players[newIndex] = new Player(newID, newGamertag, new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.PLAYER_GAMERTAG_POSITION[dispOffset]), new BasicModel(asset.LoadModel(AssetManager.MODEL_GUI_ITEM), projMatrix, null, Layout.PLAYER_BANKROLL_POSITION[dispOffset]), cardModels[dispOffset], cardTextures, this);
                 }
             }
             //Update gamertag
-            UpdateGamertag(players[(int)newIndex]);
+            UpdateGamertag(players[newIndex]);
 
             //Displays local player at beginning of line
-            handRankModels[(int)newIndex].position = Layout.PLAYER_RANK_POSITION[dispOffset];
-            subhandRankModels[(int)newIndex].position = Layout.PLAYER_RANK_POSITION[dispOffset];
-            borderModels[(int)newIndex].position = Layout.PLAYER_BORDER_POSITION[dispOffset];
-            actionModels[(int)newIndex].position = Layout.PLAYER_ACTION_POSITION[dispOffset];
-            players[(int)newIndex].trayCallback = new TrayCallback(chipTrays[(int)newIndex].SetAmount);
-            players[(int)newIndex].Cash = newCash;
-            UpdateBankroll(players[(int)newIndex]);
+            handRankModels[newIndex].position = Layout.PLAYER_RANK_POSITION[dispOffset];
+            subhandRankModels[newIndex].position = Layout.PLAYER_RANK_POSITION[dispOffset];
+            borderModels[newIndex].position = Layout.PLAYER_BORDER_POSITION[dispOffset];
+            actionModels[newIndex].position = Layout.PLAYER_ACTION_POSITION[dispOffset];
+            players[newIndex].trayCallback = new TrayCallback(chipTrays[newIndex].SetAmount);
+            players[newIndex].Cash = newCash;
+            UpdateBankroll(players[newIndex]);
         }
 
         private void PlayerLeft(Player leavingPlayer)
@@ -1561,13 +1561,13 @@ namespace PokerNight
             for (int i = 0; i < Constants.MAX_PLAYER_COUNT; i++) {
                 if (players[i] != null) {
                     int handSize = players[i].VisibleHandSize(gameType == GameType.PAI_GOW_POKER || gameType == GameType.MINI_PAI_GOW_POKER);
-                    if (((int)currentState) != ((int)Substate.GAME_SELECT)) {
+                    if (currentState != Substate.GAME_SELECT) {
                         borderModels[i].texture = borders[handSize];
                     }
                     else {
                         borderModels[i].texture = borders[0];
                     }
-                    if (currentPlayer == i && ((int)currentState) != ((int)Substate.SHOWDOWN)) {
+                    if (currentPlayer == i && currentState != Substate.SHOWDOWN) {
                         borderModels[i].Draw(viewMatrix, Vector3.UnitY);
                     }
                     else {
@@ -1585,7 +1585,7 @@ namespace PokerNight
             }
 
             //Determining show-down or game-display stage
-            if (((int)currentState) != ((int)Substate.GAME_SELECT)) {
+            if (currentState != Substate.GAME_SELECT) {
 
                 //Draws player hands
                 for (int i = 0; i < players.Length; i++) {
@@ -1790,7 +1790,7 @@ namespace PokerNight
             //Draws action text above player
             for (int i = 0; i < players.Length; i++)
             {
-                if (players[i] != null && ((int)currentState) != ((int)Substate.SHOWDOWN))
+                if (players[i] != null && currentState != Substate.SHOWDOWN)
                 {
                     actionModels[i].Draw(viewMatrix, Vector3.One);
                 }
@@ -2290,7 +2290,7 @@ namespace PokerNight
                     else if (type == NetInfoType.DISCARD)
                     {
                         byte updateState = packetReader.ReadByte();
-                        bool[] newData = new bool[(int)packetReader.ReadByte()];
+                        bool[] newData = new bool[packetReader.ReadByte()];
                         for (int i = 0; i < newData.Length; i++) {
                             newData[i] = packetReader.ReadBoolean();
                         }
@@ -2319,7 +2319,7 @@ namespace PokerNight
                         for (int i = 0; i < data.Length; i++) {
                             data[i] = packetReader.ReadByte();
                         }
-                        if (index != -1 && (toAll || ((byte)localGamer.Id) == toID)) {
+                        if (index != -1 && (toAll || localGamer.Id == toID)) {
                             avatarDesc[index] = new AvatarDescription(data);
                             if (avatarDesc[index].IsValid) {
                                 avatarRenderer[index] = new AvatarRenderer(avatarDesc[index]);
@@ -3151,7 +3151,7 @@ namespace PokerNight
             //Generates a random integer corresponding to a time based on TICKS for shuffle seed
             int newSeed = (int)DateTime.Now.Ticks;
 
-            byte realTag = (byte)((int)newWild);
+            byte realTag = (byte)newWild;
             if (newGame == GameType.BASEBALL)
             {
                 realTag = newOption ? (byte)1 : (byte)0;
@@ -4396,7 +4396,7 @@ namespace PokerNight
             {
                 potAmount[i].texture = text.CreateTextOutline(Constants.BANKROLL_FONT, 768, 128, 6.0f, Constants.BANKROLL_FONT_SIZE, CashToString(pot.subpots[i].amount) + " ", true, Color.White, Color.Black, Vector2.Zero);
             }
-            for (int i = pot.subpots.Count; i < (int)Constants.MAX_PLAYER_COUNT - 1; potAmount[i++].texture = null);
+            for (int i = pot.subpots.Count; i < Constants.MAX_PLAYER_COUNT - 1; potAmount[i++].texture = null);
         }
 
         public void UpdateBankroll(Player player)

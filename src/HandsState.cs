@@ -111,9 +111,9 @@ namespace PokerNight
             // Rotating out turns from 0 to -120 degrees over the transition time; rotating in
             // turns from 90 down to 0 degrees.
             if (rotateOut)
-                world = Matrix.CreateRotationX(-MathHelper.ToRadians((float)((float)menuTimer.ElapsedMilliseconds / Constants.MENU_TRANSITION_TIMER) * 120));
+                world = Matrix.CreateRotationX(-MathHelper.ToRadians((float)menuTimer.ElapsedMilliseconds / Constants.MENU_TRANSITION_TIMER * 120));
             else
-                world = Matrix.CreateRotationX(MathHelper.PiOver2 - MathHelper.ToRadians((float)((float)menuTimer.ElapsedMilliseconds / Constants.MENU_TRANSITION_TIMER) * 90));
+                world = Matrix.CreateRotationX(MathHelper.PiOver2 - MathHelper.ToRadians((float)menuTimer.ElapsedMilliseconds / Constants.MENU_TRANSITION_TIMER * 90));
 
             for (int i = minMenu; i <= maxMenu; ++i)
             {
