@@ -64,8 +64,8 @@ namespace PokerNight
 					// The lerp amount is 1 - drawCount/10. For example, drawCount 1 gives 0.9,
 					// which is near glowMax, and drawCount 10 gives 0, which is glowMin[i]. So the
 					// glow fades over ten draws.
-					buttonModels[i].Draw(viewMatrix, Vector3.Lerp(Pad.glowMin[i], glowMax, (1.0f - (float)drawCount / 10)));
-					actionModels[i].Draw(viewMatrix, Vector3.Lerp(Pad.glowMin[i], glowMax, (1.0f - (float)drawCount / 10)));
+					buttonModels[i].Draw(viewMatrix, Vector3.Lerp(Pad.glowMin[i], glowMax, (1.0f - (float)drawCount / MAX_COUNT)));
+					actionModels[i].Draw(viewMatrix, Vector3.Lerp(Pad.glowMin[i], glowMax, (1.0f - (float)drawCount / MAX_COUNT)));
 				}
 				else if (types[i] == Type.VISIBLE)
 				{

@@ -459,7 +459,7 @@ namespace PokerNight
 
             //Player and community card models
             cardModels = new BasicModel[Constants.MAX_PLAYER_COUNT][];
-            cardModels[0] = new BasicModel[11];
+            cardModels[0] = new BasicModel[Constants.MAX_CARD_COUNT];
             for (int i = 0; i < cardModels[0].Length; i++) {
                 cardModels[0][i] = new BasicModel(asset.LoadModel(AssetManager.MODEL_CARD_SMALL), projMatrix, null, Layout.PLAYER_CARD_POSITION_GUI[0][i]);
             }
