@@ -114,18 +114,18 @@ namespace PokerNight
 
 		protected override void DrawRotatingMenu()
 		{
-			Matrix rotOutMatrix;
+			Matrix rotation;
 
 			// Rotating in goes from 90 degrees to 0 over MENU_TRANSITION_TIMER, for example 45
 			// degrees at the halfway point; rotating out goes from 0 to -120 degrees.
 			if (!rotateOut)
 			{
-				rotOutMatrix = Matrix.CreateRotationX(MathHelper.PiOver2 - MathHelper.ToRadians((float)menuTimer.
+				rotation = Matrix.CreateRotationX(MathHelper.PiOver2 - MathHelper.ToRadians((float)menuTimer.
 					ElapsedMilliseconds / Constants.MENU_TRANSITION_TIMER * 90));
 			}
 			else
 			{
-				rotOutMatrix = Matrix.CreateRotationX(-MathHelper.ToRadians((float)menuTimer.ElapsedMilliseconds /
+				rotation = Matrix.CreateRotationX(-MathHelper.ToRadians((float)menuTimer.ElapsedMilliseconds /
 					Constants.MENU_TRANSITION_TIMER * 120));
 			}
 
@@ -135,13 +135,13 @@ namespace PokerNight
 				{
 					if (i == currentMenu)
 					{
-						selected.Draw(rotOutMatrix, viewMatrix, projMatrix, menuOption[i - minMenu].position, 1f);
-						menuOption[i - minMenu].Draw(rotOutMatrix, viewMatrix, projMatrix, false, true);
+						selected.Draw(rotation, viewMatrix, projMatrix, menuOption[i - minMenu].position, 1f);
+						menuOption[i - minMenu].Draw(rotation, viewMatrix, projMatrix, false, true);
 					}
 					else
 					{
-						unselected.Draw(rotOutMatrix, viewMatrix, projMatrix, menuOption[i - minMenu].position, 1f);
-						menuOption[i - minMenu].Draw(rotOutMatrix, viewMatrix, projMatrix, false, false);
+						unselected.Draw(rotation, viewMatrix, projMatrix, menuOption[i - minMenu].position, 1f);
+						menuOption[i - minMenu].Draw(rotation, viewMatrix, projMatrix, false, false);
 					}
 				}
 			}
@@ -152,7 +152,7 @@ namespace PokerNight
 				{
 					if (menuOption[i].Texture == null)
 					{
-						unselected.Draw(rotOutMatrix, viewMatrix, projMatrix, Layout.MENU_POSITION[i], 0.5f);
+						unselected.Draw(rotation, viewMatrix, projMatrix, Layout.MENU_POSITION[i], 0.5f);
 					}
 				}
 			}
