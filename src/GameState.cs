@@ -1828,36 +1828,36 @@ namespace PokerNight
                 {
                     if (players[i] != null && (players[i].winningHands > 0 || players[i].winningSubhands > 0))
                     {
-                        int tempIndex = localIndex;
+                        int dispOffset = localIndex;
                         if (i < localIndex) {
-                            tempIndex = Constants.MAX_PLAYER_COUNT - localIndex + i;
+                            dispOffset = Constants.MAX_PLAYER_COUNT - localIndex + i;
                         }
                         else {
-                            tempIndex = i - localIndex;
+                            dispOffset = i - localIndex;
                         }
                         
                         if ((players[i].winningHands & 1) == 1 || (players[i].winningSubhands & 1) == 1) {
-                            potButtons[0].position = Layout.PLAYER_SUBPOT_POSITION[tempIndex][0];
+                            potButtons[0].position = Layout.PLAYER_SUBPOT_POSITION[dispOffset][0];
                             potButtons[0].Draw(viewMatrix, Vector3.One);
                         }
                         if ((players[i].winningHands & 2) == 2 || (players[i].winningSubhands & 2) == 2) {
-                            potButtons[1].position = Layout.PLAYER_SUBPOT_POSITION[tempIndex][1];
+                            potButtons[1].position = Layout.PLAYER_SUBPOT_POSITION[dispOffset][1];
                             potButtons[1].Draw(viewMatrix, Vector3.One);
                         }
                         if ((players[i].winningHands & 4) == 4 || (players[i].winningSubhands & 4) == 4) {
-                            potButtons[2].position = Layout.PLAYER_SUBPOT_POSITION[tempIndex][2];
+                            potButtons[2].position = Layout.PLAYER_SUBPOT_POSITION[dispOffset][2];
                             potButtons[2].Draw(viewMatrix, Vector3.One);
                         }
                         if ((players[i].winningHands & 8) == 8 || (players[i].winningSubhands & 8) == 8) {
-                            potButtons[3].position = Layout.PLAYER_SUBPOT_POSITION[tempIndex][3];
+                            potButtons[3].position = Layout.PLAYER_SUBPOT_POSITION[dispOffset][3];
                             potButtons[3].Draw(viewMatrix, Vector3.One);
                         }
                         if ((players[i].winningHands & 16) == 16 || (players[i].winningSubhands & 16) == 16) {
-                            potButtons[4].position = Layout.PLAYER_SUBPOT_POSITION[tempIndex][4];
+                            potButtons[4].position = Layout.PLAYER_SUBPOT_POSITION[dispOffset][4];
                             potButtons[4].Draw(viewMatrix, Vector3.One);
                         }
                         if ((players[i].winningHands & 32) == 32 || (players[i].winningSubhands & 32) == 32) {
-                            potButtons[5].position = Layout.PLAYER_SUBPOT_POSITION[tempIndex][5];
+                            potButtons[5].position = Layout.PLAYER_SUBPOT_POSITION[dispOffset][5];
                             potButtons[5].Draw(viewMatrix, Vector3.One);
                         }
                     }
