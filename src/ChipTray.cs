@@ -141,7 +141,7 @@ namespace PokerNight
         /// </summary>
         public void SetAmount(long amount)
         {
-            long temp = 0;
+            long chipCount = 0;
 
             if (isYen)
             {
@@ -153,16 +153,16 @@ namespace PokerNight
             {
                 for (int j = minChipIndex; j < ChipTable.CHIP_AMOUNT.Length; j++)
                 {
-                    temp = amount / ChipTable.CHIP_AMOUNT[j];
+                    chipCount = amount / ChipTable.CHIP_AMOUNT[j];
 
                     // The count must fit into the i stacks left of this one (each up to 25). With
                     // i = 0 only a count of 0 passes, so stack 0 starts empty here.
-                    if (temp <= (MAX_STACK * i))
+                    if (chipCount <= (MAX_STACK * i))
                     {
-                        if (temp < MAX_STACK)
+                        if (chipCount < MAX_STACK)
                         {
-                            stackSize[i] = (int)temp;
-                            amount -= (ChipTable.CHIP_AMOUNT[j] * temp);
+                            stackSize[i] = (int)chipCount;
+                            amount -= (ChipTable.CHIP_AMOUNT[j] * chipCount);
                         }
                         else
                         {
@@ -181,13 +181,13 @@ namespace PokerNight
             // least once. Anything below the smallest chip is not drawn.
             for (int i = ChipTable.CHIP_AMOUNT.Length - 1; i >= minChipIndex; i--)
             {
-                temp = amount / ChipTable.CHIP_AMOUNT[i];
+                chipCount = amount / ChipTable.CHIP_AMOUNT[i];
 
                 // If no chip fits, stack 0 keeps its earlier size and color, which the first loop
                 // set to 0.
-                if (temp > 0)
+                if (chipCount > 0)
                 {
-                    stackSize[0] = (int)temp;
+                    stackSize[0] = (int)chipCount;
                     stackColor[0] = i;
 
                     break;
