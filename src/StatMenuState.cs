@@ -114,7 +114,7 @@ namespace PokerNight {
         public void ResetStats() {
             // Selector index 0 is "< Computer >", so true means computer opponents and any other
             // index means human.
-            bool opp = (menuOption[0].Selected() == 0);
+            bool aiGame = (menuOption[0].Selected() == 0);
             // The stake selector's index is cast straight to NSStakeType, so the eleven slider
             // images must stay in the same order as that enum's values. Adding or removing an
             // image without changing the enum shifts every stake.
@@ -123,16 +123,16 @@ namespace PokerNight {
             // NSCurrency's order.
             NSCurrency currency = (NSCurrency)menuOption[2].Selected();
 
-            gameStats[0].Texture = text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, "" + profile.GetProfileStat(opp, currency, stake, StatType.SESSIONS), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
-            gameStats[1].Texture = text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, "" + profile.GetProfileStat(opp, currency, stake, StatType.PLAYERS), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
-            gameStats[2].Texture = text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, "" + profile.GetProfileStat(opp, currency, stake, StatType.WON), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
-            gameStats[3].Texture = text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, "" + profile.GetProfileStat(opp, currency, stake, StatType.HANDS), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
-            gameStats[4].Texture = text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, "" + profile.GetProfileStat(opp, currency, stake, StatType.ALL_IN), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
-            gameStats[5].Texture = text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, "" + profile.GetProfileStat(opp, currency, stake, StatType.BUSTED), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
+            gameStats[0].Texture = text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, "" + profile.GetProfileStat(aiGame, currency, stake, StatType.SESSIONS), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
+            gameStats[1].Texture = text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, "" + profile.GetProfileStat(aiGame, currency, stake, StatType.PLAYERS), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
+            gameStats[2].Texture = text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, "" + profile.GetProfileStat(aiGame, currency, stake, StatType.WON), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
+            gameStats[3].Texture = text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, "" + profile.GetProfileStat(aiGame, currency, stake, StatType.HANDS), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
+            gameStats[4].Texture = text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, "" + profile.GetProfileStat(aiGame, currency, stake, StatType.ALL_IN), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
+            gameStats[5].Texture = text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.CREATE_STAT_SIZE, "" + profile.GetProfileStat(aiGame, currency, stake, StatType.BUSTED), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
 
             // Earnings is formatted with the chosen currency and stake indices, unlike CreateMenu,
             // which passes 0,0.
-            earnings.Texture = text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, BetTable.CashToString(profile.GetProfileStat(opp, currency, stake, StatType.EARNINGS), (int)currency, (int)stake), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
+            earnings.Texture = text.CreateTextOutline(defaultFont, Constants.MENU_OPTION_WIDTH, Constants.MENU_OPTION_HEIGHT, Constants.MENU_FONT_OFFSET, Constants.MENU_OPTION_SIZE, BetTable.CashToString(profile.GetProfileStat(aiGame, currency, stake, StatType.EARNINGS), (int)currency, (int)stake), true, Constants.MENU_FONT_COLOR, Color.Black, Vector2.Zero);
         }
 
         public override void Draw() {
