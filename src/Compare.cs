@@ -1020,16 +1020,16 @@ namespace PokerNight
             }
 
             Rank hiCardRank = Rank.RANK_ACE;
-            // low card is (hi - (count the distance between hi and low)
-            int firstCard = (int)hi + (cards.Length - ((int)hi - (int)low) - 1);
+            // top card is hi plus the cards left over once the distance from low to hi is filled
+            int topCard = (int)hi + (cards.Length - ((int)hi - (int)low) - 1);
             // A top beyond the highest rank is capped at the ace.
-            if (firstCard >= (int)Rank.RANK_ACE)
+            if (topCard >= (int)Rank.RANK_ACE)
             {
                 hiCardRank = Rank.RANK_ACE;
             }
             else
             {
-                hiCardRank = (Rank)firstCard;
+                hiCardRank = (Rank)topCard;
             }
 
             return hiCardRank;
